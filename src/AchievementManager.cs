@@ -1,0 +1,6 @@
+using UnityEngine;
+
+using Package.EventManager.Implementation;
+
+public class AchievementManager : ManagerBaseClass {
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows on a Text component the log lines written through ConsoleDebugEvent.
+/// </summary>
+public class ConsoleDebug : MonoBehaviour
+{
+    
+    private Text logText;
+
+    private void Awake()
+    {
+        
+        // Get the text component on this object
+        logText = GetComponent<Text>();
+       
+        // Header line; each log line is then appended on its own line, so the text only grows.
+        logText.text = "DEBUG\n";
+        
+        ConsoleDebugEvent.WriteLog += 
+        (
+            string _log) => 
+        {
+
+            logText.text += _log + "\n";
+
+        };
+
+    }
+
+}

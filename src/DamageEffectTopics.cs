@@ -1,0 +1,7 @@
+/// <summary>
+/// Single topic key for playing a damage effect.
+/// </summary>
+public enum DamageEffectTopics
+{
+	PlayDamageEffect
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Damage is 0 and the default. Other covers anything not listed.
+/// </summary>
+public enum DamageType
+{
+	Damage,
+	Poison,
+	Burn,
+	Other
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single topic key for increasing the deck counter.
+/// </summary>
+public enum DeckCounterTopics
+{
+    IncreaseCounter
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using Package.EventManager.Implementation;
+
+public class EffectTest : MonoBehaviour
+{
+    public GenerateEffect[] effectTest;
+    void Update()
+    {
+        if (Input.GetKeyDown("a"))
+        {
+            PlayMe();
+        }
+    }
+
+    public void PlayMe() {
+        // Each press sends the whole effectTest array as one play request.
+        EventManager.Invoke<Coroutine, GenerateEffect[]>(EffectTopics.PlayEffectRequest, effectTest);
+    }
+
+
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// This topic requests whether escaping is currently allowed.
+/// </summary>
+public enum InnkeeperTopics
+{
+	GetCanEscapeRequest = 0,
+}

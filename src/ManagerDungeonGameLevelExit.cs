@@ -1,0 +1,102 @@
+using Package.CustomLibrary;
+using Package.EventManager;
+using Package.EventManager.Implementation;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Handles the level-exit panel: going deeper into the dungeon, or leaving and recording how far
+/// the player got.
+/// </summary>
+public class ManagerDungeonGameLevelExit : ManagerBaseClass
+{
+    [SerializeField] private RepoDungeonGameLevelExit repoDungeonGameLevelExit;
+
+    // MONOBEHAVIOUR EVENTS -----------------------------------------------------------------------
+    // Initialization
+    protected override void PreInitialization()
+    {
+        base.PreInitialization();
+        repoDungeonGameLevelExit.goAheadHitbox.onClick.AddListener(() => 
+        { 
+            EventManager.Invoke(Topic.DisableUiInteractions);
+            // Moves to the next enemy level and room, then pushes all save data to GameSparks.
+            EventManager.Invoke(AdventureTopics.NewEnemyLevelRequest);
+            EventManager.Invoke(RoomTopics.Increase);
+            EventManager.Invoke(GameSparksPersistentTopics.PushAllSaveData);
+        });
+
+        repoDungeonGameLevelExit.exitButton.onClick.AddListener(() =>
+        {
+            EventManager.Invoke(Topic.DisableUiInteractions);
+            DungeonGameData _dungeonGameData = Package.EventManager.EventManager.Invoke<DungeonGameData>(Topic.DungeonGameDataReferenceRequest);
+            DungeonStatistic _dungeonStatistic = EventManager.Invoke<DungeonStatistic, int>(Topic.GetDungeonStatisticRequest, (int)_dungeonGameData.DungeonInstanceData.currentDungeon);
+            // The column is zero-based, so column 4 of 10 nodes gives (4 + 1) / 10 * 100 = 50
+            // percent; the cast truncates toward zero.
+            int playerNodeProgression = (int)((((float)_dungeonGameData.DungeonInstanceData.playerColumnPosition + 1) / (float)_dungeonGameData.DungeonInstanceData.nodes.Count) * 100.0f);
+            
+            // If we went past what we already reached, update the dungeon data
+            if (_dungeonStatistic.CompletionPercent < playerNodeProgression)
+            {
+                _dungeonStatistic.CompletionPercent = playerNodeProgression;
+            }
+
+            StartCoroutine(OpeningLootPanel());
+        });
+    }
+
+    // Initialization
+    protected override void AddEvents()
+    {
+        base.AddEvents();
+        // The returned coroutine lets callers wait for the panel scale animation; the fade runs
+        // alongside it without being awaited.
+        EventManager.AddEvent<Coroutine, Visibility>(LevelExitTopics.Visibility, TopicType.Function);
+    }
+    protected override void AddListeners()
+    {
+        base.AddListeners();
+        EventManager.AddListener<Coroutine, Visibility>(LevelExitTopics.Visibility, (Visibility _visibilityState) =>
+        {
+            if (_visibilityState == Visibility.On)
+            {
+                repoDungeonGameLevelExit.canvasGroup
+                .ObjectEnhancedActivation(1.0f, ConstantValues.FADEINTIME);
+
+                return repoDungeonGameLevelExit.panel
+                .ObjectEnhancedScalingIn(1.0f, ConstantValues.SCALEINTIME);
+            }
+            else
+            {
+                repoDungeonGameLevelExit.canvasGroup
+                .ObjectEnhancedDeactivation(1.0f, 0.0f, ConstantValues.FADEOUTTIME);
+
+                return repoDungeonGameLevelExit.panel
+                .ObjectEnhancedScalingOut(1.0f, 0.0f, ConstantValues.SCALEOUTTIME);
+            }
+        });
+    }
+
+    private IEnumerator ShowProgressExp()
+    {
+        yield return EventManager.Invoke<Coroutine>(PlayerExperienceTopics.ConsolidateExp);
+    }
+
+    /// <summary>
+    /// Totals the experience, waits a second, then switches the loot window on behind the black
+    /// panel so it appears once the panel clears.
+    /// </summary>
+    private IEnumerator OpeningLootPanel()
+    {
+        yield return EventManager.Invoke<Coroutine>(PlayerExperienceTopics.ConsolidateExp);
+        yield return new WaitForSeconds(1.0f);
+        yield return EventManager.Invoke<Coroutine, Visibility>(SwitchSceneSmoothTopics.BlackPanelGenericCanvasManipulation, Visibility.On);
+        EventManager.Invoke<Coroutine, Visibility>(LootShowerTopics.LootWindowVisibility, Visibility.On);
+        yield return EventManager.Invoke<Coroutine, Visibility>(SwitchSceneSmoothTopics.BlackPanelGenericCanvasManipulation, Visibility.Off);
+
+        // The loot phase starts only after the black panel has faded out.
+        EventManager.Invoke(AdventureTopics.InitializeLootPhase);
+    }
+}

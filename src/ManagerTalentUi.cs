@@ -1,0 +1,7 @@
+/// <summary>
+/// Has no members of its own; all of its behaviour comes from ManagerBaseClassUi.
+/// </summary>
+public class ManagerTalentUi : ManagerBaseClassUi
+{
+
+}

@@ -1,0 +1,105 @@
+/// <summary>
+/// Monster ability IDs are grouped in blocks starting at 0, 200, 400, 600, 800 and 1000. These
+/// values differ from PossibleAbilities for the same names, for example Charge is 200 here and 100
+/// there. Converting between the two enums must go by name, not by number.
+/// </summary>
+public enum MonsterAbilityCardEnum
+{
+	None = -1,
+	/// <summary>
+	/// The 0 block skips WebTrap, which PossibleAbilities includes. As a result Bite is 11 here and
+	/// 12 there.
+	/// </summary>
+	Hide = 0,
+	RatPack = 1,
+	Paw = 2,
+	Leap = 3,
+	VenomousBite = 4,
+	BatStorm = 5,
+	BloodSuck = 6,
+	PoisonSting = 7,
+	Stomp = 8,
+	WebEntagle = 9,
+	EggOpen = 10,
+	Bite = 11,
+	DrawOver = 12,
+	Rattle = 13,
+	Web = 14,
+	BloodLeech = 15,
+	Squished = 16,
+	Charge = 200,
+	Clawed = 201,
+	GoblinNet = 202,
+	Gore = 203,
+	Kaboom = 204,
+	ManaLeach = 205,
+	ShamanHeal = 206,
+	ShotOfWings = 207,
+	Slam = 208,
+	SoulSiphon = 209,
+	TakingBreath = 210,
+	TimePass = 211,
+	WatchIt = 212,
+	YouGoFirst = 213,
+	Pierce = 214,
+	Firebolt = 215,
+	Sting = 216,
+	Allucination = 400,
+	Decay = 401,
+	Enchant = 402,
+	Eviscerate = 403,
+	Growl = 404,
+	Howl = 405,
+	HealingPower = 406,
+	Mutation = 407,
+	NotAStone = 408,
+	PoisonedSpores = 409,
+	Regeneration = 410,
+	Uhuhuh = 411,
+	CrushIt = 412,
+	Dig = 413,
+	Dive = 414,
+	Emerge = 415,
+	Petrify = 416,
+	Swallow = 417,
+	Impale = 418,
+	Entangle = 419,
+	/// <summary>
+	/// The 600 block holds only Treasure and Escape. Here they are 600 and 601, while in
+	/// PossibleAbilities they are 300 and 301.
+	/// </summary>
+	Treasure = 600,
+	Escape = 601,
+	Assimilate = 800,
+	BoneSpikes = 801,
+	DemonicSpell = 802,
+	Dismember = 803,
+	Immersion = 804,
+	GhostTouch = 805,
+	Grab = 806,
+	Horror = 807,
+	Infection = 808,
+	LifeLeach = 809,
+	OrrificForm = 810,
+	Possession = 811,
+	Reanimate = 812,
+	Scream = 813,
+	Shapeshiffer = 814,
+	Snap = 815,
+	Souleating = 816,
+	Weakness = 817,
+	DarkClaws = 818,
+	/// <summary>
+	/// The 1000 block is the only range whose numbers match PossibleAbilities, from ArcaneRay at
+	/// 1000 to LaserBeam at 1008.
+	/// </summary>
+	ArcaneRay = 1000,
+	Frammentation = 1001,
+	FreezingRay = 1002,
+	StoneBurst = 1003,
+	StoneField = 1004,
+	StoneWall = 1005,
+	Centrifuge = 1006,
+	EarthHeal = 1007,
+	LaserBeam = 1008,
+}

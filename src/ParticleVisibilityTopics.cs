@@ -1,0 +1,8 @@
+/// <summary>
+/// These topics play or stop a particle effect.
+/// </summary>
+public enum ParticleVisibilityTopics
+{
+	PlayParticle = 0,
+	StopParticle = 1,
+}

@@ -1,0 +1,12 @@
+using DG.Tweening;
+using Package.EventManager;
+using Package.ElementReferenceSystem;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// A LinkBaseClass holding one CanvasGroup reference in firstVariable.
+/// </summary>
+[System.Serializable]
+public class References : LinkBaseClass<CanvasGroup> { }

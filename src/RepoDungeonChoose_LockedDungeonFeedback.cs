@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RepoDungeonChoose_LockedDungeonFeedback : MonoBehaviour
+{
+    public CanvasGroup canvasGroup;
+}

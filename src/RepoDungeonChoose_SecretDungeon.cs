@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RepoDungeonChoose_SecretDungeon : MonoBehaviour
+{
+    //public references
+    public Button button;
+    public Animator animator;
+}

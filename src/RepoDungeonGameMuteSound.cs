@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RepoDungeonGameMuteSound : MonoBehaviour {
+
+	public Image image;
+	public Button button;
+}
