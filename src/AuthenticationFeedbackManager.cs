@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using System.IO;
 
-using Package.EventManager.Implementation;
+using Package.EventManager;
 using Package.CustomLibrary;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Package.Pagination;
 using UnityEngine;
 using UnityEngine.UI;
 using System;

@@ -1,6 +1,5 @@
 using Package.EventManager;
 using UnityEngine;
-using Package.ElementReferenceSystem;
 using UnityEngine.UI;
 using System;
 using DG.Tweening;

@@ -1,6 +1,6 @@
 using DG.Tweening;
 using Package.CustomLibrary;
-using Package.EventManager.Implementation;
+using Package.EventManager;
 using UnityEngine;
 using UnityEngine.UI;
 

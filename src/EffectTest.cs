@@ -1,5 +1,5 @@
 using UnityEngine;
-using Package.EventManager.Implementation;
+using Package.EventManager;
 
 public class EffectTest : MonoBehaviour
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DialogueSystem;
 using System;
-using MEC;
-using Package.EventManager.Base.Managers;
 using Package.EventManager.Implementation;
 using UnityEngine.UI;
 

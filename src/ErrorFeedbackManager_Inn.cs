@@ -1,5 +1,5 @@
 using System.Collections;
-using Package.EventManager.Implementation;
+using Package.EventManager;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -132,10 +132,10 @@ public class EscapeLogic : MonoBehaviour
         if (!EventManager.Invoke<bool>(AdventureTopics.GetCanEscapeRequest))
             return;
 
-        // The topic name is built by appending CloseRequest or OpenRequest to "Options", so each
+        // The topic name is built by appending Close or Open to "Options", so each
         // press toggles the options scroll. scrollIsOpen is kept only locally and can drift if the
         // scroll is closed in some other way.
-        EventManager.Invoke(ParchmentType.Options.ToString() + (scrollIsOpen ? ScrollTopics.CloseRequest : ScrollTopics.OpenRequest));
+        EventManager.Invoke(ParchmentType.Options.ToString() + (scrollIsOpen ? ScrollTopics.Close : ScrollTopics.Open));
         scrollIsOpen = !scrollIsOpen;
     }
 }

@@ -18,9 +18,9 @@ public class FixDeck : ManagerBaseClass
         List<AbilityCardInstanceData> cardToBeRemove = new List<AbilityCardInstanceData>();
         for (int i = 0; i < totalCard.Count; i++)
         {
-            // Cards in the Basic range and in the SpanishConquistador to SpartanSoldier range are
-            // kept; every other card is dropped and re-created below from the slot texts.
-            if ((totalCard[i].AbilityCardEnum >= AbilityCardEnum.BasicSwordDamage && totalCard[i].AbilityCardEnum <= AbilityCardEnum.BasicSpellUtility) || (totalCard[i].AbilityCardEnum >= AbilityCardEnum.SpanishConquistador && totalCard[i].AbilityCardEnum <= AbilityCardEnum.SpartanSoldier))
+            // Cards in the potion block (Antidote to SmallMp) and the elite block (SpiderInfection to
+            // StoneSkin) are kept; every other card is dropped and re-created below from the slot texts.
+            if ((totalCard[i].AbilityCardEnum >= AbilityCardEnum.Antidote && totalCard[i].AbilityCardEnum <= AbilityCardEnum.SmallMp) || (totalCard[i].AbilityCardEnum >= AbilityCardEnum.SpiderInfection && totalCard[i].AbilityCardEnum <= AbilityCardEnum.StoneSkin))
             {
                 Debug.Log("Non cancello: " + totalCard[i].AbilityCardEnum);
                 cardToBeRemove.Add(totalCard[i]);
@@ -49,11 +49,11 @@ public class FixDeck : ManagerBaseClass
                 if (!slot.unlocked)
                     continue;
 
-                // Elite slots, and Basic slots whose cards were already kept above, are not
+                // Elite slots, and potion slots whose cards were already kept above, are not
                 // re-added.
                 if (slot.typeClass == "Elite") continue;
 
-                if (slot.abilityCard_NEW >= AbilityCardEnum.BasicSwordDamage && slot.abilityCard_NEW <= AbilityCardEnum.BasicSpellUtility)
+                if (slot.abilityCard_NEW >= AbilityCardEnum.Antidote && slot.abilityCard_NEW <= AbilityCardEnum.SmallMp)
                     continue; 
 
                 go = slot.transform.Find(stringToSearch).gameObject; // text standard carta

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using GameSparks.Core;
 using GameSparks.Platforms;
-using GameSparks.Api;
 using GameSparks.RT;
 
 public class GameSparksUnity : MonoBehaviour

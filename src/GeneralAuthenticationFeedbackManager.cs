@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Package.EventManager.Implementation;
+using Package.EventManager;
 using Package.CustomLibrary;
 
 /// <summary>

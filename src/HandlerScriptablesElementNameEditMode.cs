@@ -1,7 +1,6 @@
 using System;
 using Package.CustomLibrary;
 using UnityEngine;
-using UnityEngine.Serialization;
 using Random = UnityEngine.Random;
 
 #region Configs

@@ -1,6 +1,5 @@
 using System;
-using DialogueSystem;
-using Package.EventManager.Implementation;
+using Package.EventManager;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -1,6 +1,4 @@
-using DarkTonic.MasterAudio;
 using Package.EventManager;
-using Source.AudioManager.source.AudioClips;
 using Package.CustomLibrary;
 
 public class MainManagerInn : ManagerBaseClass

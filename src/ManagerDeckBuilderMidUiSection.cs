@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Package.EventManager;
+using EventManager = Package.EventManager;
 using Package.EventManager.Implementation;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using Package.CustomLibrary;
 using Random = System.Random;
 

@@ -1,5 +1,4 @@
-using Package.CustomLibrary.ColorUtilities;
-using Package.CustomLibrary.UtilitiesUI;
+using Package.CustomLibrary;
 using Package.EventManager;
 using UnityEngine;
 

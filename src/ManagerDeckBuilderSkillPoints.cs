@@ -1,4 +1,3 @@
-using Package.CustomLibrary.ColorUtilities;
 using Package.EventManager;
 using Package.EventManager.Implementation;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using Package.EventManager;
+using EventManager = Package.EventManager;
 using Package.EventManager.Implementation;
 using Package.CustomLibrary;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Package.EventManager;
+using EventManager = Package.EventManager;
 using Package.EventManager.Implementation;
 using UnityEngine;
 

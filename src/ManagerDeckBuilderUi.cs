@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Package.CustomLibrary.ColorUtilities;
 using Package.EventManager;
 using Package.EventManager.Implementation;
 using UnityEngine;

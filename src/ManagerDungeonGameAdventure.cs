@@ -7,7 +7,6 @@ using Package.EventManager;
 using Package.EventManager.Implementation;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using DG.Tweening.Plugins.Core;
 using UnityEngine.UI;
 using EventManager = Package.EventManager.EventManager;
 
@@ -121,7 +120,7 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
 
     protected override void AddEvents() {
         base.AddEvents();
-        EventManager.AddEvent<PlayerSlotEnum, PossibleDropZone>(DungeonGameTopics.PlayerActionDataSend, TopicType.Event);
+        EventManager.AddEvent<PlayerSlotEnum, PossibleDropZone>(AdventureTopics.PlayerActionDataSend, TopicType.Event);
 
         EventManager.AddEvent(AdventureTopics.NewEnemyLevelRequest);
         EventManager.AddEvent(AdventureTopics.InitializeLootPhase);
@@ -132,7 +131,7 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
         base.AddListeners();
         // Every player card drop runs a full round: the player's action, then the enemies' turn,
         // then end-of-round checks.
-        EventManager.AddListener(DungeonGameTopics.PlayerActionDataSend, (PlayerSlotEnum _playerSlotInvolved, PossibleDropZone _dropZoneInvolved) => {
+        EventManager.AddListener(AdventureTopics.PlayerActionDataSend, (PlayerSlotEnum _playerSlotInvolved, PossibleDropZone _dropZoneInvolved) => {
             StartCoroutine(GameTurnCo(PlayerTurnCo(_playerSlotInvolved, _dropZoneInvolved)));
         });
         EventManager.AddListener(AdventureTopics.NewEnemyLevelRequest, () => {
@@ -570,7 +569,7 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
             }
             // (HotSpots)j relies on the first three HotSpots values being the player card slots in
             // left, mid, right order.
-            EventManager.Invoke<Coroutine, GameObject, HotSpots, HotSpots, float>(Topic.DeployCardRequest, tempPrefab, HotSpots.PlayerDeck, (HotSpots)j, ConstantValues.DEPLOYCARDSPEED);
+            EventManager.Invoke<Coroutine, GameObject, HotSpots, HotSpots, float>(EffectTopics.DeployCardRequest, tempPrefab, HotSpots.PlayerDeck, (HotSpots)j, ConstantValues.DEPLOYCARDSPEED);
 
             StartCoroutine(DelayPlayerCardInitialization(j));
 

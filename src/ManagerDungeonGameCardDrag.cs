@@ -4,7 +4,7 @@ using Package.EventManager;
 using Package.EventManager.Implementation;
 using System;
 using System.Collections;
-using static AbilityAndTrapClass;
+using AbilityAndTrapClass;
 
 /// <summary>
 /// Drives drag of ability cards: one OutlineDrag entry per player slot, indexed by the
@@ -165,7 +165,7 @@ public class ManagerDungeonGameCardDrag : ManagerBaseClass
         {
             // The index from the last DragBegun decides which slot's card is used and reported.
             UtilitiesUI.ObjectDeactivation(outlineDrag[currentCoroActiveIndex].outline,0,0.1f);
-            EventManager.Invoke<PlayerSlotEnum, PossibleDropZone>(DungeonGameTopics.PlayerActionDataSend.ToString(), outlineDrag[currentCoroActiveIndex].playerSlotEnum, _possibleDropZone);
+            EventManager.Invoke<PlayerSlotEnum, PossibleDropZone>(AdventureTopics.PlayerActionDataSend.ToString(), outlineDrag[currentCoroActiveIndex].playerSlotEnum, _possibleDropZone);
         });
     }
 

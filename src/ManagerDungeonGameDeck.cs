@@ -27,17 +27,6 @@ public class Deck
         });
     }
 }
-public interface IDeckOwner
-{
-    void PreInitialization(RepoDungeonGameDeck _repoDungeonGameDeck, float _cardScale);
-    void AddEvents(CharacterTypeEnum characterTypeEnum);
-    void AddListeners(CharacterTypeEnum characterTypeEnum);
-}
-
-public interface IEnemyDeckOwner
-{
-    GameObject TakeAndGiveEnemyCard(PossibleEnemiesInstanceData _possibleEnemiesInstanceData, DungeonName _dungeonName);
-}
 public class EnemyDeck : Deck, IDeckOwner, IEnemyDeckOwner
 {
     protected RepoDungeonGameEnemyDeck repoDungeonGameEnemyDeck;
@@ -90,11 +79,6 @@ public class EnemyDeck : Deck, IDeckOwner, IEnemyDeckOwner
         _cardInstantiated.transform.localScale = _cardInstantiated.transform.localScale *= cardScale;
         return _cardInstantiated;
     }
-}
-
-public interface IPlayerDeckOwner
-{
-    GameObject TakeAndGivePlayerCard(AbilityCardEnum _abilityCardEnum);
 }
 
 public class PlayerDeck : Deck, IDeckOwner, IPlayerDeckOwner

@@ -22,15 +22,15 @@ public class ManagerDungeonGameFingerHoverOutline : ManagerBaseClass, IPointerEn
 
         // Topics are registered per zone so that other zones can address this one by its zone
         // type.
-        EventManager.AddEvent<bool>(possibleDropZoneType + FingerHoverOutlineTopics.DropOutlineStateChanged, TopicType.Event, true);
-        EventManager.AddEvent<bool>(possibleDropZoneType + FingerHoverOutlineTopics.SetHoverOutlineCanvasGroup, TopicType.Event, true);
-        EventManager.AddEvent(possibleDropZoneType + FingerHoverOutlineTopics.ResetAll, true);
+        EventManager.AddEvent<bool>(possibleDropZoneType.ToString() + FingerHoverOutlineTopics.DropOutlineStateChanged, TopicType.Event, true);
+        EventManager.AddEvent<bool>(possibleDropZoneType.ToString() + FingerHoverOutlineTopics.SetHoverOutlineCanvasGroup, TopicType.Event, true);
+        EventManager.AddEvent(possibleDropZoneType.ToString() + FingerHoverOutlineTopics.ResetAll, true);
     }
 
     protected override void AddListeners()
     {
         base.AddListeners();
-        EventManager.AddListener(possibleDropZoneType + FingerHoverOutlineTopics.DropOutlineStateChanged, (bool _changeState) =>
+        EventManager.AddListener(possibleDropZoneType.ToString() + FingerHoverOutlineTopics.DropOutlineStateChanged, (bool _changeState) =>
         {
             // Zone types from 2 upward are enemy slots, mapped to monster indices 0, 1 and 2. A
             // dead monster never gets a drop outline.
@@ -60,7 +60,7 @@ public class ManagerDungeonGameFingerHoverOutline : ManagerBaseClass, IPointerEn
 
         // When true, the hover outline replaces the drop outline; when false, the drop outline is
         // shown again.
-        EventManager.AddListener(possibleDropZoneType + FingerHoverOutlineTopics.SetHoverOutlineCanvasGroup, (bool _value) =>
+        EventManager.AddListener(possibleDropZoneType.ToString() + FingerHoverOutlineTopics.SetHoverOutlineCanvasGroup, (bool _value) =>
         {
             if(_value)
             {
@@ -76,7 +76,7 @@ public class ManagerDungeonGameFingerHoverOutline : ManagerBaseClass, IPointerEn
         });
 
         // Hides both outlines, regardless of the drop state.
-        EventManager.AddListener(possibleDropZoneType + FingerHoverOutlineTopics.ResetAll, () =>
+        EventManager.AddListener(possibleDropZoneType.ToString() + FingerHoverOutlineTopics.ResetAll, () =>
         {
             UtilitiesUI.ObjectEnhancedDeactivation(repoDungeonGameFingerHoverOutline.dropZoneOutlineCanvasGroup, 1.0f, 0.0f, ConstantValues.FADEOUTTIME, 0.0f);
             UtilitiesUI.ObjectEnhancedDeactivation(repoDungeonGameFingerHoverOutline.hoverOutlineCanvasGroup, 1.0f, 0.0f, ConstantValues.FADEOUTTIME, 0.0f);
@@ -104,7 +104,7 @@ public class ManagerDungeonGameFingerHoverOutline : ManagerBaseClass, IPointerEn
                 if (EventManager.Invoke<DungeonGameData>(Topic.DungeonGameDataReferenceRequest).LevelMonsters[i].possibleEnemiesInstanceData.isDead) continue;
                 // Enemy slot i is addressed as zone i + 2, the same offset used in the drop-state
                 // listener.
-                EventManager.Invoke<bool>(((PossibleDropZone)(i + 2)) +
+                EventManager.Invoke<bool>(((PossibleDropZone)(i + 2)).ToString() +
                     FingerHoverOutlineTopics.SetHoverOutlineCanvasGroup, true);
             }
         }
@@ -132,7 +132,7 @@ public class ManagerDungeonGameFingerHoverOutline : ManagerBaseClass, IPointerEn
                 if (EventManager.Invoke<DungeonGameData>(Topic.DungeonGameDataReferenceRequest).LevelMonsters[i].possibleEnemiesInstanceData.isDead) continue;
 
                 // This undoes the area hover on every living enemy slot.
-                EventManager.Invoke<bool>(((PossibleDropZone)(i + 2)) + FingerHoverOutlineTopics.SetHoverOutlineCanvasGroup, false);
+                EventManager.Invoke<bool>(((PossibleDropZone)(i + 2)).ToString() + FingerHoverOutlineTopics.SetHoverOutlineCanvasGroup, false);
             }
         }
         else
@@ -155,14 +155,14 @@ public class ManagerDungeonGameFingerHoverOutline : ManagerBaseClass, IPointerEn
         // The hover flag is cleared before the ability event fires, so a repeated drop is not
         // handled twice.
         hoverZoneActive = false;
-        EventManager.Invoke<bool>(PlayerSlotEnum.LeftPlayer + DungeonGameAbilityOutlineTopics.OutlineVisibility, false);
-        EventManager.Invoke<bool>(PlayerSlotEnum.MidPlayer + DungeonGameAbilityOutlineTopics.OutlineVisibility, false);
-        EventManager.Invoke<bool>(PlayerSlotEnum.RightPlayer + DungeonGameAbilityOutlineTopics.OutlineVisibility, false);
+        EventManager.Invoke<bool>(PlayerSlotEnum.LeftPlayer.ToString() + DungeonGameAbilityOutlineTopics.OutlineVisibility, false);
+        EventManager.Invoke<bool>(PlayerSlotEnum.MidPlayer.ToString() + DungeonGameAbilityOutlineTopics.OutlineVisibility, false);
+        EventManager.Invoke<bool>(PlayerSlotEnum.RightPlayer.ToString() + DungeonGameAbilityOutlineTopics.OutlineVisibility, false);
 
         // All enemy outlines are cleared because an area hover may have lit more than one slot.
-        EventManager.Invoke(PossibleDropZone.LeftEnemy + FingerHoverOutlineTopics.ResetAll);
-        EventManager.Invoke(PossibleDropZone.MidEnemy + FingerHoverOutlineTopics.ResetAll);
-        EventManager.Invoke(PossibleDropZone.RightEnemy + FingerHoverOutlineTopics.ResetAll);
+        EventManager.Invoke(PossibleDropZone.LeftEnemy.ToString() + FingerHoverOutlineTopics.ResetAll);
+        EventManager.Invoke(PossibleDropZone.MidEnemy.ToString() + FingerHoverOutlineTopics.ResetAll);
+        EventManager.Invoke(PossibleDropZone.RightEnemy.ToString() + FingerHoverOutlineTopics.ResetAll);
 
         UtilitiesUI.ObjectEnhancedDeactivation(repoDungeonGameFingerHoverOutline.hoverOutlineCanvasGroup, 1.0f, 0.0f, ConstantValues.FADEOUTTIME, 0.0f);
 

@@ -2,7 +2,6 @@ using Package.CustomLibrary;
 using Package.EventManager;
 using Package.EventManager.Implementation;
 using UnityEngine;
-using static RankProgressionData;
 
 /// <summary>
 /// Shows or hides the loot window instantly on request and returns the fade coroutine.

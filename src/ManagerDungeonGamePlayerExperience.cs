@@ -81,7 +81,7 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
     {
         base.AddEvents();
 
-        EventManager.AddEvent<int, int>(DungeonGameTopics.ExpChanged, TopicType.Event);
+        EventManager.AddEvent<int, int>(PlayerExperienceTopics.ExpChanged, TopicType.Event);
 
         EventManager.AddEvent<Coroutine, int>(PlayerExperienceTopics.ExpIncreased, TopicType.Function);
 
@@ -93,7 +93,7 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
         base.AddListeners();
 
         // Dungeon Current Exp.
-        EventManager.AddListener<int, int>(DungeonGameTopics.ExpChanged, delegate (int _newLevelValue, int _newExpValue)
+        EventManager.AddListener<int, int>(PlayerExperienceTopics.ExpChanged, delegate (int _newLevelValue, int _newExpValue)
         {
             this.playerExperience.CurrentDungeonExp = _newExpValue;
 

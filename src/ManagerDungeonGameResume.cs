@@ -1,9 +1,8 @@
 using System;
 using System.Linq;
 using DG.Tweening;
-using Package.EventManager;
+using EventManager = Package.EventManager;
 using Package.CustomLibrary;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Package.EventManager.Implementation;

@@ -22,7 +22,7 @@ public class ManagerDungeonGameSecondaryStat : ManagerBaseClass
     {
         base.PreInitialization();
         
-        PlayerEconomy playerEconomy = EventManager.EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest);
+        PlayerEconomy playerEconomy = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest);
 
         if (playerEconomy == null || playerEconomy.EquipmentBuffs == null)
         {
@@ -49,7 +49,7 @@ public class ManagerDungeonGameSecondaryStat : ManagerBaseClass
         {
             // Unlike PreInitialization, this path has no null check on the economy or its buff
             // array.
-            SecondaryStat secondaryStat = Array.Find(EventManager.EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentBuffs, x => x.statName == buffType);
+            SecondaryStat secondaryStat = Array.Find(EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentBuffs, x => x.statName == buffType);
 
             repoDungeonGameSecondaryStat.text.text = secondaryStat != null ? secondaryStat.Value.ToString() : "0";
         });

@@ -5,7 +5,7 @@ using System.Linq;
 using Package.CustomLibrary;
 using UnityEngine;
 using UnityEngine.UI;
-using Package.EventManager;
+using EventManager = Package.EventManager;
 using Package.EventManager.Implementation;
 using Random = UnityEngine.Random;
 

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using Package.CustomLibrary;
 using Package.EventManager;
-using Package.EventManager.Interfaces;
 
 /// <summary>
 /// No members of its own; behaviour comes from ManagerBaseClassUi.

@@ -1,4 +1,4 @@
-using Package.EventManager.Implementation;
+using Package.EventManager;
 using Package.CustomLibrary;
 using UnityEngine.UI;
 using UnityEngine;

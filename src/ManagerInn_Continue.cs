@@ -1,5 +1,5 @@
 using UnityEngine.UI;
-using Package.EventManager.Implementation;
+using Package.EventManager;
 using Package.CustomLibrary;
 
 /// <summary>

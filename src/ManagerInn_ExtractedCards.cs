@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Package.EventManager.Implementation;
+using Package.EventManager;
 using Package.CustomLibrary;
 using UnityEngine;
 

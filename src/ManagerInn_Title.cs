@@ -1,4 +1,3 @@
-using DarkTonic.MasterAudio;
 using Package.EventManager.Implementation;
 using UnityEngine;
 using Package.CustomLibrary;

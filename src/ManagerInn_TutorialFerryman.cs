@@ -1,4 +1,3 @@
-using DarkTonic.MasterAudio;
 using Package.EventManager.Implementation;
 using System.Collections;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using Package.CustomLibrary.UtilitiesUI;
+using Package.CustomLibrary;
 using Package.EventManager;
 using System;
 using UnityEngine;

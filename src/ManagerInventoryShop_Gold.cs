@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Package.EventManager.Implementation;
+using Package.EventManager;
 
 public class ManagerInventoryShop_Gold : ManagerBaseClass
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Package.EventManager.Implementation;
+using Package.EventManager;
 using Package.CustomLibrary;
 
 public class ManagerInventoryShop_Inventory : ManagerBaseClass

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Package.EventManager;
-using Package.ElementReferenceSystem;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Unity;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Package;
 using Package.CustomLibrary;
 using UnityEngine;
 

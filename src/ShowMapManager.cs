@@ -1,5 +1,5 @@
 using DG.Tweening;
-using Package.EventManager;
+using EventManager = Package.EventManager;
 using Package.EventManager.Implementation;
 using UnityEngine;
 using UnityEngine.UI;

@@ -71,8 +71,8 @@ public class SlotEditInitializer : EditModeBaseClass
             }
         }
 
-        // None hides all texts, OneType shows one, any other type shows the two-part texts.
-        if (slotIdentifier.slotInstanceReferences.slotType == SlotType.None)
+        // ZeroType hides all texts, OneType shows one, any other type shows the two-part texts.
+        if (slotIdentifier.slotInstanceReferences.slotType == SlotType.ZeroType)
         {
             slotIdentifier.slotPrefabReferences.textType1.gameObject.SetActive(false);
             slotIdentifier.slotPrefabReferences.textType2_1.gameObject.SetActive(false);

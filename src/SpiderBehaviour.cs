@@ -42,7 +42,7 @@ public class SpiderBehaviour : MonoBehaviour
         spiderTransform.DOPath(/* [SPIDER TRANSFORM] DOPath */ 
             positions, 
             duration
-            , PathType.CatmullRom, PathMode.TopDown2D, 10 /*NUMBER OF SECTIONS THAT WILL BE USED FOR THE CURVE*/ ).SetLookAt(0.99f).SetEase(Ease.Linear).SetOptions(true).OnComplete(() =>
+            , DG.Tweening.PathType.CatmullRom, PathMode.TopDown2D, 10 /*NUMBER OF SECTIONS THAT WILL BE USED FOR THE CURVE*/ ).SetLookAt(0.99f).SetEase(Ease.Linear).SetOptions(true).OnComplete(() =>
         {
 
             btn.interactable = true;

@@ -1,0 +1,7 @@
+/// <summary>
+/// A stat that a player ability requests, as the card tool labels it (CardToolEditorDatabase). The
+/// tool reads the value only through ToString() and src names no member.
+/// </summary>
+public enum StatsRequestedPlayerAbility
+{
+}
