@@ -59,6 +59,27 @@ namespace Tests
         }
 
         /// <summary>
+        /// Registers a new account on the Authentication screen and waits for the save slots.
+        /// </summary>
+        public string Register(string _email = "player@mail.example", string _password = "secret123")
+        {
+            return Run("wait 3",
+                "type \"Canvas/MainPanel/Registration Panel/Fields/Email\" " + _email,
+                "type \"Canvas/MainPanel/Registration Panel/Fields/Password\" " + _password,
+                "type \"Canvas/MainPanel/Registration Panel/Fields/ConfirmPassword\" " + _password,
+                "click Canvas/MainPanel/Registration Panel/SignUp",
+                "wait 5");
+        }
+
+        /// <summary>
+        /// Chooses a save slot (1 to 3) and waits through the loading screen into the Inn.
+        /// </summary>
+        public string EnterSlot(int _slot = 1)
+        {
+            return Run("click Canvas/SaveSlots/Slot" + _slot, "wait 8");
+        }
+
+        /// <summary>
         /// Ends the session: every object destroyed, the settings back to their defaults.
         /// </summary>
         public void Dispose()

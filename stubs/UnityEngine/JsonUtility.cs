@@ -69,7 +69,7 @@ namespace UnityEngine
             {
                 return null;
             }
-            object target = Activator.CreateInstance(_type, true);
+            object target = StandIn.SerialRules.CreateBlank(_type);
             ReadObject(ParseObject(_json), target, 0);
             return target;
         }
@@ -222,7 +222,7 @@ namespace UnityEngine
             }
             else
             {
-                WriteObject(_writer, _value ?? Activator.CreateInstance(_type, true), _depth + 1);
+                WriteObject(_writer, _value ?? StandIn.SerialRules.CreateBlank(_type), _depth + 1);
             }
         }
 
@@ -284,7 +284,7 @@ namespace UnityEngine
             {
                 return ReadNumber(_node, _type);
             }
-            object target = _current ?? Activator.CreateInstance(_type, true);
+            object target = _current ?? StandIn.SerialRules.CreateBlank(_type);
             if (_node is JsonObject obj)
             {
                 ReadObject(obj, target, _depth + 1);
