@@ -14,13 +14,25 @@ namespace Host
     public static class Program
     {
         /// <summary>
-        /// Boots the game and runs the command loop until `quit`, the end of input or Application.Quit.
+        /// Boots the game (with `debug HELPER...`, with those debug helpers; with `edit TOOL`, runs that edit-mode
+        /// tool instead) and runs the command loop until `quit`, the end of input or Application.Quit.
         /// </summary>
         public static int Main(string[] _args)
         {
-            Scenes.RegisterAll();
-            Engine.Boot(0);
-            Engine.Frame();
+            if (_args.Length == 2 && _args[0] == "edit")
+            {
+                if (!Scenes.EditRun(_args[1]))
+                {
+                    return 1;
+                }
+            }
+            else
+            {
+                Scenes.debugHelpers = _args.Length > 1 && _args[0] == "debug" ? _args[1..] : new string[0];
+                Scenes.RegisterAll();
+                Engine.Boot(0);
+                Engine.Frame();
+            }
             string line;
             while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
             {
@@ -314,8 +326,8 @@ namespace Host
         }
 
         /// <summary>
-        /// Prints every active object's path, one a line, with its text, input, button, toggle and
-        /// canvas group state.
+        /// Prints every active object's path, one a line, with its text, input, button, toggle,
+        /// canvas group and audio state, then the GUI labels drawn in the last frame.
         /// </summary>
         public static void Show()
         {
@@ -334,6 +346,8 @@ namespace Host
                 if (field != null)
                 {
                     line += " input=\"" + field.text + "\"";
+                    line += field.contentType == InputField.ContentType.Password ? " [masked]" : string.Empty;
+                    line += UnityEngine.EventSystems.EventSystem.current != null && UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject == go ? " [focused]" : string.Empty;
                 }
                 else if (text != null)
                 {
@@ -351,7 +365,16 @@ namespace Host
                 {
                     line += " alpha=" + group.alpha.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 }
+                AudioSource audio = go.GetComponent<AudioSource>();
+                if (audio != null && audio.clip != null)
+                {
+                    line += " [audio " + audio.clip.name + (audio.isPlaying ? ", playing]" : "]");
+                }
                 Console.WriteLine(line);
+            }
+            foreach (string label in GUI.Drawn)
+            {
+                Console.WriteLine("GUI label \"" + label + "\"");
             }
         }
 

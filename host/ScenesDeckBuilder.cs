@@ -37,6 +37,8 @@ namespace Host
                 var entry = DeckPanels[i];
                 GameObject panel = Obj(entry.panel + "Panel", canvas);
                 RepoDeckBuilderClassPanel repo = panel.AddComponent<RepoDeckBuilderClassPanel>();
+                // The panel's own canvas group: FixDeck reads every child of a panel as a slot.
+                repo.canvasGroup = panel.AddComponent<CanvasGroup>();
                 ManagerDeckBuilderClassPanel manager = panel.AddComponent<ManagerDeckBuilderClassPanel>();
                 manager.repoDeckBuilderWarrior = repo;
                 manager.openPanelTopic = entry.open;
@@ -65,7 +67,9 @@ namespace Host
             Add<RepoDeckBuilderCardQuantity>("CardQuantity", canvas).gameObject.AddComponent<ManagerDeckBuilderCardQuantity>();
             Add<RepoDeckBuilderTotalCardQuantity>("TotalCardQuantity", canvas).gameObject.AddComponent<ManagerDeckBuilderTotalCardQuantity>();
             Add<RepoDeckBuilderSkillPoints>("SkillPoints", canvas).gameObject.AddComponent<ManagerDeckBuilderSkillPoints>();
-            Add<RepoDeckBuilderNotEnoughQuantity>("NotEnoughQuantity", canvas).gameObject.AddComponent<ManagerDeckBuilderNotEnoughQuantity>();
+            RepoDeckBuilderNotEnoughQuantity notEnough = Add<RepoDeckBuilderNotEnoughQuantity>("NotEnoughQuantity", canvas);
+            notEnough.canvasGroup = Hidden(notEnough.gameObject);
+            notEnough.gameObject.AddComponent<ManagerDeckBuilderNotEnoughQuantity>();
             Add<RepoDeckBuilder_OwnStats>("OwnStats", canvas).gameObject.AddComponent<ManagerDeckBuilder_OwnStats>();
             Add<ManagerDeckBuilder_Experience>("Experience", canvas);
             Add<RepoDeckBuilderClassButtonModule>("ClassButtonModule", canvas).gameObject.AddComponent<ManagerDeckBuilderClassButtonModule>();

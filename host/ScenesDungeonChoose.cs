@@ -14,7 +14,7 @@ namespace Host
         {
             MainCamera();
             GameObject canvas = Canvas();
-            canvas.AddComponent<RepoUi>();
+            UiRepo(canvas);
             canvas.AddComponent<ManagerDungeonChooseUi>();
             SwitchSceneSmooth(canvas);
             Add<ManagerDungeonChoose_Settings>("Settings");
@@ -23,7 +23,7 @@ namespace Host
             Add<RepoDungeonChoose_PlayerGold>("PlayerGold", canvas).gameObject.AddComponent<ManagerDungeonChoose_PlayerGold>();
             Add<RepoDungeonChoose_LockedDungeonFeedback>("LockedDungeonFeedback", canvas).gameObject.AddComponent<ManagerDungeonChoose_LockedDungeonFeedback>();
             Button first = null;
-            DungeonName[] common = { DungeonName.SpidersCave, DungeonName.GoblinsPlain, DungeonName.DruidsForest };
+            DungeonName[] common = { DungeonName.SpidersCave, DungeonName.GoblinsPlain, DungeonName.DruidsForest, DungeonName.SoulsSea };
             foreach (DungeonName dungeon in common)
             {
                 GameObject icon = Obj(dungeon.ToString(), canvas);
@@ -32,14 +32,19 @@ namespace Host
                 first = first ?? repo.button;
                 Set(icon.AddComponent<ManagerDungeonChoose_Dungeon>(), "dungeonName", dungeon);
             }
-            GameObject secret = Obj(DungeonName.SoulsSea.ToString(), canvas);
+            GameObject secret = Obj(DungeonName.SecretDungeon.ToString(), canvas);
             secret.AddComponent<RepoDungeonChoose_SecretDungeon>().button = secret.AddComponent<Button>();
-            Set(secret.AddComponent<ManagerDungeonChoose_SecretDungeon>(), "secretDungeonName", DungeonName.SoulsSea);
-            for (int i = 1; i < common.Length; i++)
+            Set(secret.AddComponent<ManagerDungeonChoose_SecretDungeon>(), "secretDungeonName", DungeonName.SecretDungeon);
+            // A path leads to each later common dungeon; the obstacle of a dungeon stands after it,
+            // on the way to the next one.
+            for (int i = 0; i < common.Length; i++)
             {
-                GameObject path = Obj("PathTo" + common[i], canvas);
-                path.AddComponent<RepoDungeonChoose_Path>();
-                Set(path.AddComponent<ManagerDungeonChoose_Path>(), "pathTo", common[i]);
+                if (i > 0)
+                {
+                    GameObject path = Obj("PathTo" + common[i], canvas);
+                    path.AddComponent<RepoDungeonChoose_Path>();
+                    Set(path.AddComponent<ManagerDungeonChoose_Path>(), "pathTo", common[i]);
+                }
                 GameObject obstacle = Obj("Obstacle" + common[i], canvas);
                 obstacle.AddComponent<RepoDungeonChoose_Obstacle>();
                 Set(obstacle.AddComponent<ManagerDungeonChoose_Obstacle>(), "obstacle", common[i]);

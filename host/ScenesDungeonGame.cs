@@ -15,7 +15,7 @@ namespace Host
         {
             MainCamera();
             GameObject canvas = Canvas();
-            canvas.AddComponent<RepoUi>();
+            UiRepo(canvas);
             canvas.AddComponent<ManagerDungeonGameUi>();
             SwitchSceneSmooth(canvas);
             foreach (CanvasGroupName name in Enum.GetValues(typeof(CanvasGroupName)))
@@ -145,9 +145,16 @@ namespace Host
                 go.AddComponent<RepoDungeonGameChest>();
                 go.AddComponent<ManagerDungeonGameChest>().chestData = new ChestDungeonGameData { chestType = rarity };
             }
-            Add<RepoDungeonGameLevelExit>("LevelExit", canvas).gameObject.AddComponent<ManagerDungeonGameLevelExit>();
-            Add<RepoDungeonGameLootShower>("LootShower", canvas).gameObject.AddComponent<ManagerDungeonGameLootShower>();
-            ChestAnimationManager chests = Add<ChestAnimationManager>("ChestAnimation", canvas);
+            // The level exit, the loot window and the loss screen start hidden; the exit's buttons and
+            // the chest animation lie inside their canvas groups.
+            RepoDungeonGameLevelExit exit = Add<RepoDungeonGameLevelExit>("LevelExit", canvas);
+            exit.canvasGroup = Hidden(exit.gameObject);
+            exit.gameObject.AddComponent<ManagerDungeonGameLevelExit>();
+            RepoDungeonGameLootShower lootShower = Add<RepoDungeonGameLootShower>("LootShower", canvas);
+            lootShower.canvasGroup = Hidden(lootShower.gameObject);
+            lootShower.gameObject.AddComponent<ManagerDungeonGameLootShower>();
+            ChestAnimationManager chests = Add<ChestAnimationManager>("ChestAnimation", lootShower.gameObject);
+            chests.cardGlow = Add<Image>("cardGlow", chests.gameObject).gameObject;
             chests.rarityColors = new[] { Color.white, Color.blue, new Color(0.6f, 0.2f, 0.8f, 1f), Color.yellow };
             chests.rarityAudioClips = new[] { AudioClipName.Loot, AudioClipName.Loot, AudioClipName.Loot, AudioClipName.Loot };
             chests.gameObject.AddComponent<ChestAnimationEvents>();
@@ -159,7 +166,10 @@ namespace Host
             Obj("BossSlides", canvas).AddComponent<CanvasGroup>().gameObject.AddComponent<ManagerDungeonGame_BossSlides>();
             GameObject gameover = Obj("Gameover", canvas);
             ManagerDungeonGameGameover loss = gameover.AddComponent<ManagerDungeonGameGameover>();
-            Set(loss, "repoDungeonGameGameover", gameover.AddComponent<RepoDungeonGameGameover>());
+            RepoDungeonGameGameover lossRepo = gameover.AddComponent<RepoDungeonGameGameover>();
+            lossRepo.mainCanvasGroup = Hidden(gameover);
+            lossRepo.canvasGroupLoss = Hidden(Obj("canvasGroupLoss", gameover));
+            Set(loss, "repoDungeonGameGameover", lossRepo);
             Set(loss, "whereToSwitch", SceneName.Inn);
             Add<RepoDungeonGameGiveUp>("GiveUp", canvas).gameObject.AddComponent<ManagerDungeonGameGiveUp>();
             Add<RepoDungeonGameMuteSound>("MuteSound", canvas).gameObject.AddComponent<ManagerDungeonGameMuteSound>();
@@ -174,6 +184,8 @@ namespace Host
             // The map's prefabs: a row (vertical layout), a room point and a link (image and canvas
             // group each), a sprite per NodeType, and the points panel with its horizontal layout.
             RepoDungeonGameMap map = Add<RepoDungeonGameMap>("Map", canvas);
+            // The map starts hidden, as does the full-screen overlay whose tap closes it.
+            map.canvasGroup = Hidden(map.gameObject);
             map.verticalRowPrefab = UnityEngine.StandIn.Engine.CreateAsset("Map Row");
             map.verticalRowPrefab.AddComponent<VerticalLayoutGroup>();
             map.mapPointPrefab = UnityEngine.StandIn.Engine.CreateAsset("Map Point");
@@ -187,7 +199,10 @@ namespace Host
             map.mapPointsPanel.AddComponent<HorizontalLayoutGroup>();
             map.gameObject.AddComponent<ManagerDungeonGameMap>();
             Add<ShowMapRepo>("ShowMap", canvas).gameObject.AddComponent<ShowMapManager>();
-            Add<RepoDungeonGameResume>("Resume", canvas).gameObject.AddComponent<ManagerDungeonGameResume>();
+            RepoDungeonGameResume resume = Add<RepoDungeonGameResume>("Resume", canvas);
+            resume.canvasGroup = Hidden(resume.gameObject);
+            resume.resumeHitbox = resume.gameObject.AddComponent<Button>();
+            resume.gameObject.AddComponent<ManagerDungeonGameResume>();
             Add<RepoDungeonGame_Room>("Room", canvas).gameObject.AddComponent<ManagerDungeonGame_Room>();
             Add<ManagerDungeonGame_DeckCounter>("DeckCounter", canvas);
             GameObject environment = Obj("Environment");

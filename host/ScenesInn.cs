@@ -16,12 +16,13 @@ namespace Host
         {
             MainCamera();
             GameObject canvas = Canvas();
-            canvas.AddComponent<RepoUi>();
+            UiRepo(canvas);
             canvas.AddComponent<ManagerInnUi>();
             SwitchSceneSmooth(canvas);
             Add<ManagerInn_Database>();
             ManagerInn_Scene scene = Add<ManagerInn_Scene>("InnScene", canvas);
             scene.repo = scene.gameObject.AddComponent<RepoInn_Scene>();
+            scene.repo.innCanvasGroup = Hidden(scene.gameObject);
             ManagerInn_Parchment parchment = Add<ManagerInn_Parchment>("Parchment", canvas);
             parchment.repo = parchment.gameObject.AddComponent<RepoInn_Parchment>();
             Pair<Repo_Tutorial, Manager_Tutorial>("Tutorial", canvas);
@@ -38,24 +39,32 @@ namespace Host
 
             RepoInn_Arrow arrowRepo = arrowButton.gameObject.AddComponent<RepoInn_Arrow>();
             arrowRepo.arrowButton = arrowButton;
+            arrowRepo.arrowCanvasGroup = Hidden(arrowButton.gameObject);
             arrowButton.gameObject.AddComponent<ManagerInn_Arrow>();
             ManagerInn_Innkeeper innkeeper = Add<ManagerInn_Innkeeper>("Innkeeper", canvas);
             innkeeper.repo = innkeeper.gameObject.AddComponent<RepoInn_Innkeeper>();
+            innkeeper.repo.canvasGroup = Hidden(innkeeper.gameObject);
             innkeeperButton.gameObject.AddComponent<ManagerInn_InnkeeperButton>();
 
             ManagerInn_Class classes = Add<ManagerInn_Class>("ClassChoice", canvas);
             RepoInn_Class classRepo = classes.gameObject.AddComponent<RepoInn_Class>();
             classes.repo = classRepo;
+            classRepo.classesCanvasGroup = classes.gameObject.AddComponent<CanvasGroup>();
             classRepo.warriorButton = ClassButton("WarriorButton", classes, ClassWarriorRogueMage.Warrior);
             classRepo.rogueButton = ClassButton("RogueButton", classes, ClassWarriorRogueMage.Rogue);
             classRepo.mageButton = ClassButton("MageButton", classes, ClassWarriorRogueMage.Mage);
             ManagerInn_ExtractedCards extracted = Add<ManagerInn_ExtractedCards>("ExtractedCards", canvas);
             extracted.repo = extracted.gameObject.AddComponent<RepoInn_ExtractedCards>();
+            extracted.repo.extractedCard_1 = CardSlot("Card1", extracted.gameObject);
+            extracted.repo.extractedCard_2 = CardSlot("Card2", extracted.gameObject);
+            extracted.repo.extractedCard_3 = CardSlot("Card3", extracted.gameObject);
             extracted.warriorCards = StarterCards(ClassWarriorRogueMage.Warrior);
             extracted.rogueCards = StarterCards(ClassWarriorRogueMage.Rogue);
             extracted.mageCards = StarterCards(ClassWarriorRogueMage.Mage);
             ManagerInn_Continue next = Add<ManagerInn_Continue>("Continue", canvas);
             next.repo = next.gameObject.AddComponent<RepoInn_Continue>();
+            next.repo.canvasGroup = next.gameObject.AddComponent<CanvasGroup>();
+            next.repo.button = Add<Button>("button", next.gameObject);
             Add<ManagerInn_Title>("Title", canvas);
             Obj("Background", canvas).AddComponent<SetSizeBasedOnRatio>().ratio = 2f;
             ManagerInn_TutorialFerryman ferryman = Add<ManagerInn_TutorialFerryman>("TutorialFerryman", canvas);
@@ -73,11 +82,17 @@ namespace Host
             audio.AddComponent<Image>();
             audio.AddComponent<Button>();
             audio.AddComponent<ManagerInn_Audio>();
-            Add<ManagerInn_CreditsPanel>("CreditsPanel", canvas);
-            Obj("CreditsButton", canvas).AddComponent<Button>().gameObject.AddComponent<CreditsButton>();
+            // The credits panel opens from a button of its own and closes from its Close button or
+            // Escape, as the inspector wires them; the credits button slides the inn view.
+            ManagerInn_CreditsPanel credits = Add<ManagerInn_CreditsPanel>("CreditsPanel", canvas);
+            credits.canvasGroup = Hidden(credits.gameObject);
+            TopicButton("Close", credits.gameObject, CreditsTopics.FadeOutCreditsPanel.ToString());
+            TopicButton("CreditsPanelButton", canvas, CreditsTopics.FadeInCreditsPanel.ToString());
+            CreditsButton creditsButton = Obj("CreditsButton", canvas).AddComponent<Button>().gameObject.AddComponent<CreditsButton>();
+            Set(creditsButton, "innCanvas", scene.repo.innCanvasGroup);
             Add<ErrorFeedbackManager_Inn>("ErrorFeedback", canvas);
             GameObject tutorialGame = Obj("TutorialGame", canvas);
-            tutorialGame.AddComponent<Repo_TutorialGame>();
+            tutorialGame.AddComponent<Repo_TutorialGame>().globalCanvasGroup = tutorialGame.AddComponent<CanvasGroup>();
             tutorialGame.AddComponent<Manager_TutorialGame>();
             Add<Manager_TutorialGameImage>("TutorialGameImage", tutorialGame);
             for (int i = 0; i < 2; i++)
@@ -90,7 +105,7 @@ namespace Host
             TopicButton("TutorialGameButton", canvas, TutorialGame_Topics.FadeInTutorialGamePanel.ToString());
             Set(Add<ParticleVisibilityManager>("Particles"), "particleName", ParticleName.Inn);
             Obj("ParticleButton", canvas).AddComponent<Button>().gameObject.AddComponent<ParticleVisibilityButton>();
-            Obj("BossSlides", canvas).AddComponent<CanvasGroup>().gameObject.AddComponent<ManagerDungeonGame_BossSlides>();
+            Hidden(Obj("BossSlides", canvas)).gameObject.AddComponent<ManagerDungeonGame_BossSlides>();
             Escape(SceneName.Inn);
             Add<MainManagerInn>();
         }
@@ -120,6 +135,16 @@ namespace Host
             Button button = Add<Button>(_name, _manager.gameObject);
             button.onClick.AddListener(() => _manager.SaveChoice((int)_class));
             return button;
+        }
+
+        /// <summary>
+        /// A starter-card slot of the class panel: the card goes under it and its canvas group fades
+        /// it; hidden until a class is picked.
+        /// </summary>
+        static RepoInn_ExtractedCards.ComponentsCards CardSlot(string _name, GameObject _parent)
+        {
+            GameObject slot = Obj(_name, _parent);
+            return new RepoInn_ExtractedCards.ComponentsCards { rect = slot.AddComponent<RectTransform>(), canvasGroup = Hidden(slot) };
         }
 
         /// <summary>

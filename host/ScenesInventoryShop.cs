@@ -19,7 +19,10 @@ namespace Host
             SwitchSceneSmooth(canvas);
             Pair<EffectsRepo, EffectsManager>("Effects", canvas);
             Slides(canvas, CandidateScene.InventoryShop);
-            Add<RepoInventoryShop_Gold>("Gold", canvas).gameObject.AddComponent<ManagerInventoryShop_Gold>();
+            RepoInventoryShop_Gold gold = Add<RepoInventoryShop_Gold>("Gold", canvas);
+            gold.goldText = Add<Text>("goldText", gold.gameObject);
+            gold.goldText.gameObject.AddComponent<Outline>();
+            gold.gameObject.AddComponent<ManagerInventoryShop_Gold>();
             foreach (BuffEquipmentCard buff in Enum.GetValues(typeof(BuffEquipmentCard)))
             {
                 Effects effect;
@@ -39,8 +42,16 @@ namespace Host
             equipped.armor = EquippedSlot("Armor", equipped.gameObject);
             equipped.amulet = EquippedSlot("Amulet", equipped.gameObject);
             equipped.ring = EquippedSlot("Ring", equipped.gameObject);
+            equipped.possibleCrossImages = new Sprite[1];
             equipped.gameObject.AddComponent<ManagerInventoryShop_EquippedCards>();
-            Add<RepoInventoryShop_PanelSelectedCard>("PanelSelectedCard", canvas).gameObject.AddComponent<ManagerInventoryShop_PanelSelectedCard>();
+            RepoInventoryShop_PanelSelectedCard selected = Add<RepoInventoryShop_PanelSelectedCard>("PanelSelectedCard", canvas);
+            selected.links = new RepoInventoryShop_PanelSelectedCard.Links
+            {
+                globalCanvasGroup = selected.gameObject.AddComponent<CanvasGroup>(),
+                equipButton = SelectedCardButton("Equip", selected.gameObject),
+                sellButton = SelectedCardButton("Sell", selected.gameObject)
+            };
+            selected.gameObject.AddComponent<ManagerInventoryShop_PanelSelectedCard>();
             Add<RepoInventoryShop_CurrentPage>("CurrentPage", canvas).gameObject.AddComponent<ManagerInventoryShop_CurrentPage>();
             foreach (EquipmentType type in Enum.GetValues(typeof(EquipmentType)))
             {
@@ -85,12 +96,16 @@ namespace Host
                 GameObject slot = Obj("ShopSlot" + (i + 1), shop);
                 GameObject bought = Obj("ShopSlot" + (i + 1) + "Bought", shop);
                 bought.AddComponent<Button>();
-                shopRepo.slots[i] = new RepoInventoryShop_Shop.SlotShop { slot = Rect(slot), cardParent = Rect(slot), button = slot.AddComponent<Button>(), boughtCanvasGroup = bought.AddComponent<CanvasGroup>() };
+                GameObject confirm = Obj("ShopSlot" + (i + 1) + "Confirm", shop);
+                RepoInventoryShop_Shop.ConfirmClassShop confirmRepo = new RepoInventoryShop_Shop.ConfirmClassShop { canvasGroup = Hidden(confirm), button = confirm.AddComponent<Button>() };
+                shopRepo.slots[i] = new RepoInventoryShop_Shop.SlotShop { slot = Rect(slot), cardParent = Rect(slot), button = slot.AddComponent<Button>(), confirm = confirmRepo, boughtCanvasGroup = Hidden(bought) };
             }
             shopRepo.resetButton = Add<Button>("ResetButton", shop);
             Add<Text>("Text", shopRepo.resetButton.gameObject);
             shop.AddComponent<ManagerInventoryShop_Shop>().resetCost = 50;
-            Add<RepoInventoryShop_ConfirmReset>("ConfirmReset", canvas).gameObject.AddComponent<ManagerInventoryShop_ConfirmReset>();
+            RepoInventoryShop_ConfirmReset confirmReset = Add<RepoInventoryShop_ConfirmReset>("ConfirmReset", canvas);
+            confirmReset.globalCanvasGroup = Hidden(confirmReset.gameObject);
+            confirmReset.gameObject.AddComponent<ManagerInventoryShop_ConfirmReset>();
 
             GameObject coin = Obj("Coin", canvas);
             RepoInventoryShop_Coin coinRepo = coin.AddComponent<RepoInventoryShop_Coin>();
@@ -108,7 +123,44 @@ namespace Host
         static RepoInventoryShop_EquippedCards.EquippedCardSlot EquippedSlot(string _name, GameObject _parent)
         {
             GameObject go = Obj(_name, _parent);
-            return new RepoInventoryShop_EquippedCards.EquippedCardSlot { image = go.AddComponent<Image>(), button = go.AddComponent<Button>() };
+            GameObject cross = Obj("Cross", go);
+            cross.AddComponent<Image>();
+            RepoInventoryShop_EquippedCards.CrossEquippedCardSlot crossRepo = new RepoInventoryShop_EquippedCards.CrossEquippedCardSlot { button = cross.AddComponent<Button>(), canvasGroup = Hidden(cross) };
+            return new RepoInventoryShop_EquippedCards.EquippedCardSlot { image = go.AddComponent<Image>(), button = go.AddComponent<Button>(), canvasGroup = Hidden(go), crossGameObject = crossRepo };
+        }
+
+        /// <summary>
+        /// A canvas group that starts hidden (alpha 0, no clicks), as the scene holds it.
+        /// </summary>
+        static CanvasGroup Hidden(GameObject _go)
+        {
+            CanvasGroup group = _go.AddComponent<CanvasGroup>();
+            group.alpha = 0f;
+            group.interactable = false;
+            group.blocksRaycasts = false;
+            return group;
+        }
+
+        /// <summary>
+        /// The equip or sell button of the selected card panel: the button with its image and label,
+        /// and its Yes and No confirm pair (hidden until the button is pressed).
+        /// </summary>
+        static RepoInventoryShop_PanelSelectedCard.GenericButton SelectedCardButton(string _name, GameObject _parent)
+        {
+            GameObject go = Obj(_name, _parent);
+            RepoInventoryShop_PanelSelectedCard.GenericButton generic = new RepoInventoryShop_PanelSelectedCard.GenericButton { image = go.AddComponent<Image>(), button = go.AddComponent<Button>(), textRect = Rect(Obj("Label", go)) };
+            generic.yesButton = ConfirmPair(_name + "Yes", _parent);
+            generic.noButton = ConfirmPair(_name + "No", _parent);
+            return generic;
+        }
+
+        /// <summary>
+        /// One button of a confirm pair, hidden at the start.
+        /// </summary>
+        static RepoInventoryShop_PanelSelectedCard.ConfirmButton ConfirmPair(string _name, GameObject _parent)
+        {
+            GameObject go = Obj(_name, _parent);
+            return new RepoInventoryShop_PanelSelectedCard.ConfirmButton { canvasGroup = Hidden(go), rectTransform = Rect(go), button = go.AddComponent<Button>() };
         }
 
         /// <summary>

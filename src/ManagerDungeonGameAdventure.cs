@@ -379,7 +379,7 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
         }
 
         // With an empty deck the previous PlayerDeck is left untouched. CallingPlayerCardsInitCo
-        // then indexes [0..3], so at least four cards are needed.
+        // then indexes [0..2], so at least three cards are needed.
         if (playerDeck.Count == 0) {
             Debug.LogError("Player Deck is null or has no cards\n");
             return;
@@ -517,13 +517,13 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
     }
 
     /// <summary>
-    /// Deals deck entries 0 to 2 into the three player slots, then a fourth card through
-    /// TakeAPlayerCard. The deck must hold at least four cards.
+    /// Deals deck entries 0 and 1 into the left and mid player slots, then entry 2 into the right
+    /// slot through TakeAPlayerCard. The deck must hold at least three cards.
     /// </summary>
     IEnumerator CallingPlayerCardsInitCo() {
         cardIndex = 0;
 
-        for (int j = 0; j < 3; j++) {
+        for (int j = 0; j < 2; j++) {
             PlayerAbilityDungeonData currentCardData = dungeonGameData.PlayerDeck[j];
 
             GameObject tempPrefab = EventManager.Invoke<GameObject, AbilityCardEnum>(CharacterTypeEnum.Player.ToString() + DeckTopics.CardInstanceRequest, currentCardData.abilityCardInstanceData.AbilityCardEnum);
@@ -567,17 +567,15 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
                 }
                 EventManager.Invoke<AudioClipName>(SoundManagerTopics.PlayEffect, UtilitiesGen.EnumConverterVariant<AudioClipName>(soundName));
             }
-            // (HotSpots)j relies on the first three HotSpots values being the player card slots in
-            // left, mid, right order.
-            EventManager.Invoke<Coroutine, GameObject, HotSpots, HotSpots, float>(EffectTopics.DeployCardRequest, tempPrefab, HotSpots.PlayerDeck, (HotSpots)j, ConstantValues.DEPLOYCARDSPEED);
+            EventManager.Invoke<Coroutine, GameObject, HotSpots, HotSpots, float>(EffectTopics.DeployCardRequest, tempPrefab, HotSpots.PlayerDeck, HotSpots.LeftPlayer + j, ConstantValues.DEPLOYCARDSPEED);
 
             StartCoroutine(DelayPlayerCardInitialization(j));
 
         }
 
-        // Deals deck entry 3 to the right slot. After that, the slot-to-deck-index mapping is
+        // Deals deck entry 2 to the right slot. After that, the slot-to-deck-index mapping is
         // table position 0, 1, 2 to PlayerDeck 0, 1, 2.
-        yield return StartCoroutine(TakeAPlayerCard(HotSpots.RightPlayer, 3));
+        yield return StartCoroutine(TakeAPlayerCard(HotSpots.RightPlayer, 2));
 
     }
 
@@ -1161,9 +1159,8 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
         }
 
 
-        // pattern is null for enemies that have no ability pattern, which makes this loop throw
-        // for them.
-        foreach (var item in dungeonGameData.LevelMonsters[_enemyIndex].pattern) {
+        // pattern is null for enemies that have no ability pattern; they have no ability cards.
+        foreach (var item in dungeonGameData.LevelMonsters[_enemyIndex].pattern ?? new MonsterAbilityDungeonData[0]) {
             UnityEngine.GameObject.Destroy(item.cardInstance);
         }
 

@@ -250,8 +250,6 @@ public class PasswordResetFeedbackManager : ManagerBaseClass
 
     private IEnumerator CheckEmailCO()
     {
-        EventManager.Invoke(Topic.DisableUiInteractions);
-        
         if (repo.emailInputField.text == string.Empty)
         {
             ShowError("Empty field.", errorColor);
@@ -263,6 +261,8 @@ public class PasswordResetFeedbackManager : ManagerBaseClass
             ShowError("Invalid email.", errorColor);
             yield break;
         }
+
+        EventManager.Invoke(Topic.DisableUiInteractions);
 
         emailToResetPassword = repo.emailInputField.text;
         
@@ -278,6 +278,7 @@ public class PasswordResetFeedbackManager : ManagerBaseClass
         if (isLogged == false)
         {
             ShowError("Connection lost.", errorColor);
+            EventManager.Invoke(Topic.EnableUiInteractions);
             yield break;
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Host;
 using UnityEngine.StandIn;
 using Xunit;
@@ -30,10 +31,37 @@ namespace Tests
             Environment.SetEnvironmentVariable("GAME_PLATFORM", _platform);
             Environment.SetEnvironmentVariable("GAME_INTERNET", null);
             Environment.SetEnvironmentVariable("GAMESPARKS_DEVICE", null);
+            // Built into an artifacts folder outside the repository, the program finds no Assets folder
+            // above it: the repository's own is given unless one is set.
+            Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", Environment.GetEnvironmentVariable("GAME_ASSETS_DIR") ?? AssetsFolder());
             Engine.Reset();
             Scenes.RegisterAll();
             Engine.Boot(0);
             Engine.Frame();
+        }
+
+        /// <summary>
+        /// The repository's Assets folder, next to the folder of this source file.
+        /// </summary>
+        internal static string AssetsFolder([CallerFilePath] string _source = "")
+        {
+            return Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(_source)), "Assets");
+        }
+
+        /// <summary>
+        /// Copies a folder with everything in it.
+        /// </summary>
+        internal static void CopyFolder(string _from, string _to)
+        {
+            Directory.CreateDirectory(_to);
+            foreach (string file in Directory.GetFiles(_from))
+            {
+                File.Copy(file, Path.Combine(_to, Path.GetFileName(file)));
+            }
+            foreach (string folder in Directory.GetDirectories(_from))
+            {
+                CopyFolder(folder, Path.Combine(_to, Path.GetFileName(folder)));
+            }
         }
 
         /// <summary>
@@ -77,6 +105,58 @@ namespace Tests
         public string EnterSlot(int _slot = 1)
         {
             return Run("click Canvas/SaveSlots/Slot" + _slot, "wait 8");
+        }
+
+        /// <summary>
+        /// A new player's first steps: registers, enters slot 1, clicks through the boss slide and
+        /// the ferryman's lines, chooses the class (Warrior, Rogue or Mage), Continue, and clicks
+        /// through the three-part Inn tutorial, which leaves only the DungeonChoose button clickable.
+        /// With a step before the slot, that step runs between the registration and the slot's first
+        /// loading (e.g. to write a starting save that the game offers no way to earn by then).
+        /// </summary>
+        public string PassInnTutorial(string _class = "Warrior", Action _beforeSlot = null)
+        {
+            string registered = Register();
+            _beforeSlot?.Invoke();
+            return registered + EnterSlot() + Run(
+                "click", "wait 6", "click", "click", "wait 2",
+                "click Canvas/ClassChoice/" + _class + "Button", "click Canvas/Continue/button", "wait 25",
+                "click", "wait 1", "click Canvas/InnkeeperButton", "wait 3", "click", "wait 1",
+                "click Canvas/ArrowButton", "wait 3", "click", "wait 2");
+        }
+
+        /// <summary>
+        /// A new player up to the Inn hub with every button clickable: the Inn tutorial, then the
+        /// first run that DungeonChoose's tutorial leads into (EnterFirstDungeon), given up at once
+        /// from the Options parchment, back to the Inn. Nothing is won or spent on the way.
+        /// </summary>
+        public string ReachInn(string _class = "Warrior", Action _beforeSlot = null)
+        {
+            return PassInnTutorial(_class, _beforeSlot) + EnterFirstDungeon() + Run(
+                "click Canvas/OptionsParchment/hitbox", "wait 1", "click Canvas/GiveUp/button", "wait 6",
+                "click Canvas/Gameover/backToInnHitbox", "wait 8");
+        }
+
+        /// <summary>
+        /// From the Inn hub into the first dungeon (SpidersCave): DungeonChoose, its tutorial line,
+        /// the guided choice and Travel, then the DungeonGame intro slides clicked through, up to the
+        /// first room's fight. On a later visit there is no tutorial line and no slide, and those
+        /// clicks fall on nothing.
+        /// </summary>
+        public string EnterFirstDungeon()
+        {
+            return Run("click Canvas/ToDungeonChoose", "wait 5", "click", "wait 2",
+                "click Canvas/SpidersCave", "click Canvas/Travel", "wait 8",
+                "click", "wait 1", "click", "wait 1", "click", "wait 5");
+        }
+
+        /// <summary>
+        /// The decrypted save file of that name (a PlayerDataFileName) in slot 1, or null while there is none.
+        /// </summary>
+        public string SaveFile(string _name)
+        {
+            string path = Path.Combine(root, "data", "Save", "Data_0", _name + ".json");
+            return File.Exists(path) ? EncryptionHelper.Decrypt(File.ReadAllText(path)) : null;
         }
 
         /// <summary>

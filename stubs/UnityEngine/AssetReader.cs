@@ -243,7 +243,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Inside a prefab: a game component found in the prefab, else a new child named after the field.
+        /// Inside a prefab: a game component found in the prefab, else the child named after the field that the
+        /// file holds (when it has that component), else a new child named after the field.
         /// </summary>
         private static object Child(Type _type, string _name, GameObject _owner, List<Component> _prefab)
         {
@@ -251,6 +252,11 @@ namespace UnityEngine
             if (IsGameType(_type) && found != null)
             {
                 return found;
+            }
+            Transform named = _owner.transform.children.FirstOrDefault(x => x.gameObject.name == _name);
+            if (named != null && (_type == typeof(GameObject) || named.gameObject.GetComponent(_type) != null))
+            {
+                return _type == typeof(GameObject) ? (object)named.gameObject : named.gameObject.GetComponent(_type);
             }
             GameObject child = Engine.CreateAsset(_name);
             child.transform.SetParent(_owner.transform);

@@ -45,7 +45,7 @@ namespace UnityEngine.StandIn
         /// <summary>Raised by Reset after every object was destroyed: other stand-ins clear their static state.</summary>
         public static event Action Resetting;
 
-        /// <summary>True while edit-mode tools run (Application.isPlaying is false).</summary>
+        /// <summary>True while edit-mode tools run (Application.isPlaying is false): only [ExecuteInEditMode] scripts get messages.</summary>
         public static bool EditMode { get; set; }
 
         /// <summary>Set by Application.Quit.</summary>
@@ -478,6 +478,11 @@ namespace UnityEngine.StandIn
             if (!(_c is MonoBehaviour mb))
             {
                 _c.awoken = true;
+                return;
+            }
+            if (EditMode && !mb.GetType().IsDefined(typeof(ExecuteInEditMode), true))
+            {
+                // In the editor outside play mode only [ExecuteInEditMode] scripts get their messages.
                 return;
             }
             if (!mb.awoken)

@@ -1,17 +1,39 @@
 // Stand-in for Unity's immediate-mode GUI (UnityEngine.GUI, GUILayout, GUILayoutOption, GUIStyle, GUIStyleState,
-// TextAnchor): nothing is drawn; styles keep their state.
+// TextAnchor): nothing is drawn; GUI keeps the texts of the labels drawn in the last frame; styles keep their state.
+using System.Collections.Generic;
+using UnityEngine.StandIn;
+
 namespace UnityEngine
 {
     /// <summary>
-    /// Immediate-mode GUI drawing (draws nothing).
+    /// Immediate-mode GUI drawing: draws nothing, keeps the last frame's label texts.
     /// </summary>
     public class GUI
     {
+        private static readonly List<string> drawn = new List<string>();
+        private static int drawnFrame = -1;
+
+        static GUI()
+        {
+            Engine.Resetting += () => drawn.Clear();
+        }
+
         /// <summary>
-        /// Draws a label (no-op).
+        /// The texts of the labels drawn in the last frame, in drawing order (the host's `show` prints them).
+        /// </summary>
+        public static List<string> Drawn => drawnFrame == Time.frameCount ? drawn : new List<string>();
+
+        /// <summary>
+        /// Draws a label: keeps its text for this frame.
         /// </summary>
         public static void Label(Rect _position, string _text, GUIStyle _style)
         {
+            if (drawnFrame != Time.frameCount)
+            {
+                drawn.Clear();
+                drawnFrame = Time.frameCount;
+            }
+            drawn.Add(_text);
         }
     }
 

@@ -9,7 +9,7 @@ namespace Package.EventManager
     /// <summary>
     /// The game's event bus: one registry of topics keyed by name. An enum topic is keyed by its member
     /// name and a string topic by itself, so X.A and "A" are the same topic.
-    /// Event topics call every listener in order; Function topics return the last listener's result.
+    /// Every listener of a topic is called in order; a Function topic returns the last listener's result.
     /// </summary>
     public static class EventManager
     {
@@ -605,8 +605,9 @@ namespace Package.EventManager
         }
 
         /// <summary>
-        /// Calls the topic's listeners (a copy, so listeners may add and remove during the call) and
-        /// returns the result that the topic yields: the last listener's for a Function topic, none for an Event topic.
+        /// Calls every listener of the topic in order (a copy, so listeners may add and remove during
+        /// the call) and returns the result that the topic yields: the last listener's for a Function
+        /// topic, none for an Event topic.
         /// </summary>
         private static object Call(string _name, params object[] _args)
         {
@@ -616,24 +617,15 @@ namespace Package.EventManager
             }
 
             entry.listeners.RemoveAll(OwnerIsDestroyed);
-            if (entry.listeners.Count == 0)
-            {
-                return null;
-            }
-
-            if (entry.topicType == TopicType.Function)
-            {
-                return CallListener(_name, entry.listeners[entry.listeners.Count - 1], _args);
-            }
-
+            object result = null;
             foreach (Delegate listener in entry.listeners.ToArray())
             {
                 if (!OwnerIsDestroyed(listener))
                 {
-                    CallListener(_name, listener, _args);
+                    result = CallListener(_name, listener, _args);
                 }
             }
-            return null;
+            return entry.topicType == TopicType.Function ? result : null;
         }
 
         private static object CallListener(string _name, Delegate _listener, object[] _args)
