@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using Host;
 using UnityEngine.StandIn;
 using Xunit;
@@ -31,9 +30,6 @@ namespace Tests
             Environment.SetEnvironmentVariable("GAME_PLATFORM", _platform);
             Environment.SetEnvironmentVariable("GAME_INTERNET", null);
             Environment.SetEnvironmentVariable("GAMESPARKS_DEVICE", null);
-            // Built into an artifacts folder outside the repository, the program finds no Assets folder
-            // above it: the repository's own is given unless one is set.
-            Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", Environment.GetEnvironmentVariable("GAME_ASSETS_DIR") ?? AssetsFolder());
             Engine.Reset();
             Scenes.RegisterAll();
             Engine.Boot(0);
@@ -41,11 +37,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// The repository's Assets folder, next to the folder of this source file.
+        /// The game's Assets folder, the copy that the build puts beside the program.
         /// </summary>
-        internal static string AssetsFolder([CallerFilePath] string _source = "")
+        internal static string AssetsFolder()
         {
-            return Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(_source)), "Assets");
+            return Path.Combine(AppContext.BaseDirectory, "Assets");
         }
 
         /// <summary>
