@@ -93,6 +93,8 @@ namespace Host
                         Set(Add<HandlerAssetsKeeperEditMode>(), "enable", true);
                         SceneData(Add<PlayerDataInstance>("DefaultData")).gameObject.tag = GameTags.DefaultData.ToString();
                         Add<Text>("Title").gameObject.tag = GameTags.StandardFont.ToString();
+                        Add<Text>("LongText").gameObject.tag = GameTags.LongTextFont.ToString();
+                        Add<Text>("TitleText").gameObject.tag = GameTags.TitleTextFont.ToString();
                         SlotPair(false);
                     };
                 default:

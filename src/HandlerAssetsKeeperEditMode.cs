@@ -51,7 +51,7 @@ public class HandlerAssetsKeeperEditMode : EditModeBaseClass
                 continue;
             }
 
-            tempText.font = configurator.generalSettings.standardText;
+            tempText.font = _fontCategory == GameTags.LongTextFont ? configurator.generalSettings.longText : _fontCategory == GameTags.TitleTextFont ? configurator.generalSettings.titleText : configurator.generalSettings.standardText;
         }
     }
 

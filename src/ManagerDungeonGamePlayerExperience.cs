@@ -213,6 +213,7 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
         {
             // One ability point per level gained in this run.
             EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).FreeAbilityPoints += levelsGainedInThisRun;
+            EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).TotalAbilityPoints += levelsGainedInThisRun;
 
             this.repoDungeonGamePlayerExperience.endOfPermanentExp.DOMoveX(this.repoDungeonGamePlayerExperience.endingPos.position.x,
                 1f, false).SetEase(Ease.Linear);

@@ -354,7 +354,7 @@ public class ManagerGameSparks : ManagerBaseClass
                     return;
                 }
 
-                SaveNewUser(repo.login.email.text, repo.login.password.text);
+                SaveNewUser(_email, _password);
 
                 EventManager.Invoke(AuthenticationFeedbackTopics.ConfirmSignUp);
             });

@@ -479,6 +479,7 @@ public class PasswordResetFeedbackManager : ManagerBaseClass
         yield return new WaitForSecondsRealtime(1.5f);
 
         EventManager.Invoke(AuthenticationFeedbackTopics.ShowLoginPanel);
+        UtilitiesGen.CallMethod(0.4f, delegate { Phase = 0; });
 
         EventManager.Invoke(Topic.EnableUiInteractions);
     }

@@ -62,7 +62,10 @@ namespace Tests
                 Assert.Contains("Canvas/SaveSlots alpha=1", screen);
                 Assert.Contains("Canvas/SaveSlots/Slot1 [button]", screen);
                 Assert.Contains("Canvas/SaveSlots/Slot1/Empty", screen);
-                Assert.Contains("\"UserName\": \"player@mail.example\"", File.ReadAllText(Path.Combine(game.root, "server", "store.json")));
+                string store = File.ReadAllText(Path.Combine(game.root, "server", "store.json"));
+                Assert.Contains("\"UserName\": \"player@mail.example\"", store);
+                // The log-in that follows the registration backs up the credentials it used, not the empty login fields.
+                Assert.DoesNotContain("\"null\":", store);
                 for (int i = 0; i < 3; i++)
                 {
                     Assert.True(File.Exists(Path.Combine(game.root, "data", "Save", "Data_" + i, "Credentials.txt")));
@@ -215,6 +218,11 @@ namespace Tests
                 screen = game.Run("wait 2", "show");
                 Assert.Contains(Login + " alpha=1", screen);
                 Assert.Contains("\"Password\": \"newsecret\"", File.ReadAllText(Path.Combine(game.root, "server", "store.json")));
+                // A second reset in the same run starts again at the e-mail step.
+                screen = game.Run("click " + Login + "/PasswordForgot", "wait 1", "show");
+                Assert.Contains(Reset + "/mailField alpha=1", screen);
+                Assert.Contains(Reset + "/errorText text=\"\"", screen);
+                game.Run("click " + Reset + "/BackToLogin", "wait 1");
                 screen = game.Run("type \"" + Login + "/Fields/Email\" player@mail.example",
                     "type \"" + Login + "/Fields/Password\" newsecret", "click " + Login + "/SignIn", "wait 5", "show");
                 Assert.Contains("Canvas/SaveSlots alpha=1", screen);

@@ -347,7 +347,7 @@ namespace Tests
                 Assert.Contains("Canvas/PlayerExperience/repoDungeonGamePlayerExperience/text text=\"Lvl 2\"", left);
                 Assert.Contains("\"currentPermanentLevel\":2", game.SaveFile("PlayerStats"));
                 Assert.Contains("\"currentPermanentExp\":20", game.SaveFile("PlayerStats"));
-                Assert.Contains("\"freeAbilityPoints\":1", game.SaveFile("PlayerAbilities"));
+                Assert.Contains("\"totalAbilityPoints\":1,\"spentAbilityPoints\":0,\"freeAbilityPoints\":1", game.SaveFile("PlayerAbilities"));
             }
         }
 

@@ -105,6 +105,8 @@ namespace Tests
         {
             string output = Edit("HandlerAssetsKeeperEditMode");
             Assert.Contains("changed Title Text.font: null -> Font \"standardText\"", output);
+            Assert.Contains("changed LongText Text.font: null -> Font \"longText\"", output);
+            Assert.Contains("changed TitleText Text.font: null -> Font \"titleText\"", output);
             Assert.Contains("removed Panel/Links/Old link name", output);
             Assert.Contains("Panel/Slots/Kick SlotIdentifier.slotInstanceReferences.cardSpriteOff: Sprite \"cardSpriteOff\" -> Sprite \"iconSpriteOff\"", output);
             Assert.Contains("Panel/Slots/Kick SlotEditInitializer.enable: False -> True", output);
