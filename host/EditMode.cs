@@ -83,7 +83,7 @@ namespace Host
                 case nameof(RepoDeckBuilderClassPanel):
                     return () =>
                     {
-                        RepoDeckBuilderClassPanel panel = SlotPair(false).AddComponent<RepoDeckBuilderClassPanel>();
+                        RepoDeckBuilderClassPanel panel = SlotPair(false).GetComponent<RepoDeckBuilderClassPanel>();
                         panel.enable = true;
                         panel.debugMode = true;
                     };
@@ -101,12 +101,15 @@ namespace Host
         }
 
         /// <summary>
-        /// A DeckBuilder panel with two ability slots (tagged AbilitySlot) and its links panel (tagged LinksPanel, holding
-        /// an old link): the second slot depends on the first. Returns the panel.
+        /// A DeckBuilder panel (the Warrior one, with its repo and manager) with two ability slots (tagged AbilitySlot) and
+        /// its links panel (tagged LinksPanel, holding an old link): the second slot depends on the first. Returns the panel.
         /// </summary>
         static GameObject SlotPair(bool _enable)
         {
             GameObject panel = Obj("Panel");
+            ManagerDeckBuilderClassPanel manager = panel.AddComponent<ManagerDeckBuilderClassPanel>();
+            manager.repoDeckBuilderWarrior = panel.AddComponent<RepoDeckBuilderClassPanel>();
+            manager.whatPanel = DeckBuilderPanel.Warrior;
             GameObject slots = Obj("Slots", panel);
             GameObject links = Obj("Links", panel);
             links.tag = GameTags.LinksPanel.ToString();

@@ -37,8 +37,8 @@ namespace Host
                 var entry = DeckPanels[i];
                 GameObject panel = Obj(entry.panel + "Panel", canvas);
                 RepoDeckBuilderClassPanel repo = panel.AddComponent<RepoDeckBuilderClassPanel>();
-                // The panel's own canvas group: FixDeck reads every child of a panel as a slot.
-                repo.canvasGroup = panel.AddComponent<CanvasGroup>();
+                // The panel's own canvas group (FixDeck reads every child of a panel as a slot), hidden until a tab opens it.
+                repo.canvasGroup = Hidden(panel);
                 ManagerDeckBuilderClassPanel manager = panel.AddComponent<ManagerDeckBuilderClassPanel>();
                 manager.repoDeckBuilderWarrior = repo;
                 manager.openPanelTopic = entry.open;

@@ -22,7 +22,12 @@ namespace Host
             Add<ManagerInn_Database>();
             ManagerInn_Scene scene = Add<ManagerInn_Scene>("InnScene", canvas);
             scene.repo = scene.gameObject.AddComponent<RepoInn_Scene>();
-            scene.repo.innCanvasGroup = Hidden(scene.gameObject);
+            // The inn view that src fades and the credits slide, with the hub's buttons on it: a canvas of its own, whose
+            // group also takes Enable/DisableUiInteractions.
+            GameObject innCanvas = Obj("Canvas");
+            innCanvas.AddComponent<Canvas>();
+            scene.repo.innCanvasGroup = Hidden(innCanvas);
+            Set(innCanvas.AddComponent<ManagerInnUi>(), "repoUi", UiRepo(innCanvas));
             ManagerInn_Parchment parchment = Add<ManagerInn_Parchment>("Parchment", canvas);
             parchment.repo = parchment.gameObject.AddComponent<RepoInn_Parchment>();
             Pair<Repo_Tutorial, Manager_Tutorial>("Tutorial", canvas);
@@ -32,10 +37,10 @@ namespace Host
 
             // One button each, shared by the managers that listen to it, as the scene wires them.
             Button arrowButton = Add<Button>("ArrowButton", canvas);
-            Button innkeeperButton = Add<Button>("InnkeeperButton", canvas);
-            Button dungeonChooseButton = SwitchButton("ToDungeonChoose", canvas, SceneName.DungeonChoose);
-            SwitchButton("ToDeckBuilder", canvas, SceneName.DeckBuilder);
-            SwitchButton("ToInventoryShop", canvas, SceneName.InventoryShop);
+            Button innkeeperButton = Add<Button>("InnkeeperButton", innCanvas);
+            Button dungeonChooseButton = SwitchButton("ToDungeonChoose", innCanvas, SceneName.DungeonChoose);
+            SwitchButton("ToDeckBuilder", innCanvas, SceneName.DeckBuilder);
+            SwitchButton("ToInventoryShop", innCanvas, SceneName.InventoryShop);
 
             RepoInn_Arrow arrowRepo = arrowButton.gameObject.AddComponent<RepoInn_Arrow>();
             arrowRepo.arrowButton = arrowButton;

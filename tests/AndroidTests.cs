@@ -23,6 +23,12 @@ namespace Tests
                 Assert.Contains("com.android.vending.CHECK_LICENSE granted", output);
                 Assert.Contains("Canvas/MainPanel/Registration Panel alpha=1", output);
                 Assert.True(File.Exists(Path.Combine(game.root, "data", "obb", "main.1.com.game.cards.obb")));
+                game.Dispose();
+                // The next launch: the device remembers the grants, so no panel waits for a tap.
+                using (GameSession again = new GameSession("Android", game.root))
+                {
+                    Assert.Contains("Canvas/MainPanel/Registration Panel alpha=1", again.Run("wait 3", "show"));
+                }
             }
         }
     }

@@ -65,6 +65,7 @@ namespace Tests
             {
                 game.ReachInn();
                 OpenDeckBuilder(game);
+                Assert.DoesNotContain("Panel alpha=1", game.Run("show"));
                 string screen = game.Run("click Canvas/WarriorTab", "click Canvas/MageTab", "wait 1", "show");
                 Assert.Contains("Canvas/WarriorPanel alpha=0", screen);
                 Assert.Contains("Canvas/MagePanel alpha=1", screen);

@@ -45,7 +45,10 @@ namespace Tests
         {
             using (GameSession game = new GameSession())
             {
-                Assert.Contains("Canvas/Parchment/parchmentText text=\"Benvenuto, giovane traghettatore.\"", ToClassChoice(game) + game.Run("show"));
+                string choice = ToClassChoice(game) + game.Run("show");
+                Assert.Contains("Canvas/Parchment/parchmentText text=\"Benvenuto, giovane traghettatore.\"", choice);
+                // The hub's buttons are on the inn view, which the intro keeps hidden.
+                Assert.Contains("Canvas/ToDeckBuilder [button, not interactable]", choice);
                 string screen = game.Run("click Canvas/ClassChoice/WarriorButton", "wait 1",
                     "click Canvas/ClassChoice/RogueButton", "wait 1", "show");
                 Assert.Contains("Canvas/Parchment/parchmentText text=\"Il ladro.\"", screen);

@@ -135,7 +135,9 @@ namespace Tests
         [Fact]
         public void SlotInitializerLaysOutTheSlotsAndTheirLink()
         {
-            string output = Edit("SlotEditInitializer");
+            // Later frames update the link that the first one made.
+            string output = Start(new[] { "edit", "SlotEditInitializer" }, new[] { "wait 1", "show" });
+            Assert.DoesNotContain("error:", output);
             Assert.Contains("changed Panel/Slots/QuickAttack name: Slot -> QuickAttack", output);
             Assert.Contains("changed Panel/Slots/Kick/Text2_1 active: True -> False", output);
             Assert.Contains("Panel/Slots/Kick SlotIdentifier.slotInstanceDependency[0].linkCreated: False -> True", output);
