@@ -47,17 +47,19 @@ namespace Host
             floating.gameObject.AddComponent<ManagerDungeonGameFloatingFeedback>();
             Add<DamageEffectManager>("DamageEffect");
             Pair<EffectsRepo, EffectsManager>("Effects", canvas);
-            PrimaryStat[] playerStats = { PrimaryStat.Life, PrimaryStat.Energy, PrimaryStat.Mana, PrimaryStat.Shield };
+            PrimaryStat[] playerStats = { PrimaryStat.Life, PrimaryStat.Energy, PrimaryStat.Mana, PrimaryStat.Shield, PrimaryStat.FireMarker, PrimaryStat.PoisonMarker, PrimaryStat.IceMarker, PrimaryStat.InvulnerabilityMarker, PrimaryStat.Gold };
+            PrimaryStat[] enemyStats = { PrimaryStat.Life, PrimaryStat.Shield, PrimaryStat.FireMarker, PrimaryStat.PoisonMarker, PrimaryStat.IceMarker, PrimaryStat.InvulnerabilityMarker };
             foreach (CharacterEnum character in Enum.GetValues(typeof(CharacterEnum)))
             {
                 if (character == CharacterEnum.None)
                 {
                     continue;
                 }
-                foreach (PrimaryStat stat in character == CharacterEnum.Player ? playerStats : new[] { PrimaryStat.Life, PrimaryStat.Shield })
+                foreach (PrimaryStat stat in character == CharacterEnum.Player ? playerStats : enemyStats)
                 {
                     GameObject go = Obj(character.ToString() + stat, canvas);
-                    if (stat == PrimaryStat.Shield)
+                    // Life, energy and mana are gauges; the shield, the markers and the gold are numbers.
+                    if (stat == PrimaryStat.Shield || stat >= PrimaryStat.FireMarker)
                     {
                         go.AddComponent<RepoDungeonGamePrimaryPlusAnimator>();
                     }

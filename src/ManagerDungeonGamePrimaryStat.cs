@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Package.CustomLibrary;
 using Package.EventManager;
 using UnityEngine;
 
@@ -114,7 +115,7 @@ public class ShieldStat : ShieldStatBaseClass, IPrimaryStatOwner
     /// <summary>
     /// Listens to the {Character}Shield topics; ReinitializeShieldValue sets the value without feedback.
     /// </summary>
-    public void AddListeners(CharacterEnum _characterEnum, PrimaryStat _primaryStat)
+    public virtual void AddListeners(CharacterEnum _characterEnum, PrimaryStat _primaryStat)
     {
         AddGenericShieldStatListeners(_characterEnum, _primaryStat);
 
@@ -141,10 +142,53 @@ public class ShieldStat : ShieldStatBaseClass, IPrimaryStatOwner
 }
 
 /// <summary>
+/// A number of one character without the shield's Defense colouring: the player's gold, or a marker,
+/// which fades in when its value leaves 0 and out when it returns to 0.
+/// </summary>
+public class NumberStat : ShieldStat
+{
+    private readonly bool isMarker;
+
+    /// <summary>
+    /// Takes whether the number is a marker.
+    /// </summary>
+    public NumberStat(bool _isMarker)
+    {
+        this.isMarker = _isMarker;
+    }
+
+    /// <summary>
+    /// Listens to the {Character}{Stat} visibility and new-value topics.
+    /// </summary>
+    public override void AddListeners(CharacterEnum _characterEnum, PrimaryStat _primaryStat)
+    {
+        AddGenericPrimaryStatsListeners(_characterEnum, _primaryStat);
+
+        EventManager.AddListener<Coroutine, int>(_characterEnum.ToString() + _primaryStat + PrimaryStatTopics.PrimaryStatNewValue, UpdateNumber);
+    }
+
+    /// <summary>
+    /// Shows the new value; a marker fades in or out as it leaves or returns to 0.
+    /// </summary>
+    private Coroutine UpdateNumber(int _newValue)
+    {
+        if (this.isMarker && (_newValue == 0) != (this.currentValue == 0))
+        {
+            SetGenericPrimaryStatVisibility(_newValue == 0 ? Visibility.Off : Visibility.On);
+        }
+
+        this.currentValue = _newValue;
+
+        return UtilitiesUI.SmoothVariation(this.repoDungeonGamePrimaryPlusAnimator.text, _newValue, ConstantValues.PRIMARYSTATVARIATIONTIME);
+    }
+}
+
+/// <summary>
 /// One primary-stat widget of the dungeon fight, chosen by character and stat; its repo
-/// (RepoDungeonGameContainerStat, or RepoDungeonGamePrimaryPlusAnimator for Shield) is on the same object.
-/// The player's widget starts the run's stat at its max (the equipment Defense for Shield); an enemy's
-/// starts hidden until a card is dealt to its place.
+/// (RepoDungeonGameContainerStat, or RepoDungeonGamePrimaryPlusAnimator for Shield, the markers and Gold) is on
+/// the same object. The player's widget starts the run's stat at its max (the equipment Defense for Shield, the
+/// current gold for Gold, 0 for a marker); an enemy's starts hidden until a card is dealt to its place, a marker
+/// until its value leaves 0.
 /// </summary>
 public class ManagerDungeonGamePrimaryStat : ManagerBaseClass
 {
@@ -152,8 +196,8 @@ public class ManagerDungeonGamePrimaryStat : ManagerBaseClass
     [SerializeField] private PrimaryStat primaryStat;
 
     /// <summary>
-    /// Static and shared, keyed by character and stat name; a new scene's manager points the same
-    /// instance at its own repo, so listeners are not added twice.
+    /// Static and shared, keyed by character and stat name (a marker's or the gold's is made on first use);
+    /// a new scene's manager points the same instance at its own repo, so listeners are not added twice.
     /// </summary>
     private static readonly Dictionary<string, IPrimaryStatOwner> primaryStatRepository = new Dictionary<string, IPrimaryStatOwner>()
     {
@@ -175,7 +219,12 @@ public class ManagerDungeonGamePrimaryStat : ManagerBaseClass
     {
         base.PreInitialization();
 
-        primaryStatOwner = primaryStatRepository[characterEnum.ToString() + primaryStat];
+        string key = characterEnum.ToString() + primaryStat;
+        if (!primaryStatRepository.TryGetValue(key, out primaryStatOwner))
+        {
+            primaryStatOwner = new NumberStat(IsMarker());
+            primaryStatRepository.Add(key, primaryStatOwner);
+        }
         primaryStatOwner.PreInitializationPrimaryStat(GetComponent<RepoDungeonGamePrimaryStat>());
     }
 
@@ -205,15 +254,23 @@ public class ManagerDungeonGamePrimaryStat : ManagerBaseClass
         {
             primaryStatOwner.InitializePrimaryStat(StartPlayerStat());
         }
-        else
+        if (characterEnum != CharacterEnum.Player || IsMarker())
         {
             primaryStatOwner.HandleVisibility(Visibility.Off);
         }
     }
 
     /// <summary>
+    /// Whether the stat is a fire, poison, ice or invulnerability marker.
+    /// </summary>
+    private bool IsMarker()
+    {
+        return primaryStat >= PrimaryStat.FireMarker && primaryStat <= PrimaryStat.InvulnerabilityMarker;
+    }
+
+    /// <summary>
     /// Sets the player's current stat to its start of run value and returns it: the max for life, energy
-    /// and mana, the equipment Defense for the shield.
+    /// and mana, the equipment Defense for the shield; the gold as it is, 0 for a marker.
     /// </summary>
     private int StartPlayerStat()
     {
@@ -231,9 +288,13 @@ public class ManagerDungeonGamePrimaryStat : ManagerBaseClass
             case PrimaryStat.Mana:
                 playerStats.CurrentMana = playerEconomy.MaxMana;
                 return playerStats.CurrentMana;
-            default:
+            case PrimaryStat.Shield:
                 playerStats.CurrentDefense = Array.Find(playerEconomy.EquipmentBuffs, x => x.statName == BuffEquipmentCard.Defense).Value;
                 return playerStats.CurrentDefense;
+            case PrimaryStat.Gold:
+                return playerEconomy.CurrentGold;
+            default:
+                return 0;
         }
     }
 }

@@ -17,13 +17,13 @@ namespace Tests
         static readonly string[] Sides = { "Left", "Mid", "Right" };
 
         /// <summary>
-        /// A new Warrior (starter deck QuickAttack, DefensivePosition, Kick) in the first room's
-        /// fight; prepare runs at the Inn first, on the loaded save, as a later save would hold it.
+        /// A new Warrior (starter deck QuickAttack, DefensivePosition, Kick), or a player of the class given, in
+        /// the first room's fight; prepare runs at the Inn first, on the loaded save, as a later save would hold it.
         /// </summary>
-        static GameSession Fight(Action _prepare = null)
+        static GameSession Fight(Action _prepare = null, string _class = "Warrior")
         {
             GameSession game = new GameSession();
-            game.ReachInn();
+            game.ReachInn(_class);
             _prepare?.Invoke();
             game.EnterFirstDungeon();
             return game;
@@ -130,7 +130,12 @@ namespace Tests
                 string screen = game.Run("show");
                 foreach (string side in Sides)
                 {
-                    Assert.Contains(Card(screen, side), new[] { "QuickAttack", "DefensivePosition", "Kick" });
+                    string card = Card(screen, side);
+                    Assert.Contains(card, new[] { "QuickAttack", "DefensivePosition", "Kick" });
+                    // Each hand card shows its name and its first effect's value.
+                    string labels = "Canvas/" + side + "Player/" + card + "(Clone)/";
+                    Assert.Contains(labels + "name text=\"" + Regex.Replace(card, "\\B[A-Z]", " $0") + "\"", screen);
+                    Assert.Contains(labels + "text text=\"" + (card == "QuickAttack" ? 3 : 2) + "\"", screen);
                 }
                 Assert.Matches("Canvas/LeftEnemy/Slot/Rat\\(Clone\\)", screen);
                 Assert.Matches("Canvas/MidEnemy/Slot/WebTrap\\(Clone\\)", screen);
@@ -191,6 +196,44 @@ namespace Tests
                 Assert.Equal(5 - damage, Stat(after, "LeftEnemyLife"));
                 Assert.Equal(life - biteDamage, Stat(after, "PlayerLife"));
                 Assert.Equal(10, Stat(after, "PlayerEnergy"));
+            }
+        }
+
+        /// <summary>
+        /// A Mage with a deck of FireBalls (Fire 2, Mana -1): the right Rat's fire marker shows 2, burns it at the end of the
+        /// enemies' turn down to 1, then to 0, where it hides; the left Rat's shows 2, then 3 with a second FireBall,
+        /// whose burn kills it, and the dead Rat's marker hides.
+        /// </summary>
+        [Fact]
+        public void FireBallsShowTheRatsFireMarkersBurningDown()
+        {
+            using (GameSession game = Fight(() =>
+            {
+                foreach (AbilityCardInstanceData card in EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).AbilityCardOwned)
+                {
+                    card.EquippedQuantity = card.AbilityCardEnum == AbilityCardEnum.FireBall ? 6 : 0;
+                }
+            }, "Mage"))
+            {
+                string screen = game.Run("show");
+                Assert.Contains("Canvas/RightEnemyFireMarker/canvasGroup alpha=0", screen);
+                // A card of two effects shows both values.
+                Assert.Contains("Canvas/LeftPlayer/FireBall(Clone)/text text=\"-1\"", screen);
+                screen = game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZoneRightEnemy", "wait 3", "show");
+                Assert.Contains("Canvas/RightEnemyFireMarker/canvasGroup alpha=1", screen);
+                Assert.Equal(2, Stat(screen, "RightEnemyFireMarker"));
+                screen = game.Run("wait 9", "show");
+                Assert.Equal(3, Stat(screen, "RightEnemyLife"));
+                Assert.Equal(1, Stat(screen, "RightEnemyFireMarker"));
+                screen = game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZoneLeftEnemy", "wait 12", "show");
+                Assert.Equal(2, Stat(screen, "RightEnemyLife"));
+                Assert.Contains("Canvas/RightEnemyFireMarker/canvasGroup alpha=0", screen);
+                Assert.Equal(1, Stat(screen, "LeftEnemyFireMarker"));
+                screen = game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZoneLeftEnemy", "wait 3", "show");
+                Assert.Equal(3, Stat(screen, "LeftEnemyFireMarker"));
+                screen = game.Run("wait 9", "show");
+                Assert.Equal(0, Stat(screen, "LeftEnemyLife"));
+                Assert.Contains("Canvas/LeftEnemyFireMarker/canvasGroup alpha=0", screen);
             }
         }
 

@@ -76,8 +76,12 @@ namespace Tests
             {
                 ReachShop(game);
                 string slot = ShopSlot(game, "RustySword");
-                Buy(game, "RustySword");
                 string screen = game.Run("show");
+                Assert.Contains(slot + "/RustySword(Clone)/name text=\"Rusty Sword\"", screen);
+                Assert.Contains(slot + "/RustySword(Clone)/valueText text=\"1\"", screen);
+                Assert.Contains(slot + "/RustySword(Clone)/priceText text=\"10\"", screen);
+                Buy(game, "RustySword");
+                screen = game.Run("show");
                 Assert.Contains("Canvas/Gold/goldText text=\"90\"", screen);
                 Assert.Contains(slot + "Bought [button] alpha=1", screen);
                 Assert.Contains("\"equipmentCardOwned\":[{\"name\":" + (int)EquipmentCardEnum.RustySword + ",\"type\":1,\"sold\":false,\"equipped\":false}]", game.SaveFile("PlayerEconomy"));

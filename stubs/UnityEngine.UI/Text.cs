@@ -5,7 +5,7 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         private Font m_Font;
-        private string m_Text = "";
+        [SerializeField] private string m_Text = "";
 
         /// <summary>The text shown (null reads back as "").</summary>
         public virtual string text

@@ -244,7 +244,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Inside a prefab: a game component found in the prefab, else the child named after the field that the
-        /// file holds (when it has that component), else a new child named after the field.
+        /// file holds (when it has that component; of several so named, each component is taken by one field), else a
+        /// new child named after the field.
         /// </summary>
         private static object Child(Type _type, string _name, GameObject _owner, List<Component> _prefab)
         {
@@ -253,10 +254,19 @@ namespace UnityEngine
             {
                 return found;
             }
-            Transform named = _owner.transform.children.FirstOrDefault(x => x.gameObject.name == _name);
-            if (named != null && (_type == typeof(GameObject) || named.gameObject.GetComponent(_type) != null))
+            // A named child's component that a field takes leaves the prefab's list, so the next field so named
+            // takes the next child.
+            Transform named = _owner.transform.children.FirstOrDefault(x => x.gameObject.name == _name
+                && (_type == typeof(GameObject) || _prefab.Contains(x.gameObject.GetComponent(_type))));
+            if (named != null)
             {
-                return _type == typeof(GameObject) ? (object)named.gameObject : named.gameObject.GetComponent(_type);
+                if (_type == typeof(GameObject))
+                {
+                    return named.gameObject;
+                }
+                Component taken = named.gameObject.GetComponent(_type);
+                _prefab.Remove(taken);
+                return taken;
             }
             GameObject child = Engine.CreateAsset(_name);
             child.transform.SetParent(_owner.transform);
