@@ -35,8 +35,12 @@ namespace Host
             hand.AddComponent<RepoInn_Hand>();
             hand.AddComponent<ManagerInn_Hand>();
 
-            // One button each, shared by the managers that listen to it, as the scene wires them.
-            Button arrowButton = Add<Button>("ArrowButton", canvas);
+            ManagerInn_Innkeeper innkeeper = Add<ManagerInn_Innkeeper>("Innkeeper", canvas);
+            innkeeper.repo = innkeeper.gameObject.AddComponent<RepoInn_Innkeeper>();
+            innkeeper.repo.canvasGroup = Hidden(innkeeper.gameObject);
+            // One button each, shared by the managers that listen to it, as the scene wires them; the arrow belongs to the
+            // innkeeper panel and goes with it.
+            Button arrowButton = Add<Button>("ArrowButton", innkeeper.gameObject);
             Button innkeeperButton = Add<Button>("InnkeeperButton", innCanvas);
             Button dungeonChooseButton = SwitchButton("ToDungeonChoose", innCanvas, SceneName.DungeonChoose);
             SwitchButton("ToDeckBuilder", innCanvas, SceneName.DeckBuilder);
@@ -46,9 +50,6 @@ namespace Host
             arrowRepo.arrowButton = arrowButton;
             arrowRepo.arrowCanvasGroup = Hidden(arrowButton.gameObject);
             arrowButton.gameObject.AddComponent<ManagerInn_Arrow>();
-            ManagerInn_Innkeeper innkeeper = Add<ManagerInn_Innkeeper>("Innkeeper", canvas);
-            innkeeper.repo = innkeeper.gameObject.AddComponent<RepoInn_Innkeeper>();
-            innkeeper.repo.canvasGroup = Hidden(innkeeper.gameObject);
             innkeeperButton.gameObject.AddComponent<ManagerInn_InnkeeperButton>();
 
             ManagerInn_Class classes = Add<ManagerInn_Class>("ClassChoice", canvas);

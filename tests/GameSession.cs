@@ -118,7 +118,7 @@ namespace Tests
                 "click", "wait 6", "click", "click", "wait 2",
                 "click Canvas/ClassChoice/" + _class + "Button", "click Canvas/Continue/button", "wait 25",
                 "click", "wait 1", "click Canvas/InnkeeperButton", "wait 3", "click", "wait 1",
-                "click Canvas/ArrowButton", "wait 3", "click", "wait 2");
+                "click Canvas/Innkeeper/ArrowButton", "wait 3", "click", "wait 2");
         }
 
         /// <summary>

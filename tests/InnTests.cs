@@ -75,8 +75,9 @@ namespace Tests
                 Assert.StartsWith("not clickable", innkeeper);
                 Assert.Contains("Canvas/Innkeeper alpha=1", innkeeper);
                 Assert.Contains("Canvas/Innkeeper/parchmentInnkeeperText text=\"Parla con il locandiere.\"", innkeeper);
-                string third = game.Run("click", "wait 1", "click Canvas/ArrowButton", "wait 3", "show");
+                string third = game.Run("click", "wait 1", "click Canvas/Innkeeper/ArrowButton", "wait 3", "show");
                 Assert.Contains("Canvas/Innkeeper alpha=0", third);
+                Assert.Contains("Canvas/Innkeeper/ArrowButton [button, not interactable]", third);
                 Assert.Contains("Canvas/Tutorial/textComponent text=\"Ora scegli la tua strada.\"", third);
                 Assert.DoesNotContain("\"firstTutorialIsCompleted\":true", game.SaveFile("InnData"));
                 string end = game.Run("click", "wait 2", "show");
@@ -98,7 +99,10 @@ namespace Tests
                 Assert.Contains("Canvas/Innkeeper/parchmentInnkeeperText text=\"Bentornato, viandante.\"", talk);
                 // Escape does nothing until every page has been clicked through.
                 Assert.Contains("Canvas/Innkeeper alpha=1", game.Run("key Escape", "wait 1", "show"));
-                Assert.Contains("Canvas/Innkeeper alpha=0", game.Run("click", "wait 2", "click Canvas/ArrowButton", "wait 1", "show"));
+                string closed = game.Run("click", "wait 2", "click Canvas/Innkeeper/ArrowButton", "wait 1", "show");
+                Assert.Contains("Canvas/Innkeeper alpha=0", closed);
+                Assert.Contains("Canvas/Innkeeper/ArrowButton [button, not interactable]", closed);
+                Assert.StartsWith("not clickable", game.Run("click Canvas/Innkeeper/ArrowButton"));
                 Assert.Contains("Canvas/Innkeeper alpha=0", game.Run("click Canvas/InnkeeperButton", "wait 2", "click", "wait 2", "key Escape", "wait 1", "show"));
             }
         }
@@ -121,7 +125,7 @@ namespace Tests
                 Assert.Contains("Canvas/Innkeeper/parchmentInnkeeperText text=\"Una nuova strada si apre.\"", talk);
                 Assert.DoesNotContain("speechBubble", talk);
                 Assert.Contains("\"numberOfUnlockedDungeons\":1", game.SaveFile("InnData"));
-                string again = game.Run("click", "wait 2", "click Canvas/ArrowButton", "wait 1", "click Canvas/InnkeeperButton", "wait 2", "show");
+                string again = game.Run("click", "wait 2", "click Canvas/Innkeeper/ArrowButton", "wait 1", "click Canvas/InnkeeperButton", "wait 2", "show");
                 Assert.Contains("Canvas/Innkeeper/parchmentInnkeeperText text=\"Bentornato, viandante.\"", again);
             }
         }
