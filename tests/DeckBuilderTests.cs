@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 namespace Tests
@@ -16,18 +15,6 @@ namespace Tests
         static string OpenDeckBuilder(GameSession _game)
         {
             return _game.Run("click Canvas/ToDeckBuilder", "wait 5", "click", "click", "click", "wait 2");
-        }
-
-        /// <summary>
-        /// Writes the slot's PlayerAbilities save before the slot is first loaded: what the game only
-        /// gives later (skill points come from levels won in the dungeon) or never (a deck of more
-        /// than twenty cards).
-        /// </summary>
-        static void WriteAbilities(GameSession _game, string _json)
-        {
-            string folder = Path.Combine(_game.root, "data", "Save", "Data_0");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "PlayerAbilities.json"), EncryptionHelper.Encrypt(_json));
         }
 
         const string TwoSkillPoints = "{\"abilityCardOwned\":[],\"totalAbilityPoints\":2,\"spentAbilityPoints\":0,\"freeAbilityPoints\":2,\"totalEquippedCards\":0}";
@@ -99,9 +86,9 @@ namespace Tests
             using (GameSession game = new GameSession())
             {
                 // The first dungeon at 100%: finishing a dungeon's waves is a dungeon run away.
-                game.ReachInn("Warrior", () => File.WriteAllText(Path.Combine(game.root, "data", "Save", "Data_0", "DungeonSettings.json"), EncryptionHelper.Encrypt(
+                game.ReachInn("Warrior", () => game.WriteSaveFile("DungeonSettings",
                     "{\"Items\":[{\"paid\":true,\"unlocked\":true,\"completionPercent\":100},{\"paid\":false,\"unlocked\":false,\"completionPercent\":0},"
-                    + "{\"paid\":false,\"unlocked\":false,\"completionPercent\":0},{\"paid\":false,\"unlocked\":false,\"completionPercent\":0}]}")));
+                    + "{\"paid\":false,\"unlocked\":false,\"completionPercent\":0},{\"paid\":false,\"unlocked\":false,\"completionPercent\":0}]}"));
                 OpenDeckBuilder(game);
                 string screen = game.Run("click Canvas/EpicTab", "click Canvas/EpicPanel/SpiderInfection", "show");
                 Assert.Contains("Canvas/EpicPanel/SpiderInfection/Text Value Type 1 text=\"0\"", screen);
@@ -143,7 +130,7 @@ namespace Tests
             using (GameSession game = new GameSession())
             {
                 // Twenty QuickAttacks before the class choice adds its fifteen starter cards.
-                game.ReachInn("Warrior", () => WriteAbilities(game, "{\"abilityCardOwned\":[{\"abilityCardEnum\":208,\"equippedQuantity\":20,\"cardLevel\":1}],\"totalAbilityPoints\":0,\"spentAbilityPoints\":0,\"freeAbilityPoints\":0,\"totalEquippedCards\":20}"));
+                game.ReachInn("Warrior", () => game.WriteSaveFile("PlayerAbilities", "{\"abilityCardOwned\":[{\"abilityCardEnum\":208,\"equippedQuantity\":20,\"cardLevel\":1}],\"totalAbilityPoints\":0,\"spentAbilityPoints\":0,\"freeAbilityPoints\":0,\"totalEquippedCards\":20}"));
                 string screen = OpenDeckBuilder(game) + game.Run("show");
                 Assert.Contains("Canvas/TotalCardQuantity/text text=\"0/20\"", screen);
                 Assert.Contains("Canvas/WarriorPanel/QuickAttack/Text Value Type 1 text=\"0\"", screen);
@@ -157,7 +144,7 @@ namespace Tests
         {
             using (GameSession game = new GameSession())
             {
-                game.ReachInn("Warrior", () => WriteAbilities(game, TwoSkillPoints));
+                game.ReachInn("Warrior", () => game.WriteSaveFile("PlayerAbilities", TwoSkillPoints));
                 OpenDeckBuilder(game);
                 string screen = game.Run("click Canvas/WarriorTab", "click Canvas/WarriorPanel/QuickAttack", "show");
                 Assert.Contains("Canvas/SkillPoints/text text=\"2\"", screen);
@@ -177,7 +164,7 @@ namespace Tests
         {
             using (GameSession game = new GameSession())
             {
-                game.ReachInn("Warrior", () => WriteAbilities(game, TwoSkillPoints));
+                game.ReachInn("Warrior", () => game.WriteSaveFile("PlayerAbilities", TwoSkillPoints));
                 OpenDeckBuilder(game);
                 string screen = game.Run("click Canvas/WarriorTab", "click Canvas/WarriorPanel/BladeTwister", "click Canvas/SkillPoints/button", "wait 2",
                     "click Canvas/ResetSkillPointsButton", "click Canvas/ResetSkillPointsConfirm", "wait 1", "show");

@@ -156,6 +156,17 @@ namespace Tests
         }
 
         /// <summary>
+        /// Writes a save file of that name in slot 1, encrypted as the game keeps it: a start that the game offers no
+        /// way to earn by then.
+        /// </summary>
+        public void WriteSaveFile(string _name, string _json)
+        {
+            string folder = Path.Combine(root, "data", "Save", "Data_0");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, _name + ".json"), EncryptionHelper.Encrypt(_json));
+        }
+
+        /// <summary>
         /// Ends the session: every object destroyed, the settings back to their defaults.
         /// </summary>
         public void Dispose()

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -113,13 +112,8 @@ namespace Tests
             using (GameSession game = new GameSession())
             {
                 // A save from before the first dungeon was counted: no unlocked dungeon talked of yet.
-                game.ReachInn("Warrior", () =>
-                {
-                    string folder = Path.Combine(game.root, "data", "Save", "Data_0");
-                    Directory.CreateDirectory(folder);
-                    File.WriteAllText(Path.Combine(folder, "InnData.json"), EncryptionHelper.Encrypt(
-                        "{\"tutorialFerrymanIsCompleted\":false,\"firstTutorialIsCompleted\":false,\"numberOfUnlockedDungeons\":0}"));
-                });
+                game.ReachInn("Warrior", () => game.WriteSaveFile("InnData",
+                    "{\"tutorialFerrymanIsCompleted\":false,\"firstTutorialIsCompleted\":false,\"numberOfUnlockedDungeons\":0}"));
                 Assert.Contains("Canvas/InnkeeperButton/speechBubble", game.Run("show"));
                 string talk = game.Run("click Canvas/InnkeeperButton", "wait 2", "show");
                 Assert.Contains("Canvas/Innkeeper/parchmentInnkeeperText text=\"Una nuova strada si apre.\"", talk);

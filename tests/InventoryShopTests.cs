@@ -1,4 +1,3 @@
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -148,9 +147,9 @@ namespace Tests
                 {
                     buffs += (i > 1 ? "," : "") + "{\"value\":0,\"statName\":" + i + "}";
                 }
-                game.ReachInn("Warrior", () => File.WriteAllText(Path.Combine(game.root, "data", "Save", "Data_0", "PlayerEconomy.json"), EncryptionHelper.Encrypt(
+                game.ReachInn("Warrior", () => game.WriteSaveFile("PlayerEconomy",
                     "{\"equipmentCardOwned\":[" + owned + "],\"equippedCards\":[],\"currentGold\":100,\"goldNeededToResetAbilities\":50,\"baseLife\":20,\"baseMana\":5,\"baseEnergy\":10,"
-                    + "\"maxLife\":20,\"maxMana\":5,\"maxEnergy\":10,\"equipmentBuffs\":[" + buffs + "]}")));
+                    + "\"maxLife\":20,\"maxMana\":5,\"maxEnergy\":10,\"equipmentBuffs\":[" + buffs + "]}"));
                 string screen = OpenInventory(game) + game.Run("show");
                 Assert.Contains("Canvas/CategoryWeapon [toggle on]", screen);
                 Assert.Contains("Canvas/CurrentPage/currentPage text=\"1\"", screen);
