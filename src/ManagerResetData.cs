@@ -13,11 +13,11 @@ public class ManagerResetData : ManagerBaseClass
         base.PreInitialization();
         repoResetData.button.onClick.AddListener(() =>
         {
-            // Deletes every file and folder in the parent of persistentDataPath, including the
-            // persistentDataPath folder itself.
+            // Deletes every file and folder in persistentDataPath, this game's own data folder, and
+            // nothing beside it.
             var persistenDataInfo = new DirectoryInfo(Application.persistentDataPath);
 
-            var debugText = $"Path: {persistenDataInfo.Parent}\n";
+            var debugText = $"Path: {persistenDataInfo}\n";
 
             if (persistenDataInfo.Parent == null)
             {
@@ -25,11 +25,10 @@ public class ManagerResetData : ManagerBaseClass
 
                 return;
             }
-            var allDataPaths = persistenDataInfo.Parent.GetFiles();
-            var allDataPathsDirectories = persistenDataInfo.Parent.GetDirectories();
-            // The persistentDataPath folder is one of these entries, so fewer than two entries is
-            // treated as no save.
-            if (allDataPaths.Length + allDataPathsDirectories.Length < 2)
+            var allDataPaths = persistenDataInfo.GetFiles();
+            var allDataPathsDirectories = persistenDataInfo.GetDirectories();
+            // An empty data folder holds no save.
+            if (allDataPaths.Length + allDataPathsDirectories.Length < 1)
             {
                 Debug.Log($"{debugText}There's no save to delete");
 

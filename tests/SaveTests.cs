@@ -171,8 +171,10 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void DeleteAllSavesEmptiesTheFolderAboveTheDataFolder()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DeleteAllSavesEmptiesTheDataFolderAndNothingBesideIt(bool _otherProduct)
         {
             using (GameSession game = new GameSession())
             {
@@ -180,10 +182,15 @@ namespace Tests
                 Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(company, "data"));
                 game.Register();
                 Assert.True(File.Exists(Path.Combine(company, "data", "Save", "Data_0", "Credentials.txt")));
-                Directory.CreateDirectory(Path.Combine(company, "other"));
+                if (_otherProduct)
+                {
+                    Directory.CreateDirectory(Path.Combine(company, "other"));
+                    File.WriteAllText(Path.Combine(company, "other", "save.txt"), "another product's save");
+                }
                 string log = game.Run("click Canvas/ResetData");
                 Assert.Contains("Save data has been deleted", log);
-                Assert.Empty(Directory.GetFileSystemEntries(company));
+                Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(company, "data")));
+                Assert.Equal(_otherProduct, File.Exists(Path.Combine(company, "other", "save.txt")));
                 Assert.True(File.Exists(Path.Combine(game.root, "server", "store.json")));
                 Assert.Contains("There's no save to delete", game.Run("click Canvas/ResetData"));
             }
