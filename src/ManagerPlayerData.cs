@@ -68,9 +68,12 @@ public class ManagerPlayerData : ManagerBaseClass
     protected override void PreInitialization()
     {
         base.PreInitialization();
-        // Find returns null when no instance has this signature, and the next line would then
-        // throw; Initialization checks for this case, this step does not.
+        // Find returns null when no instance has this signature; Initialization reports that case.
         var playerDataInstance = playerDataReference.Find(x => x.dataSignature == testingData);
+        if (playerDataInstance == null)
+        {
+            return;
+        }
         defaultGameData = playerDataInstance.gameData.DeepClone();
         defaultPlayerData = playerDataInstance.playerData.DeepClone();
     }
@@ -121,18 +124,20 @@ public class ManagerPlayerData : ManagerBaseClass
         EventManager.AddEvent<PlayerDataFileName>(Topic.LoadSpecificPlayerData);
         EventManager.AddEvent<PlayerDataFileName>(Topic.SaveSpecificPlayerData);
         EventManager.AddEvent(Topic.ResetAllLocalSaveData);
-        // Assigns the default objects themselves, not clones, so after a reset the live data and
-        // the defaults are the same objects; edits after a reset change them and a second reset
-        // restores those edits.
+        // Assigns clones of the defaults, so edits after a reset leave the defaults as they were
+        // and a second reset restores them again.
         EventManager.AddListener(Topic.ResetAllLocalSaveData, () =>
         {
-            PlayerData = defaultPlayerData;
-            GameData = defaultGameData;
+            PlayerData = defaultPlayerData.DeepClone();
+            GameData = defaultGameData.DeepClone();
             // The instance is updated as well so that it keeps pointing at the same objects as the
             // manager.
             var instance = playerDataReference.Find(x => x.dataSignature == testingData);
-            instance.playerData = defaultPlayerData;
-            instance.gameData = defaultGameData;
+            if (instance != null)
+            {
+                instance.playerData = PlayerData;
+                instance.gameData = GameData;
+            }
         });
         // Function topics return a value to the invoker; the listeners below hand out live
         // references, not copies, so callers change the real data.

@@ -152,6 +152,32 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Logs out of the Inn (confirming the second tap), then logs in again by hand.
+        /// </summary>
+        static void LogOutAndBackIn(GameSession _game)
+        {
+            _game.Run("click Canvas/ErrorFeedback/logoutBtn", "wait 1", "click Canvas/ErrorFeedback/logoutBtn", "wait 5",
+                "click Canvas/MainPanel/Registration Panel/ToLogin", "wait 1",
+                "type \"Canvas/MainPanel/Login Panel/Fields/Email\" player@mail.example",
+                "type \"Canvas/MainPanel/Login Panel/Fields/Password\" secret123",
+                "click Canvas/MainPanel/Login Panel/SignIn", "wait 5");
+        }
+
+        [Fact]
+        public void AnEmptySlotStartsFreshAfterTwoLogOuts()
+        {
+            using (GameSession game = new GameSession("WindowsPlayer"))
+            {
+                game.ReachInn();
+                LogOutAndBackIn(game);
+                game.EnterSlot();
+                LogOutAndBackIn(game);
+                // Slot 2 holds no save: it starts at the boss slides, not with slot 1's progress.
+                Assert.Contains("Start boss slides", game.EnterSlot(2));
+            }
+        }
+
         [Theory]
         [InlineData("WindowsPlayer", 2)]
         [InlineData("LinuxPlayer", 1)]
