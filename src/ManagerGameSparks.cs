@@ -241,10 +241,10 @@ public class ManagerGameSparks : ManagerBaseClass
         // In case of error:
         if (isLogged == false && isThereAnInputError)
         {
-            DeleteAllLocalFiles();
-
             if (_type == LoginType.Auto)
             {
+                DeleteAllLocalFiles();
+
                 EventManager.Invoke(AuthenticationFeedbackTopics.ManageMainPanel, true);
                 UtilitiesGen.CallMethod(0.3f, delegate () {
                     EventManager.Invoke(AuthenticationFeedbackTopics.ShowRegistrationPanel);

@@ -119,11 +119,14 @@ namespace Tests
         {
             using (GameSession game = new GameSession())
             {
+                // A slot's save kept on this device stays, whatever is typed.
+                game.WriteSaveFile("PlayerStats", "{}");
                 Environment.SetEnvironmentVariable("GAME_INTERNET", _internet);
                 string screen = SignIn(game, _email, _password);
                 Assert.Contains(Login + "/ErrorText text=\"" + _error + "\"", screen);
                 Assert.Contains(Login + "/SignIn [button]", screen);
                 Assert.Contains("Canvas/SaveSlots alpha=0", screen);
+                Assert.Equal("{}", game.SaveFile("PlayerStats"));
             }
         }
 
