@@ -398,6 +398,7 @@ public class PasswordResetFeedbackManager : ManagerBaseClass
         if (otherDeviceIsConnected)
         {
             EventManager.Invoke(AuthenticationFeedbackTopics.ShowErrorText, "You need to log out from other connected devices to reset your password.");
+            EventManager.Invoke(Topic.EnableUiInteractions);
             yield break;
         }
 
@@ -406,8 +407,13 @@ public class PasswordResetFeedbackManager : ManagerBaseClass
             if (Application.internetReachability == NetworkReachability.NotReachable)
             {
                 EventManager.Invoke(AuthenticationFeedbackTopics.ShowErrorText, "Connection lost.");
+                EventManager.Invoke(Topic.EnableUiInteractions);
                 yield break;
             }
+
+            ShowError("Password cannot be reset.", errorColor);
+            EventManager.Invoke(Topic.EnableUiInteractions);
+            yield break;
         }
 
         isLogged = null;

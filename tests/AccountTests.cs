@@ -269,6 +269,24 @@ namespace Tests
         }
 
         [Fact]
+        public void ResetStopsWhenTheBackedUpPasswordNoLongerSignsIn()
+        {
+            using (GameSession game = RegisteredThenFreshInstall())
+            {
+                // The password changed after its backup was saved, so the backup no longer signs in.
+                string store = Path.Combine(game.root, "server", "store.json");
+                File.WriteAllText(store, File.ReadAllText(store).Replace("\"Password\": \"secret123\"", "\"Password\": \"changed123\""));
+                OpenReset(game);
+                game.Run("type \"" + Reset + "/Fields/Email\" player@mail.example", "click " + Reset + "/Confirm", "wait 2");
+                game.Run("type \"" + Reset + "/Fields/Code\" " + CodeFromOutbox(game), "click " + Reset + "/Confirm", "wait 1");
+                string screen = game.Run("type \"" + Reset + "/Fields/NewPassword\" newsecret", "click " + Reset + "/Confirm", "wait 1", "show");
+                Assert.Contains(Reset + "/errorText text=\"Password cannot be reset.\"", screen);
+                Assert.Contains(Reset + "/Confirm [button]", screen);
+                Assert.Contains("\"Password\": \"changed123\"", File.ReadAllText(store));
+            }
+        }
+
+        [Fact]
         public void PanelsAndPrivacyPolicyOpenAndClose()
         {
             using (GameSession game = new GameSession())
