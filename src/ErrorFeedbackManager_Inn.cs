@@ -242,6 +242,10 @@ public class ErrorFeedbackManager_Inn : ManagerBaseClass
 
         yield return CloseParchment();
 
+        // The confirmation starts over, as CloseAndResetCO does.
+        isLogoutSecondTap = false;
+        quitBtn.enabled = true;
+
         EventManager.Invoke(Topic.EnableUiInteractions);
     }
 

@@ -453,7 +453,7 @@ public class ManagerGameSparks : ManagerBaseClass
         }
         
         // We create a regex for email format
-        Regex emailRegex = new Regex("^[\\w.-]+@(?=[a-z\\d][^.]*\\.)[a-z\\d.-]*(?<![.-])$");
+        Regex emailRegex = new Regex("^[\\w.-]+@(?=[a-z\\d][^.]*\\.)[a-z\\d.-]*(?<![.-])$", RegexOptions.IgnoreCase);
         // We check if input email respects the regex
         if (!emailRegex.IsMatch(repo.registration.email.text))
         {

@@ -256,7 +256,7 @@ public class PasswordResetFeedbackManager : ManagerBaseClass
             yield break;
         }
         
-        if (!new Regex("^[\\w.-]+@(?=[a-z\\d][^.]*\\.)[a-z\\d.-]*(?<![.-])$").IsMatch(repo.emailInputField.text))
+        if (!new Regex("^[\\w.-]+@(?=[a-z\\d][^.]*\\.)[a-z\\d.-]*(?<![.-])$", RegexOptions.IgnoreCase).IsMatch(repo.emailInputField.text))
         {
             ShowError("Invalid email.", errorColor);
             yield break;

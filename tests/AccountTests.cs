@@ -76,7 +76,7 @@ namespace Tests
         [Theory]
         [InlineData("", "secret123", "secret123", "You must fill in all fields.")]
         [InlineData("player@mail.example", "secret123", "", "You must fill in all fields.")]
-        [InlineData("player@Mail.example", "secret123", "secret123", "E-mail not valid.")]
+        [InlineData("player@mail", "secret123", "secret123", "E-mail not valid.")]
         [InlineData("player.mail.example", "secret123", "secret123", "E-mail not valid.")]
         [InlineData("player@mail.example", "short", "short", "Your password must be at least 6 characters long.")]
         [InlineData("player@mail.example", "secret123", "secret124", "Passwords do not match.")]
@@ -234,7 +234,7 @@ namespace Tests
 
         [Theory]
         [InlineData("", null, "Empty field.")]
-        [InlineData("player@Mail.example", null, "Invalid email.")]
+        [InlineData("player@mail", null, "Invalid email.")]
         [InlineData("nobody@mail.example", null, "There are no accounts registered with this email.")]
         [InlineData("noreply@service.example", "none", "Connection lost.")]
         public void ResetRefusesABadEmailAndLetsTheUserTryAgain(string _email, string _internet, string _error)
