@@ -241,10 +241,10 @@ public class ManagerGameSparks : ManagerBaseClass
         // In case of error:
         if (isLogged == false && isThereAnInputError)
         {
-            DeleteAllLocalFiles();
-
             if (_type == LoginType.Auto)
             {
+                DeleteAllLocalFiles();
+
                 EventManager.Invoke(AuthenticationFeedbackTopics.ManageMainPanel, true);
                 UtilitiesGen.CallMethod(0.3f, delegate () {
                     EventManager.Invoke(AuthenticationFeedbackTopics.ShowRegistrationPanel);
@@ -453,7 +453,7 @@ public class ManagerGameSparks : ManagerBaseClass
         }
         
         // We create a regex for email format
-        Regex emailRegex = new Regex("^[\\w.-]+@(?=[a-z\\d][^.]*\\.)[a-z\\d.-]*(?<![.-])$");
+        Regex emailRegex = new Regex("^[\\w.-]+@(?=[a-z\\d][^.]*\\.)[a-z\\d.-]*(?<![.-])$", RegexOptions.IgnoreCase);
         // We check if input email respects the regex
         if (!emailRegex.IsMatch(repo.registration.email.text))
         {

@@ -76,7 +76,7 @@ namespace Tests
         [Theory]
         [InlineData("", "secret123", "secret123", "You must fill in all fields.")]
         [InlineData("player@mail.example", "secret123", "", "You must fill in all fields.")]
-        [InlineData("player@Mail.example", "secret123", "secret123", "E-mail not valid.")]
+        [InlineData("player@mail", "secret123", "secret123", "E-mail not valid.")]
         [InlineData("player.mail.example", "secret123", "secret123", "E-mail not valid.")]
         [InlineData("player@mail.example", "short", "short", "Your password must be at least 6 characters long.")]
         [InlineData("player@mail.example", "secret123", "secret124", "Passwords do not match.")]
@@ -119,11 +119,14 @@ namespace Tests
         {
             using (GameSession game = new GameSession())
             {
+                // A slot's save kept on this device stays, whatever is typed.
+                game.WriteSaveFile("PlayerStats", "{}");
                 Environment.SetEnvironmentVariable("GAME_INTERNET", _internet);
                 string screen = SignIn(game, _email, _password);
                 Assert.Contains(Login + "/ErrorText text=\"" + _error + "\"", screen);
                 Assert.Contains(Login + "/SignIn [button]", screen);
                 Assert.Contains("Canvas/SaveSlots alpha=0", screen);
+                Assert.Equal("{}", game.SaveFile("PlayerStats"));
             }
         }
 
@@ -231,7 +234,7 @@ namespace Tests
 
         [Theory]
         [InlineData("", null, "Empty field.")]
-        [InlineData("player@Mail.example", null, "Invalid email.")]
+        [InlineData("player@mail", null, "Invalid email.")]
         [InlineData("nobody@mail.example", null, "There are no accounts registered with this email.")]
         [InlineData("noreply@service.example", "none", "Connection lost.")]
         public void ResetRefusesABadEmailAndLetsTheUserTryAgain(string _email, string _internet, string _error)
@@ -262,6 +265,24 @@ namespace Tests
                 screen = game.Run("type \"" + Reset + "/Fields/NewPassword\" short", "click " + Reset + "/Confirm", "wait 1", "show");
                 Assert.Contains(Reset + "/errorText text=\"Your password must be at least 6 characters long\"", screen);
                 Assert.Contains("\"Password\": \"secret123\"", File.ReadAllText(Path.Combine(game.root, "server", "store.json")));
+            }
+        }
+
+        [Fact]
+        public void ResetStopsWhenTheBackedUpPasswordNoLongerSignsIn()
+        {
+            using (GameSession game = RegisteredThenFreshInstall())
+            {
+                // The password changed after its backup was saved, so the backup no longer signs in.
+                string store = Path.Combine(game.root, "server", "store.json");
+                File.WriteAllText(store, File.ReadAllText(store).Replace("\"Password\": \"secret123\"", "\"Password\": \"changed123\""));
+                OpenReset(game);
+                game.Run("type \"" + Reset + "/Fields/Email\" player@mail.example", "click " + Reset + "/Confirm", "wait 2");
+                game.Run("type \"" + Reset + "/Fields/Code\" " + CodeFromOutbox(game), "click " + Reset + "/Confirm", "wait 1");
+                string screen = game.Run("type \"" + Reset + "/Fields/NewPassword\" newsecret", "click " + Reset + "/Confirm", "wait 1", "show");
+                Assert.Contains(Reset + "/errorText text=\"Password cannot be reset.\"", screen);
+                Assert.Contains(Reset + "/Confirm [button]", screen);
+                Assert.Contains("\"Password\": \"changed123\"", File.ReadAllText(store));
             }
         }
 

@@ -152,6 +152,32 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Logs out of the Inn (confirming the second tap), then logs in again by hand.
+        /// </summary>
+        static void LogOutAndBackIn(GameSession _game)
+        {
+            _game.Run("click Canvas/ErrorFeedback/logoutBtn", "wait 1", "click Canvas/ErrorFeedback/logoutBtn", "wait 5",
+                "click Canvas/MainPanel/Registration Panel/ToLogin", "wait 1",
+                "type \"Canvas/MainPanel/Login Panel/Fields/Email\" player@mail.example",
+                "type \"Canvas/MainPanel/Login Panel/Fields/Password\" secret123",
+                "click Canvas/MainPanel/Login Panel/SignIn", "wait 5");
+        }
+
+        [Fact]
+        public void AnEmptySlotStartsFreshAfterTwoLogOuts()
+        {
+            using (GameSession game = new GameSession("WindowsPlayer"))
+            {
+                game.ReachInn();
+                LogOutAndBackIn(game);
+                game.EnterSlot();
+                LogOutAndBackIn(game);
+                // Slot 2 holds no save: it starts at the boss slides, not with slot 1's progress.
+                Assert.Contains("Start boss slides", game.EnterSlot(2));
+            }
+        }
+
         [Theory]
         [InlineData("WindowsPlayer", 2)]
         [InlineData("LinuxPlayer", 1)]
@@ -171,8 +197,10 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void DeleteAllSavesEmptiesTheFolderAboveTheDataFolder()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DeleteAllSavesEmptiesTheDataFolderAndNothingBesideIt(bool _otherProduct)
         {
             using (GameSession game = new GameSession())
             {
@@ -180,10 +208,15 @@ namespace Tests
                 Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(company, "data"));
                 game.Register();
                 Assert.True(File.Exists(Path.Combine(company, "data", "Save", "Data_0", "Credentials.txt")));
-                Directory.CreateDirectory(Path.Combine(company, "other"));
+                if (_otherProduct)
+                {
+                    Directory.CreateDirectory(Path.Combine(company, "other"));
+                    File.WriteAllText(Path.Combine(company, "other", "save.txt"), "another product's save");
+                }
                 string log = game.Run("click Canvas/ResetData");
                 Assert.Contains("Save data has been deleted", log);
-                Assert.Empty(Directory.GetFileSystemEntries(company));
+                Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(company, "data")));
+                Assert.Equal(_otherProduct, File.Exists(Path.Combine(company, "other", "save.txt")));
                 Assert.True(File.Exists(Path.Combine(game.root, "server", "store.json")));
                 Assert.Contains("There's no save to delete", game.Run("click Canvas/ResetData"));
             }
