@@ -37,10 +37,13 @@ public class ManagerDungeonChoose_Refresh : ManagerBaseClass
             EventManager.Invoke<AudioClipName>(SoundManagerTopics.PlayEffect,AudioClipName.Refresh);
             DungeonInstanceData dungeonInstanceData = EventManager.Invoke<DungeonInstanceData>(Topic.DungeonInstanceDataRequest);
             // Reset clears the stored nodes, puts the player back at column and row 0, and sets
-            // the current dungeon's completion to 0.
+            // the current dungeon's completion to 0. A secret dungeon's statistic is indexed past
+            // the common dungeons, as in ManagerDungeonChoose_Travel.
             dungeonInstanceData.nodes.Clear();
             dungeonInstanceData.playerColumnPosition = dungeonInstanceData.playerRowPosition = 0;
-            EventManager.Invoke<DungeonStatistic,int>(Topic.GetDungeonStatisticRequest, (int)dungeonInstanceData.currentDungeon).CompletionPercent = 0;
+            int numberOfCommonDungeons = EventManager.Invoke<DungeonStatistic[]>(Topic.GetAllDungeonsStatisticRequest).Length;
+            if ((int)dungeonInstanceData.currentDungeon < numberOfCommonDungeons) EventManager.Invoke<DungeonStatistic,int>(Topic.GetDungeonStatisticRequest, (int)dungeonInstanceData.currentDungeon).CompletionPercent = 0;
+            else EventManager.Invoke<SecretDungeonStatistic,int>(Topic.GetSecretDungeonStatisticRequest, (int)dungeonInstanceData.currentDungeon - numberOfCommonDungeons).CompletionPercent = 0;
             // Redisplays the current dungeon, which also makes it the selected one, so the bar
             // shows the zeroed completion.
             EventManager.Invoke<DungeonName>(DungeonChooseTopics.RefreshSelectedDungeon, dungeonInstanceData.currentDungeon);

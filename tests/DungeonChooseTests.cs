@@ -161,5 +161,23 @@ namespace Tests
                 Assert.Equal(0, Statistic(game, "DungeonSettings", 0).GetProperty("completionPercent").GetInt32());
             }
         }
+
+        [Fact]
+        public void RefreshResetsTheSecretDungeonsCompletionWhenItIsCurrent()
+        {
+            using (GameSession game = LaterPlayer(100, DungeonName.GoblinsPlain, DungeonName.DruidsForest))
+            {
+                EventManager.Invoke<DungeonInstanceData>(Topic.DungeonInstanceDataRequest).currentDungeon = DungeonName.SecretDungeon;
+                EventManager.Invoke<SecretDungeonStatistic, int>(Topic.GetSecretDungeonStatisticRequest, 0).CompletionPercent = 60;
+                EventManager.Invoke<DungeonStatistic, int>(Topic.GetDungeonStatisticRequest, (int)DungeonName.SpidersCave).CompletionPercent = 40;
+                game.Run("click Canvas/ToDungeonChoose", "wait 3");
+                string reset = game.Run("click Canvas/Refresh/refresh", "wait 1", "click Canvas/Refresh/yes", "wait 1", "show");
+                Assert.DoesNotContain("Exception", reset);
+                Assert.Contains("Canvas/Refresh/canvasGroup alpha=0", reset);
+                Assert.Contains("Canvas/SelectedDungeon/dungeonName text=\"Secret Dungeon\"", reset);
+                Assert.Equal(0, Statistic(game, "SecretDungeonSettings", 0).GetProperty("completionPercent").GetInt32());
+                Assert.Equal(40, Statistic(game, "DungeonSettings", 0).GetProperty("completionPercent").GetInt32());
+            }
+        }
     }
 }
