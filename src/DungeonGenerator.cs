@@ -63,7 +63,7 @@ public class DungeonGenerator : ManagerBaseClass
 
 			EventManager.Invoke(DungeonGameTopics.DungeonMapCreationRequest, dungeonInstanceData.nodes);
 		});
-		// Reloads a saved map but rerolls the enemies in every room except the furthest column.
+		// Reloads a saved map but rerolls the enemies in every room except the boss room's column.
 		EventManager.AddListener<DungeonInstanceData>(DungeonGameTopics.LoadOldDungeonNewMonsters, _oldDungeon =>
 		{
 			dungeonInstanceData = _oldDungeon;
@@ -72,11 +72,12 @@ public class DungeonGenerator : ManagerBaseClass
 				x => x.DungeonGenerationSettings.dungeonName == dungeonInstanceData.currentDungeon)
 				.DungeonGenerationSettings;
 
-			// Becomes the highest column index plus one. For example, columns 0 to 6 give 7.
+			// Becomes the boss room's column index plus one, the main path's length; branches may
+			// reach past it. For example, a boss in column 6 gives 7.
 			var chosenLevelNumber = -1;
 			foreach (var node in dungeonInstanceData.nodes)
 			{
-				if (node.nodeCoordinates.nodeColumnPosition + 1 >= chosenLevelNumber)
+				if (node.nodeType == NodeType.BossRoom)
 				{
 					chosenLevelNumber = node.nodeCoordinates.nodeColumnPosition + 1;
 				}
@@ -88,7 +89,7 @@ public class DungeonGenerator : ManagerBaseClass
 
 			foreach (var node in dungeonInstanceData.nodes)
 			{
-				// Rooms in the furthest column keep their saved enemies, which holds the boss
+				// Rooms in the boss room's column keep their saved enemies, which holds the boss
 				// room's fixed trio.
 				if (node.nodeCoordinates.nodeColumnPosition + 1 == chosenLevelNumber)
 				{
@@ -127,7 +128,9 @@ public class DungeonGenerator : ManagerBaseClass
 				probabilities.Add(lootGenerations[i].probability);
 			}
 
-			return lootGenerations[CalculateProbability()].rarity;
+			// A roll above weights that sum below 100 takes the last rarity, as the main path does.
+			var indexValue = CalculateProbability();
+			return lootGenerations[indexValue == -1 ? lootGenerations.Length - 1 : indexValue].rarity;
 		});
 	}
 	
@@ -171,7 +174,8 @@ public class DungeonGenerator : ManagerBaseClass
 	#region MAIN NODE WAY GENERATION
 
 	/// <summary>
-	/// Picks one main path layout by weight. On a missed roll, no rooms are built.
+	/// Picks one main path layout by weight. A roll above weights that sum below 100 takes the
+	/// last layout, so a map is always built.
 	/// </summary>
 	private void HandleMainNodesWay()
 	{
@@ -184,7 +188,7 @@ public class DungeonGenerator : ManagerBaseClass
 
 		if (indexValue == -1)
 		{
-			return;
+			indexValue = dungeonToGenerate.levelsGeneration.Length - 1;
 		}
 
 		CreateMainNodesWay(indexValue);
@@ -297,10 +301,11 @@ public class DungeonGenerator : ManagerBaseClass
 				probabilities.Add(endCrossPossibility.probability);
 			}
 
+			// A missed roll drops this branch alone; the next one still rolls its own.
 			var indexValue = CalculateProbability();
 			if (indexValue == -1)
 			{
-				return;
+				continue;
 			}
 
 			CreateCross(crossPossibilityChosen.endCrossPointGeneration[indexValue].byEndNodeLevel);
@@ -329,6 +334,7 @@ public class DungeonGenerator : ManagerBaseClass
 
 	/// <summary>
 	/// Picks a random room that can still take another exit and lies at or before the column limit.
+	/// The boss room ends the dungeon and takes no exit.
 	/// </summary>
 	private LevelNode FindCandidateNode(int _limit)
 	{
@@ -338,8 +344,9 @@ public class DungeonGenerator : ManagerBaseClass
 		
 		for (var i = 0; i < dungeonInstanceData.nodes.Count; ++i)
 		{
-			// Rooms with two exits already are skipped.
-			if (dungeonInstanceData.nodes[i].nextLevelNodeCoordinates != null &&
+			// Rooms with two exits already, and the boss room, are skipped.
+			if (dungeonInstanceData.nodes[i].nodeType == NodeType.BossRoom ||
+			    dungeonInstanceData.nodes[i].nextLevelNodeCoordinates != null &&
 			    dungeonInstanceData.nodes[i].nextLevelNodeCoordinates.Count > 1)
 			{
 				continue;

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using Package.EventManager;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -148,6 +150,87 @@ namespace Tests
             {
                 Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", previous);
             }
+        }
+
+        /// <summary>
+        /// A new Warrior entered into SpidersCave whose generation data holds this main path layout
+        /// and these branches in place of its plain two rooms (and, given, these chest rarity weights in
+        /// place of its plain one), in a copy of the assets; the check runs in the first room, given what
+        /// the entry printed.
+        /// </summary>
+        static void EnterWithGeneration(string _generation, Action<GameSession, string> _check, string _loot = null)
+        {
+            string assets = Path.Combine(Path.GetTempPath(), "card-dungeon-tests", Guid.NewGuid().ToString("N"), "Assets");
+            GameSession.CopyFolder(GameSession.AssetsFolder(), assets);
+            string generator = Path.Combine(assets, "Resources", "Scene Data", "DungeonGenerator.json");
+            string data = File.ReadAllText(generator);
+            const string plain = "\"levelsGeneration\": [{\"chosenNumber\": 2, \"probability\": 100, \"levelPoolLink\": [{\"level\": 1, \"poolLevel\": 1}]}],\n                \"crossesGeneration\": [],";
+            Assert.Contains(plain, data);
+            const string plainLoot = "\"lootGenerations\": [{\"rarity\": \"Common\", \"probability\": 100}]";
+            Assert.StartsWith(plainLoot, data.Substring(data.IndexOf("\"lootGenerations\"")));
+            data = _loot == null ? data : data.Substring(0, data.IndexOf(plainLoot)) + _loot + data.Substring(data.IndexOf(plainLoot) + plainLoot.Length);
+            File.WriteAllText(generator, data.Replace(plain, _generation));
+            string previous = Environment.GetEnvironmentVariable("GAME_ASSETS_DIR");
+            Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", assets);
+            try
+            {
+                using (GameSession game = new GameSession())
+                {
+                    game.PassInnTutorial();
+                    _check(game, game.EnterFirstDungeon());
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", previous);
+            }
+        }
+
+        [Fact]
+        public void RollsAboveWeightsBelowAHundredStillBuildTheMapAndGiveAChest()
+        {
+            // The only layout and the only chest rarity weigh 50, so about half the rolls (0 to 100)
+            // land above the weights' sum.
+            EnterWithGeneration("\"levelsGeneration\": [{\"chosenNumber\": 2, \"probability\": 50, \"levelPoolLink\": [{\"level\": 1, \"poolLevel\": 1}]}], \"crossesGeneration\": [],", (game, entered) =>
+            {
+                Assert.DoesNotContain("Exception", entered);
+                Assert.Contains("Canvas/Room/dungeonLength text=\"2\"", game.Run("show"));
+                // Each entry generates anew; more generations, as the game makes them, make a missed roll certain.
+                for (int i = 0; i < 8; i++)
+                {
+                    EventManager.Invoke(DungeonGameTopics.DungeonGenerationRequest);
+                    Assert.Equal(2, EventManager.Invoke<DungeonInstanceData>(Topic.DungeonInstanceDataRequest).nodes.Count);
+                    // The chest rarity that a cleared room asks for.
+                    Assert.Equal(RarityCard.Common, EventManager.Invoke<RarityCard, int>(DungeonToolTopics.CalculateReward, 1));
+                }
+            }, "\"lootGenerations\": [{\"rarity\": \"Common\", \"probability\": 50}]");
+        }
+
+        [Fact]
+        public void ABranchPastTheBossNeverGrowsFromTheBossAndAReloadKeepsTheBoss()
+        {
+            // One branch whose loot room lies one column past the boss; pool links cover its columns.
+            EnterWithGeneration("\"levelsGeneration\": [{\"chosenNumber\": 2, \"probability\": 100, \"levelPoolLink\": [{\"level\": 1, \"poolLevel\": 1}, {\"level\": 2, \"poolLevel\": 1}, "
+                + "{\"level\": 3, \"poolLevel\": 1}]}], \"crossesGeneration\": [{\"chosenNumber\": 1, \"probability\": 100, \"endCrossPointGeneration\": [{\"byEndNodeLevel\": 1, \"probability\": 100}]}],", (game, entered) =>
+            {
+                Assert.DoesNotContain("Exception", entered);
+                DungeonInstanceData dungeon = EventManager.Invoke<DungeonInstanceData>(Topic.DungeonInstanceDataRequest);
+                // The entrance and the boss are each an even choice as the branch's source; generated
+                // anew several times, the boss comes up unless it is never a source.
+                for (int i = 0; i < 8; i++)
+                {
+                    EventManager.Invoke(DungeonGameTopics.DungeonGenerationRequest);
+                    Assert.Equal(4, dungeon.nodes.Count);
+                    Assert.Equal(2, dungeon.nodes.Find(x => x.nodeType == NodeType.LootRoom).nodeCoordinates.nodeColumnPosition);
+                    Assert.Empty(dungeon.nodes.Find(x => x.nodeType == NodeType.BossRoom).nextLevelNodeCoordinates ?? new List<NodeCoordinates>());
+                }
+                // Reloaded with new monsters: the rooms are rolled again (Rat, WebTrap, Rat) and the
+                // boss room keeps its fixed Rat boss.
+                dungeon.nodes[0].midEnemy = null;
+                EventManager.Invoke(DungeonGameTopics.LoadOldDungeonNewMonsters, dungeon);
+                Assert.Equal(PossibleEnemies.WebTrap, dungeon.nodes[0].midEnemy.enemyName);
+                Assert.Equal(PossibleEnemies.Rat, dungeon.nodes.Find(x => x.nodeType == NodeType.BossRoom).midEnemy.enemyName);
+            });
         }
 
         /// <summary>
