@@ -34,7 +34,7 @@ public class ChestAnimationManager : ManagerBaseClass
     private int rarityInt;    
     private GameObject[] lootedCards;
     /// <summary>
-    /// Position in lootedCards of the card now shown; it only ever increases.
+    /// Position in lootedCards of the card now shown; each sequence starts it at 0.
     /// </summary>
     private int index;    
     public Material cardGlowMaterial; 
@@ -80,6 +80,12 @@ public class ChestAnimationManager : ManagerBaseClass
                 UtilitiesUI.ObjectActivation(parentCanvasGroup);
             }
             lootedCards = _lootedCards;
+            // A new sequence starts from its first card, without the clicks that the last card of
+            // an earlier sequence left and with the fade button usable again.
+            index = 0;
+            chestButton.onClick.RemoveAllListeners();
+            cardFadeButton.onClick.RemoveAllListeners();
+            cardFadeButton.interactable = true;
             // _lootedCards must hold at least one card, since the first one is read without a
             // length check.
             SpawnChest(lootedCards[index]);
