@@ -122,10 +122,10 @@ public class DamageEffectManager : ManagerBaseClass
         }
         material.SetFloat("_Alpha", 0f);
 
-        // Both overlays are hidden, so a burn finishing while a poison fade is still running also
-        // hides the poison image.
-        repo.burnEffectImage.gameObject.SetActive(false);
-        repo.poisonEffectImage.gameObject.SetActive(false);
+        // Only this effect's overlay is hidden, so a poison fade still running when a burn
+        // finishes (or the other way round) plays on.
+        if (_damageType.Equals(DamageType.Burn)) repo.burnEffectImage.gameObject.SetActive(false);
+        else repo.poisonEffectImage.gameObject.SetActive(false);
     }
 
     [System.Serializable]

@@ -101,20 +101,18 @@ public class ShieldStatBaseClass : PrimaryStatsBaseClass
         }
 
         // Only one pulse runs at a time. A non-negative value raises the end flag, and the loop
-        // exits only after finishing its current pulse.
+        // exits only after finishing its current pulse; a negative value before then keeps it going.
         if (_newValue < 0)
         {
+            this.coroutineIsEnd = false;
             if (this.pulseCoroutine == null)
             {
-                this.coroutineIsEnd = false;
-
                 this.pulseCoroutine = UtilitiesGen.CustomStartCoroutine (this.PulseTextCO());
             }
         }
         else
         {
             this.coroutineIsEnd = true;
-            this.pulseCoroutine = null;
         }
     }
 
@@ -181,7 +179,7 @@ public class ShieldStatBaseClass : PrimaryStatsBaseClass
             yield return null;
         }
 
-        // Clears the flag so a later negative value can start a fresh pulse.
-        this.coroutineIsEnd = false;
+        // Clears the running pulse so a later negative value can start a fresh one.
+        this.pulseCoroutine = null;
     }
 }
