@@ -32,9 +32,11 @@ public class ManagerAspectRatio : ManagerBaseClass
 
     protected IEnumerator Start()
     {
-        yield return new WaitForSeconds(.05f);
+        // The loading card adds its listener after 0.1 s and checks the scene 0.1 s after the
+        // show, so the show waits for the listener and the load waits for that check.
+        yield return new WaitForSeconds(.15f);
         EventManager.Invoke(LoadingCard_Topics.ShowCardFeedback);
-        yield return new WaitForSeconds(.05f);
+        yield return new WaitForSeconds(.15f);
         
         UtilitiesGen.LoadScene(SceneName.Authentication, LoadSceneMode.Single, 0f, 0f, null, null);
     }

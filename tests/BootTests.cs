@@ -17,5 +17,15 @@ namespace Tests
                 Assert.Contains("Canvas/MainPanel/Registration Panel/SignUp [button]", screen);
             }
         }
+
+        [Fact]
+        public void BootShowsTheLoadingCardUntilTheRegistrationPanel()
+        {
+            using (GameSession game = new GameSession())
+            {
+                Assert.Contains("DoNotDestroy/Canvas/LoadingCard/canvasGroup alpha=1\n", game.Run("wait 1", "show"));
+                Assert.Contains("DoNotDestroy/Canvas/LoadingCard/canvasGroup alpha=0\n", game.Run("wait 2", "show"));
+            }
+        }
     }
 }
