@@ -6,6 +6,11 @@ using Package.EventManager;
 public class ManagerInventoryShop_Gold : ManagerBaseClass
 {
     private RepoInventoryShop_Gold repo;
+    /// <summary>
+    /// The text's own colour, read once at startup, so a change that starts while another is
+    /// still tinting the text restores this colour and not the tint.
+    /// </summary>
+    private Color startColor;
 
     protected override void PreInitialization()
     {
@@ -43,7 +48,6 @@ public class ManagerInventoryShop_Gold : ManagerBaseClass
 
         EventManager.Invoke(SoundManagerTopics.PlayEffect, AudioClipName.Money);
 
-        Color startColor = repo.goldText.color;
         // A negative change tints the counter red and any other change, zero included, tints it
         // yellow.
         Color targetColor = _gold < 0 ? Color.red : Color.yellow;
@@ -101,5 +105,6 @@ public class ManagerInventoryShop_Gold : ManagerBaseClass
         }
 
         repo.goldText.text = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).CurrentGold.ToString();
+        startColor = repo.goldText.color;
     }
 }

@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using UnityEngine.StandIn;
 using Xunit;
 
 namespace Tests
@@ -86,6 +87,23 @@ namespace Tests
                 Assert.Contains("\"equipmentCardOwned\":[{\"name\":" + (int)EquipmentCardEnum.RustySword + ",\"type\":1,\"sold\":false,\"equipped\":false}]", game.SaveFile("PlayerEconomy"));
                 screen = Coin(game) + game.Run("show");
                 Assert.Contains("Canvas/SlotFirstSlot/RustySword(Clone)", screen);
+            }
+        }
+
+        [Fact]
+        public void TwoQuickPurchasesLeaveTheGoldTextInItsOwnColour()
+        {
+            using (GameSession game = new GameSession())
+            {
+                ReachShop(game);
+                UnityEngine.UI.Text gold = Engine.Find("Canvas/Gold/goldText").GetComponent<UnityEngine.UI.Text>();
+                UnityEngine.Color colour = gold.color;
+                string sword = ShopSlot(game, "RustySword");
+                string knife = ShopSlot(game, "BrokenKnife");
+                // The second purchase comes while the first one's red count is still running.
+                game.Run("click " + sword, "wait 1", "click " + sword + "Confirm", "wait 0.2", "click " + knife, "wait 0.3", "click " + knife + "Confirm", "wait 3");
+                Assert.Contains("Canvas/Gold/goldText text=\"80\"", game.Run("show"));
+                Assert.Equal(colour, gold.color);
             }
         }
 
