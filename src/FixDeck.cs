@@ -61,11 +61,11 @@ public class FixDeck : ManagerBaseClass
 
                 val = -100;
                 // A slot whose text does not parse as an integer adds no card. A re-created card
-                // starts at level 1, with its equipped quantity taken from that text.
+                // keeps the level of the slot's card, with its equipped quantity taken from that text.
                 if (int.TryParse(text.text, out val) && !val.Equals(-100))
                 {
                     cardToInsert = new AbilityCardInstanceData(slot.abilityCard_NEW);
-                    cardToInsert.CardLevel = 1;
+                    cardToInsert.CardLevel = slot.abilityCardInstanceData.CardLevel;
                     cardToInsert.EquippedQuantity = val;
                     totalCard.Add(cardToInsert);
                 }

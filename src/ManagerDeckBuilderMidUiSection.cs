@@ -79,10 +79,9 @@ public class ManagerDeckBuilderMidUiSection : ManagerBaseClass
         EventManager.EventManager.AddListener(MidUiSectionTopics.ResetDeck,
             () =>
             {
-                // This assigns the backup's list object itself, so edits made after a ResetDeck
-                // also change the backup; a second ResetDeck therefore does not return to the
-                // first snapshot.
-                EventManager.EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).AbilityCardOwned = playerAbilitiesBackupCopy.AbilityCardOwned;
+                // This assigns a copy of the backup's list, so edits made after a ResetDeck leave
+                // the backup as it was and a second ResetDeck returns to the first snapshot.
+                EventManager.EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).AbilityCardOwned = playerAbilitiesBackupCopy.DeepClone().AbilityCardOwned;
                 EventManager.EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).FreeAbilityPoints = playerAbilitiesBackupCopy.FreeAbilityPoints;
                 EventManager.EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).SpentAbilityPoints = playerAbilitiesBackupCopy.SpentAbilityPoints;
                 EventManager.EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).TotalAbilityPoints = playerAbilitiesBackupCopy.TotalAbilityPoints;

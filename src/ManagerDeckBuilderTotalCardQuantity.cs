@@ -27,8 +27,8 @@ public class ManagerDeckBuilderTotalCardQuantity : ManagerBaseClass
         EventManager.EventManager.AddListener<bool>(TotalCardQuantityTopics.DeckComplete, 
             () =>
             {
-                // Reads the stored total, which Initialization sets; Reinitialize changes only the
-                // text, so after a change the stored total can differ from the text.
+                // Reads the stored total, which Initialization and Reinitialize set along with the
+                // text.
                 return EventManager.EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).TotalEquippedCards == 20;
             });
     }
@@ -58,7 +58,7 @@ public class ManagerDeckBuilderTotalCardQuantity : ManagerBaseClass
     }
 
     /// <summary>
-    /// Recounts equipped copies across all owned cards to refresh the label.
+    /// Recounts equipped copies across all owned cards to refresh the label and the stored total.
     /// </summary>
     void Reinitialize()
     {
@@ -74,5 +74,6 @@ public class ManagerDeckBuilderTotalCardQuantity : ManagerBaseClass
         }
 
         repoDeckBuilderTotalCardQuantity.text.text = totalCards + maxEquippedCards;
+        EventManager.EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).TotalEquippedCards = totalCards;
     }
 }

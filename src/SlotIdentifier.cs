@@ -261,8 +261,8 @@ public class SlotIdentifier : ManagerBaseClass
                     dependency.linkInstanceFillerImage.fillAmount = 1;
                 }
                 
-                // The owned card's level is forced back to 1 on every redraw.
-                abilityCardInstanceData.CardLevel = 1;
+                // An owned card's level is at least 1; a higher level is kept.
+                abilityCardInstanceData.CardLevel = Mathf.Max(abilityCardInstanceData.CardLevel, 1);
 
                 unlocked = true;
             }
@@ -292,6 +292,10 @@ public class SlotIdentifier : ManagerBaseClass
                 {
                     slotInstanceReferences.animator.SetBool("IsUnlocked", false);
                 }
+
+                // A normal slot whose card is gone can be bought again; an elite slot's unlock
+                // comes from its dungeon.
+                if (typeClass != "Elite") unlocked = false;
             }
         }
         else

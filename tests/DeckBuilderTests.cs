@@ -140,6 +140,24 @@ namespace Tests
         }
 
         [Fact]
+        public void AnUpgradedCardKeepsItsLevelInTheDeckBuilderAndAfterLeavingIt()
+        {
+            using (GameSession game = new GameSession())
+            {
+                const string bladeTwister = "{\"abilityCardEnum\":200,\"equippedQuantity\":0,\"cardLevel\":3}";
+                game.ReachInn("Warrior", () => game.WriteSaveFile("PlayerAbilities",
+                    "{\"abilityCardOwned\":[" + bladeTwister + "],\"totalAbilityPoints\":0,\"spentAbilityPoints\":0,\"freeAbilityPoints\":0,\"totalEquippedCards\":0}"));
+                OpenDeckBuilder(game);
+                Assert.Contains(bladeTwister, game.SaveFile("PlayerAbilities"));
+                string screen = game.Run("click Canvas/WarriorTab", "click Canvas/WarriorPanel/QuickAttack", "click Canvas/CardQuantity/plusButton",
+                    "click Canvas/CardQuantity/plusButton", "click Canvas/CardQuantity/plusButton", "click Canvas/CardQuantity/plusButton",
+                    "click Canvas/CardQuantity/plusButton", "click Canvas/ToInn", "wait 5", "show");
+                Assert.Contains("Canvas/ToDeckBuilder [button]", screen);
+                Assert.Contains(bladeTwister, game.SaveFile("PlayerAbilities"));
+            }
+        }
+
+        [Fact]
         public void UnlockingAnAbilitySpendsASkillPoint()
         {
             using (GameSession game = new GameSession())
@@ -172,6 +190,8 @@ namespace Tests
                 Assert.Contains("Canvas/SkillPoints/text text=\"2\"", screen);
                 Assert.Contains("Canvas/WarriorPanel/QuickAttack/Text Value Type 1 text=\"\"", screen);
                 Assert.Contains("\"currentGold\":50,", game.SaveFile("PlayerEconomy"));
+                // The card bought before the reset can be bought again.
+                Assert.Contains("Canvas/SkillPoints/button [button]", game.Run("click Canvas/WarriorPanel/BladeTwister", "show"));
                 // The refunded points buy a new deck: the emptied list is saved with the next unlock.
                 game.Run("click Canvas/WarriorPanel/CounterMove", "click Canvas/SkillPoints/button", "wait 2");
                 Assert.Contains("\"abilityCardOwned\":[{\"abilityCardEnum\":202,\"equippedQuantity\":0,\"cardLevel\":1}],\"totalAbilityPoints\":2,\"spentAbilityPoints\":1,\"freeAbilityPoints\":1,", game.SaveFile("PlayerAbilities"));
