@@ -104,7 +104,8 @@ namespace Host
 
         /// <summary>
         /// A DeckBuilder panel (the Warrior one, with its repo and manager) with two ability slots (tagged AbilitySlot) and
-        /// its links panel (tagged LinksPanel, holding an old link): the second slot depends on the first. Returns the panel.
+        /// its links panel (tagged LinksPanel, holding an old link): the second slot depends on the first, and its dependency
+        /// still holds the old link with its flag cleared, as DeActivation leaves a saved scene. Returns the panel.
         /// </summary>
         static GameObject SlotPair(bool _enable)
         {
@@ -115,12 +116,14 @@ namespace Host
             GameObject slots = Obj("Slots", panel);
             GameObject links = Obj("Links", panel);
             links.tag = GameTags.LinksPanel.ToString();
-            Obj("Old link", links);
+            GameObject oldLink = Obj("Old link", links);
+            Image oldFiller = Add<Image>("fillerImage", oldLink);
+            oldLink.AddComponent<RepoLink>().fillerImage = oldFiller;
             SlotIdentifier first = Slot(slots, links, AbilityCardEnum.QuickAttack, new Vector3(0, 0, 0), _enable);
             SlotIdentifier second = Slot(slots, links, AbilityCardEnum.Kick, new Vector3(10, 0, 0), _enable);
             second.slotInstanceDependency = new[]
             {
-                new SlotInstanceDependency { slotIdentifier = first, sourceTransform = second.transform, destinationTransform = first.transform },
+                new SlotInstanceDependency { slotIdentifier = first, sourceTransform = second.transform, destinationTransform = first.transform, linkInstanceFillerImage = oldFiller },
             };
             return panel;
         }

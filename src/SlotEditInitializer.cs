@@ -105,7 +105,10 @@ public class SlotEditInitializer : EditModeBaseClass
             // A link is created only once; later updates move and resize the existing one.
             if (!slotDependency.linkCreated)
             {
-                
+                // The link left from before the flag was cleared is removed, so only the new one remains.
+                if (slotDependency.linkInstanceFillerImage != null)
+                    DestroyImmediate(slotDependency.linkInstanceFillerImage.gameObject.transform.parent.gameObject);
+
                 GameObject dependencyLink = Instantiate(configuratorLink.generalSettings.linkPrefabReference, slotIdentifier.slotInstanceReferences.linksParentReference.transform);
                 // The link sits at the midpoint of the two slots.
                 dependencyLink.transform.position = (slotDependency.sourceTransform.position + slotDependency.destinationTransform.position) / 2;
@@ -165,7 +168,7 @@ public class SlotEditInitializer : EditModeBaseClass
     }
 
     /// <summary>
-    /// Clearing linkCreated makes the next update instantiate new links.
+    /// Clearing linkCreated makes the next update replace the links with new ones.
     /// </summary>
     public void EnableActivation()
     {

@@ -144,6 +144,8 @@ namespace Tests
             Assert.Contains("changed Panel/Slots/Kick/Text2_1 active: True -> False", output);
             Assert.Contains("Panel/Slots/Kick SlotIdentifier.slotInstanceDependency[0].linkCreated: False -> True", output);
             Assert.Contains("\nPanel/Links/Kick depends by QuickAttack\n", output);
+            // The link that the cleared flag left behind is replaced, not kept beside the new one.
+            Assert.Contains("removed Panel/Links/Old link name", output);
             Assert.Contains("\nPanel/Slots/Kick/Text1 text=\"\"\n", output);
         }
 
