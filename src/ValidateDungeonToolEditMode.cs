@@ -43,9 +43,9 @@ public class ValidateDungeonToolEditMode : EditModeBaseClass
             foreach (MonsterPool monsterPools in data.DungeonGenerationSettings.monsterPools)
             {
                 monsterPools.SetElementName(monsterPools.level);
-                // Combo generations may be null here, and the loop skips this pool's loot naming
-                // too when they are.
-                if (monsterPools.monsterComboGenerations == null) continue;
+                // Combo generations may be null here; they become an empty list, so this pool's
+                // loot is still named.
+                if (monsterPools.monsterComboGenerations == null) monsterPools.monsterComboGenerations = new MonsterComboGeneration[0];
                 foreach (MonsterComboGeneration monsterComboGeneration in monsterPools.monsterComboGenerations)
                 {
                     monsterComboGeneration.SetElementName(monsterComboGeneration.probability, monsterComboGeneration.leftMonster, monsterComboGeneration.midMonster, monsterComboGeneration.rightMonster);
@@ -95,9 +95,9 @@ public class ValidateDungeonToolEditMode : EditModeBaseClass
         // Reset values
         foreach (LevelsGeneration level in _dungeon.DungeonGenerationSettings.levelsGeneration)
         {
-            // A zero level count is replaced with 2, so the first link list below always holds at
-            // least one link.
-            if (level.chosenNumber == 0) level.chosenNumber = 2;
+            // A zero or negative level count is replaced with 2, so the first link list below
+            // always holds at least one link.
+            if (level.chosenNumber <= 0) level.chosenNumber = 2;
             if (level.chosenNumber < _minDungeonLevelNumber) _minDungeonLevelNumber = level.chosenNumber;
             if (level.chosenNumber > _maxDungeonLevelNumber) _maxDungeonLevelNumber = level.chosenNumber;
 
@@ -307,8 +307,9 @@ public class ValidateDungeonToolEditMode : EditModeBaseClass
         {
             dungeon.DungeonGenerationSettings.monsterPools[i].level = i + 1;
         
-            // Possible Monster Generation Combos
-            if (dungeon.DungeonGenerationSettings.monsterPools[i].monsterComboGenerations == null || dungeon.DungeonGenerationSettings.monsterPools[i].monsterComboGenerations.Length == 0) continue;
+            // Possible Monster Generation Combos. A pool without combos gets an empty list and
+            // its combo balancing is skipped, so its loot is still checked below.
+            if (dungeon.DungeonGenerationSettings.monsterPools[i].monsterComboGenerations == null) dungeon.DungeonGenerationSettings.monsterPools[i].monsterComboGenerations = new MonsterComboGeneration[0];
 
             // This uses the same round-robin adjustment as the other tables, applied to this
             // pool's combos.
@@ -328,7 +329,7 @@ public class ValidateDungeonToolEditMode : EditModeBaseClass
                     if (result <= 100) break;
                 }
             }
-            while (result < 100)
+            while (result < 100 && dungeon.DungeonGenerationSettings.monsterPools[i].monsterComboGenerations.Length > 0)
             {
                 foreach (MonsterComboGeneration monsterCombo in dungeon.DungeonGenerationSettings.monsterPools[i].monsterComboGenerations)
                 {

@@ -101,6 +101,18 @@ namespace Tests
         }
 
         [Fact]
+        public void DungeonValidationBalancesTheLootOfAPoolWithoutCombos()
+        {
+            string output = Edit("ValidateDungeonToolEditMode",
+                "DungeonGenerationData.json",
+                "\"monsterComboGenerations\": [{\"leftMonster\": \"Rat\", \"midMonster\": \"WebTrap\", \"rightMonster\": \"Rat\", \"probability\": 100}],\n          \"lootGenerations\": [{\"rarity\": \"Common\", \"probability\": 100}]",
+                "\"monsterComboGenerations\": [],\n          \"lootGenerations\": [{\"rarity\": \"Common\", \"probability\": 30}, {\"rarity\": \"Common\", \"probability\": 30}]");
+            Assert.Contains("monsterPools[0].lootGenerations[1].probability: 30 -> 50", output);
+            Assert.Contains("Loot Change Duplicated: Common", output);
+            Assert.Contains("monsterPools[0].lootGenerations[1].elementName: \"\" -> \"50% to drop a Common Equipment Card \"", output);
+        }
+
+        [Fact]
         public void AssetsKeeperSyncsFontsSlotsAndLinks()
         {
             string output = Edit("HandlerAssetsKeeperEditMode");
