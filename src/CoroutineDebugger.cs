@@ -26,7 +26,7 @@ public static class CoroutineDebugger
 
                 if (!isMethodAvailable) continue;
 
-                Debug.LogError(children[j].gameObject + " " + member.DeclaringType + " " + member.Name);
+                UnityEngine.Debug.LogError(children[j].gameObject + " " + member.DeclaringType + " " + member.Name);
                 return;
             }
         }
