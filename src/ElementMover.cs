@@ -42,8 +42,8 @@ public class ElementMover : MonoBehaviour
         }
         else
         {
-            // This branch scales the world position rather than the local position.
-            _localRefRectTransform.position = new Vector3(_localRefRectTransform.position.x * aspectRatio, _localRefRectTransform.position.y, _localRefRectTransform.position.z);
+            // This branch scales x of the local position, relative to the parent.
+            _localRefRectTransform.localPosition = new Vector3(_localRefRectTransform.localPosition.x * aspectRatio, _localRefRectTransform.localPosition.y, _localRefRectTransform.localPosition.z);
         }
     }
 
