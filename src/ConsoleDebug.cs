@@ -8,6 +8,10 @@ public class ConsoleDebug : MonoBehaviour
 {
     
     private Text logText;
+    /// <summary>
+    /// The handler added to the static WriteLog event, removed again when this object is destroyed.
+    /// </summary>
+    private System.Action<string> writeLog;
 
     private void Awake()
     {
@@ -18,7 +22,7 @@ public class ConsoleDebug : MonoBehaviour
         // Header line; each log line is then appended on its own line, so the text only grows.
         logText.text = "DEBUG\n";
         
-        ConsoleDebugEvent.WriteLog += 
+        writeLog = 
         (
             string _log) => 
         {
@@ -26,7 +30,13 @@ public class ConsoleDebug : MonoBehaviour
             logText.text += _log + "\n";
 
         };
+        ConsoleDebugEvent.WriteLog += writeLog;
 
+    }
+
+    private void OnDestroy()
+    {
+        ConsoleDebugEvent.WriteLog -= writeLog;
     }
 
 }

@@ -49,10 +49,10 @@ public class CreditsButton : MonoBehaviour
         if (!creditsIsVisible)
         {
             innCanvas.transform.DOMove(targetPosition.position, speedMovement).SetEase(ease);
-            // The fade-in loop has no null check, so every entry must be assigned; the fade-out
-            // loop skips nulls.
+            // Both the fade-in and the fade-out loop skip unassigned entries.
             for (int i = 0; i < detailedImages.Length; i++)
             {
+                if (detailedImages[i] == null) continue;
                 detailedImages[i].DOColor(Color.white, speedMovement).SetEase(ease);
             }
         }

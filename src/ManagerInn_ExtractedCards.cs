@@ -39,6 +39,8 @@ public class ManagerInn_ExtractedCards : ManagerBaseClass
         EventManager.AddListener(InnTopics.GetExtractedCardsRequest, new EventManager.CustomFunction<AbilityCardInstanceData[], ClassWarriorRogueMage>(GetExtractedCardsFromClass));
         EventManager.AddListener(InnTopics.FadeOutExtractedCardsRequest, new EventManager.CustomDelegate(() => 
         {
+            // The preview and its fade-ins are halted first, so no card fades back in later.
+            StopCoroutines();
             UtilitiesUI.ObjectDeactivation(repo.extractedCard_1.canvasGroup, 0f, 0.5f);
             UtilitiesUI.ObjectDeactivation(repo.extractedCard_2.canvasGroup, 0f, 0.5f);
             UtilitiesUI.ObjectDeactivation(repo.extractedCard_3.canvasGroup, 0f, 0.5f);

@@ -84,8 +84,8 @@ public class ManagerInn_TutorialFerryman : ManagerBaseClass
         // and canvas 1080 give y = -920.
         Vector2 endPosition = new Vector2(0, -height + repo.canvas.GetComponent<RectTransform>().sizeDelta.y); // where we end.
 
-            // Step grows by deltaTime over the duration, so the last frame stops just short of 1
-            // and never sets endPosition exactly.
+            // Step grows by deltaTime over the duration, so the last frame stops just short of 1;
+            // endPosition is set exactly after the loop.
             while (step < 1) // if step is less than 1...
             {
                 tempPosition = Vector2.Lerp(startPosition, endPosition, step);
@@ -95,6 +95,7 @@ public class ManagerInn_TutorialFerryman : ManagerBaseClass
                 step += Time.deltaTime / _totalMovementTime; //add to our step.
                 yield return null;
             }
+            canvasRect.anchoredPosition = endPosition;
 
     }
 

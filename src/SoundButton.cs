@@ -16,7 +16,7 @@ public class SoundButton : ManagerBaseClass
     protected override void Initialization()
     {
         
-        base.PreInitialization();
+        base.Initialization();
 
         Button btn = GetComponent<Button>();
 
