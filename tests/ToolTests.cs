@@ -101,6 +101,18 @@ namespace Tests
         }
 
         [Fact]
+        public void DungeonValidationBalancesTheLootOfAPoolWithoutCombos()
+        {
+            string output = Edit("ValidateDungeonToolEditMode",
+                "DungeonGenerationData.json",
+                "\"monsterComboGenerations\": [{\"leftMonster\": \"Rat\", \"midMonster\": \"WebTrap\", \"rightMonster\": \"Rat\", \"probability\": 100}],\n          \"lootGenerations\": [{\"rarity\": \"Common\", \"probability\": 100}]",
+                "\"monsterComboGenerations\": [],\n          \"lootGenerations\": [{\"rarity\": \"Common\", \"probability\": 30}, {\"rarity\": \"Common\", \"probability\": 30}]");
+            Assert.Contains("monsterPools[0].lootGenerations[1].probability: 30 -> 50", output);
+            Assert.Contains("Loot Change Duplicated: Common", output);
+            Assert.Contains("monsterPools[0].lootGenerations[1].elementName: \"\" -> \"50% to drop a Common Equipment Card \"", output);
+        }
+
+        [Fact]
         public void AssetsKeeperSyncsFontsSlotsAndLinks()
         {
             string output = Edit("HandlerAssetsKeeperEditMode");
@@ -144,6 +156,8 @@ namespace Tests
             Assert.Contains("changed Panel/Slots/Kick/Text2_1 active: True -> False", output);
             Assert.Contains("Panel/Slots/Kick SlotIdentifier.slotInstanceDependency[0].linkCreated: False -> True", output);
             Assert.Contains("\nPanel/Links/Kick depends by QuickAttack\n", output);
+            // The link that the cleared flag left behind is replaced, not kept beside the new one.
+            Assert.Contains("removed Panel/Links/Old link name", output);
             Assert.Contains("\nPanel/Slots/Kick/Text1 text=\"\"\n", output);
         }
 
