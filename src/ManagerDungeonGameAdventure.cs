@@ -662,9 +662,8 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
                         EventManager.Invoke((tempDungeonStatistic.CompletionPercent.Equals(100) ? RarityCard.Epic : RarityCard.Legendary) + ChestTopics.Increase.ToString());
                         showDungeonAndEroicCardPanel = !(tempDungeonStatistic.CompletionPercent.Equals(100));
                         tempDungeonStatistic.CompletionPercent = 100;
-                        // Compares the absolute dungeon index against the secret list's length,
-                        // while the unlock below uses the offset index.
-                        if ((int)dungeonGameData.DungeonInstanceData.currentDungeon != EventManager.Invoke<SecretDungeonStatistic[]>(Topic.GetAllSecretDungeonsStatisticRequest).Length - 1) {
+                        // The last secret dungeon unlocks nothing further.
+                        if ((int)dungeonGameData.DungeonInstanceData.currentDungeon - numberOfCommonDungeons != EventManager.Invoke<SecretDungeonStatistic[]>(Topic.GetAllSecretDungeonsStatisticRequest).Length - 1) {
                             EventManager.Invoke<SecretDungeonStatistic, int>(Topic.GetSecretDungeonStatisticRequest, (int)dungeonGameData.DungeonInstanceData.currentDungeon + 1 - numberOfCommonDungeons).Unlocked = true;
                         }
                     }
@@ -722,7 +721,7 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
                     EventManager.Invoke((tempDungeonStatistic.CompletionPercent.Equals(100) ? RarityCard.Epic : RarityCard.Legendary) + ChestTopics.Increase.ToString());
                     showDungeonAndEroicCardPanel = !(tempDungeonStatistic.CompletionPercent.Equals(100));
                     tempDungeonStatistic.CompletionPercent = 100;
-                    if ((int)dungeonGameData.DungeonInstanceData.currentDungeon != EventManager.Invoke<SecretDungeonStatistic[]>(Topic.GetAllSecretDungeonsStatisticRequest).Length - 1) {
+                    if ((int)dungeonGameData.DungeonInstanceData.currentDungeon - numberOfCommonDungeons != EventManager.Invoke<SecretDungeonStatistic[]>(Topic.GetAllSecretDungeonsStatisticRequest).Length - 1) {
                         EventManager.Invoke<SecretDungeonStatistic, int>(Topic.GetSecretDungeonStatisticRequest, (int)dungeonGameData.DungeonInstanceData.currentDungeon + 1 - numberOfCommonDungeons).Unlocked = true;
                     }
                 }

@@ -371,6 +371,55 @@ namespace Tests
         }
 
         /// <summary>
+        /// The room's enemies brought down to 1 life and no shield, burning for 1: the burns at the end
+        /// of the enemies' turn clear the room.
+        /// </summary>
+        static void Weaken()
+        {
+            foreach (MonsterDungeonData monster in EventManager.Invoke<DungeonGameData>(Topic.DungeonGameDataReferenceRequest).LevelMonsters)
+            {
+                monster.possibleEnemiesInstanceData.currentHealth = 1;
+                monster.possibleEnemiesInstanceData.currentDefense = 0;
+                monster.possibleEnemiesInstanceData.currentFireMarker = 1;
+            }
+        }
+
+        /// <summary>
+        /// The last secret dungeon (SecretDungeon, the only one) beaten on a first visit, its boss room
+        /// cleared by the burns at the end of the enemies' turn or by the player's own cards (with a
+        /// Physic buff of 50 against the Golems' shields): the victory goes on to the boss slides and
+        /// the loot.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void BeatingTheLastSecretDungeonsBossGoesOnToTheLoot(bool _byBurns)
+        {
+            using (GameSession game = Fight(() =>
+            {
+                Tough();
+                PlayerEconomy economy = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest);
+                Array.Find(economy.EquipmentBuffs, x => x.statName == BuffEquipmentCard.Physic).Value = 50;
+                economy.CurrentGold = 200;
+                EventManager.Invoke<SecretDungeonStatistic, int>(Topic.GetSecretDungeonStatisticRequest, 0).Unlocked = true;
+            }))
+            {
+                game.Run("click Canvas/GiveUp/button", "wait 3", "click Canvas/Gameover/backToInnHitbox", "wait 8",
+                    "click Canvas/ToDungeonChoose", "wait 3", "click Canvas/SecretDungeon", "click Canvas/Travel", "wait 9");
+                Weaken();
+                game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZonePlayerDeck", "wait 12", "click Canvas/LevelExit/goAheadHitbox", "wait 10");
+                if (_byBurns)
+                {
+                    Weaken();
+                }
+                string boss = _byBurns ? game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZonePlayerDeck", "wait 12", "show") : ClearRoom(game);
+                Assert.Contains("Canvas/LegendaryChest/value text=\"1\"", boss);
+                Assert.Contains("\"completionPercent\":100", game.SaveFile("SecretDungeonSettings"));
+                Assert.Contains("Canvas/LootShower alpha=1", game.Run("click", "wait 2", "click", "wait 2", "click", "wait 2", "click", "wait 8", "show"));
+            }
+        }
+
+        /// <summary>
         /// Experience won in the run levels up within the dungeon (95 banked + a Rat's 10 passes
         /// the first threshold of 100, 5 carried over) and is banked on leaving: level 2 and one
         /// free ability point.
