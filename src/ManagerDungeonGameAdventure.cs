@@ -20,8 +20,7 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
     /// <summary>
     /// Maps each logic effect to the visual family used for particles and audio. GetGraphicEffect
     /// indexes this dictionary directly, so an Effects value missing here throws
-    /// KeyNotFoundException, including Effects members referenced elsewhere in this class that have
-    /// no entry.
+    /// KeyNotFoundException.
     /// </summary>
     private static readonly Dictionary<Effects, EffectBaseType> graphicEffectsDictionary = new Dictionary<Effects, EffectBaseType>() {
 
@@ -43,6 +42,7 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
         { Effects.HiveHealth, EffectBaseType.Life},
         { Effects.HiveHealthAOE, EffectBaseType.Life},
         { Effects.HiveIce, EffectBaseType.Ice},
+        { Effects.HiveInvulnerability, EffectBaseType.None},
         { Effects.HiveMagic, EffectBaseType.Magical},
         { Effects.HiveMana, EffectBaseType.Mana},
         { Effects.HivePhysic, EffectBaseType.Physical},
@@ -51,11 +51,13 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
         { Effects.IceAOE, EffectBaseType.Ice},
         { Effects.Immediate, EffectBaseType.Physical},
         { Effects.ImmediateBuffable, EffectBaseType.None},
+        { Effects.InvulnerabilityAOE, EffectBaseType.None},
         { Effects.Magic, EffectBaseType.Magical},
         { Effects.MagicAOE, EffectBaseType.Magical},
         { Effects.Mana, EffectBaseType.Mana},
         { Effects.NoFire, EffectBaseType.None},
         { Effects.NoIce, EffectBaseType.None},
+        { Effects.NoInvulnerability, EffectBaseType.None},
         { Effects.NoPoison, EffectBaseType.None},
         { Effects.Physic, EffectBaseType.Physical},
         { Effects.PhysicAOE, EffectBaseType.Physical},

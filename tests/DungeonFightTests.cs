@@ -238,6 +238,35 @@ namespace Tests
         }
 
         /// <summary>
+        /// Rats whose Bite also gives the player HiveInvulnerability 1, in a copy of the assets: each of
+        /// the two Rats alive adds 2 to the player's invulnerability marker, which shows 4 after the
+        /// enemies' turn.
+        /// </summary>
+        [Fact]
+        public void AnInvulnerabilityEffectOnThePlayerShowsOnItsMarker()
+        {
+            string assets = Path.Combine(Path.GetTempPath(), "card-dungeon-tests", Guid.NewGuid().ToString("N"), "Assets");
+            GameSession.CopyFolder(GameSession.AssetsFolder(), assets);
+            string database = Path.Combine(assets, "PrefabAssets.json");
+            const string bite = "\"logicEffectClass\": {\"botEffectsLogic\": [{\"effect\": \"Physic\", \"values\": [2]}";
+            File.WriteAllText(database, File.ReadAllText(database).Replace(bite, bite + ", {\"effect\": \"HiveInvulnerability\", \"values\": [1]}"));
+            string previous = Environment.GetEnvironmentVariable("GAME_ASSETS_DIR");
+            Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", assets);
+            try
+            {
+                using (GameSession game = Fight())
+                {
+                    string screen = game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZonePlayerDeck", "wait 12", "show");
+                    Assert.Equal(4, Stat(screen, "PlayerInvulnerabilityMarker"));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", previous);
+            }
+        }
+
+        /// <summary>
         /// A card for the stats panel is not taken by an enemy: its drop zone is not lit, nothing
         /// is played and the card stays in the hand.
         /// </summary>
