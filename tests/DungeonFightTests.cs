@@ -313,9 +313,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// The exit is hidden while the room is fought; clearing it adds the chest that the room's
-        /// pool rolls (Common) and shows the exit, whose go-ahead enters the next room (the boss
-        /// room of three Rats) with the enemies dealt anew.
+        /// The exit is hidden while the room is fought; clearing it dissolves the dead enemies' cards (the
+        /// WebTrap's, which has no ability pattern, among them), adds the chest that the room's pool rolls
+        /// (Common) and shows the exit, whose go-ahead enters the next room (the boss room of three Rats)
+        /// with the enemies dealt anew.
         /// </summary>
         [Fact]
         public void ClearingTheRoomGivesAChestAndGoAheadEntersTheNextRoom()
@@ -324,6 +325,7 @@ namespace Tests
             {
                 Assert.Contains("Canvas/LevelExit/goAheadHitbox [button, not interactable]", game.Run("show"));
                 string cleared = ClearRoom(game);
+                Assert.DoesNotContain("Canvas/MidEnemy/Slot/WebTrap(Clone)", cleared);
                 Assert.Contains("Canvas/LevelExit/goAheadHitbox [button]", cleared);
                 Assert.Contains("Canvas/CommonChest/value text=\"1\"", cleared);
 
