@@ -132,10 +132,9 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
                 this.repoDungeonGamePlayerExperience.endingPos.position.x, Mathf.InverseLerp(0, this.playerExperience.ExpNeededToNextDungeonLevel, this.playerExperience.CurrentDungeonExp
                 )), ConstantValues.PRIMARYSTATVARIATIONTIME, false).SetEase(Ease.Linear);
 
-            // Strict comparison: exp exactly equal to the threshold does not level up and shows a
-            // full bar. Only one level is carried per call, so a gain spanning several levels
-            // leaves the remainder above the new threshold.
-            if (this.playerExperience.ExpNeededToNextDungeonLevel < this.playerExperience.CurrentDungeonExp)
+            // Exp reaching the threshold levels up. Only one level is carried per call, so a gain
+            // spanning several levels leaves the remainder above the new threshold.
+            if (this.playerExperience.ExpNeededToNextDungeonLevel <= this.playerExperience.CurrentDungeonExp)
             {
                 // Carry-over, e.g. threshold 100 and exp 130 give 30 into the next level.
                 int expInTheNextlevel = this.playerExperience.CurrentDungeonExp - this.playerExperience.ExpNeededToNextDungeonLevel;

@@ -452,16 +452,18 @@ namespace Tests
 
         /// <summary>
         /// Experience won in the run levels up within the dungeon (95 banked + a Rat's 10 passes
-        /// the first threshold of 100, 5 carried over) and is banked on leaving: level 2 and one
-        /// free ability point.
+        /// the first threshold of 100, 5 carried over; 75 banked + the room's 25 reaches it exactly)
+        /// and is banked on leaving: level 2 and one free ability point.
         /// </summary>
-        [Fact]
-        public void ExperienceFromKillsLevelsUpAndIsBankedOnLeaving()
+        [Theory]
+        [InlineData(95, 20)]
+        [InlineData(75, 0)]
+        public void ExperienceFromKillsLevelsUpAndIsBankedOnLeaving(int _banked, int _left)
         {
             using (GameSession game = Fight(() =>
             {
                 Tough();
-                EventManager.Invoke<PlayerStats>(Topic.PlayerStatsReferenceRequest).PlayerExperience.CurrentPermanentExp = 95;
+                EventManager.Invoke<PlayerStats>(Topic.PlayerStatsReferenceRequest).PlayerExperience.CurrentPermanentExp = _banked;
             }))
             {
                 string cleared = ClearRoom(game);
@@ -469,7 +471,7 @@ namespace Tests
                 string left = game.Run("click Canvas/LevelExit/exitButton", "wait 10", "show");
                 Assert.Contains("Canvas/PlayerExperience/repoDungeonGamePlayerExperience/text text=\"Lvl 2\"", left);
                 Assert.Contains("\"currentPermanentLevel\":2", game.SaveFile("PlayerStats"));
-                Assert.Contains("\"currentPermanentExp\":20", game.SaveFile("PlayerStats"));
+                Assert.Contains("\"currentPermanentExp\":" + _left + ",", game.SaveFile("PlayerStats"));
                 Assert.Contains("\"totalAbilityPoints\":1,\"spentAbilityPoints\":0,\"freeAbilityPoints\":1", game.SaveFile("PlayerAbilities"));
             }
         }
