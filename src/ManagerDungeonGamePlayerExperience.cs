@@ -27,9 +27,8 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
     {
         base.PreInitialization();
 
-        // The lookup result is dereferenced before the null check, so that check only catches a
-        // stats object whose PlayerExperience is null.
-        this.playerExperience = EventManager.Invoke<PlayerStats>(Topic.PlayerStatsReferenceRequest).PlayerExperience;
+        // A missing stats object, or one without PlayerExperience, is caught by the null check.
+        this.playerExperience = EventManager.Invoke<PlayerStats>(Topic.PlayerStatsReferenceRequest)?.PlayerExperience;
 
         if (this.playerExperience == null)
         {
@@ -116,7 +115,7 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
             }
             else
             {
-                this.repoDungeonGamePlayerExperience.dungeonExp.fillAmount = Mathf.InverseLerp(0, this.playerExperience.ExpNeededToNextPermanentLevel,
+                this.repoDungeonGamePlayerExperience.dungeonExp.fillAmount = Mathf.InverseLerp(0, this.playerExperience.ExpNeededToNextDungeonLevel,
                     _newExpValue);
             }
 
@@ -155,7 +154,7 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
                     this.playerExperience.CurrentDungeonExp), ConstantValues.PRIMARYSTATVARIATIONTIME);
             }
 
-            return UtilitiesUI.SmoothVariation(this.repoDungeonGamePlayerExperience.dungeonExp, Mathf.InverseLerp(0, this.playerExperience.ExpNeededToNextPermanentLevel,
+            return UtilitiesUI.SmoothVariation(this.repoDungeonGamePlayerExperience.dungeonExp, Mathf.InverseLerp(0, this.playerExperience.ExpNeededToNextDungeonLevel,
                 this.playerExperience.CurrentDungeonExp), ConstantValues.PRIMARYSTATVARIATIONTIME);
         });
 
