@@ -15,10 +15,15 @@ public class ManagerDungeonGameCardDrag : ManagerBaseClass
     [SerializeField] private OutlineDrag[] outlineDrag;
 
     /// <summary>
-    /// -1 means no drag has begun yet; DragIsActive reports true once any drag has started, because
-    /// nothing here sets it back to -1.
+    /// -1 means no drag has begun yet; otherwise the slot of the last DragBegun, which
+    /// PlayerAbilityUsed still reads after DragEnd.
     /// </summary>
     private int currentCoroActiveIndex = -1;
+
+    /// <summary>
+    /// True from DragBegun to DragEnd; DragIsActive reports it.
+    /// </summary>
+    private bool dragIsActive = false;
 
     protected override void AddEvents()
     {
@@ -37,6 +42,7 @@ public class ManagerDungeonGameCardDrag : ManagerBaseClass
             // The slot enum is used directly as an array index, so outlineDrag must have an entry
             // for every slot value that can begin a drag.
             currentCoroActiveIndex = (int)_playerCardSlot;
+            dragIsActive = true;
 
             // A drag on a slot that is still moving back stops that coroutine first, so two
             // coroutines never move the same outline.
@@ -135,6 +141,7 @@ public class ManagerDungeonGameCardDrag : ManagerBaseClass
         });
         EventManager.AddListener(DungeonGameTopics.DragEnd.ToString(), () =>
         {
+            dragIsActive = false;
             // A drag that ends returns the outline to its deck parent. The sibling index is slot +
             // 1, so slot 0 goes to position 1.
             outlineDrag[currentCoroActiveIndex].outline.transform.SetParent(outlineDrag[currentCoroActiveIndex].parentObjGo.transform);
@@ -158,7 +165,7 @@ public class ManagerDungeonGameCardDrag : ManagerBaseClass
 
         EventManager.AddListener<bool>(DungeonGameTopics.DragIsActive.ToString(), () =>
         {
-            return !(currentCoroActiveIndex == -1);
+            return dragIsActive;
         });
 
         EventManager.AddListener<PossibleDropZone>(DungeonGameTopics.PlayerAbilityUsed.ToString(), (_possibleDropZone) =>

@@ -268,7 +268,7 @@ namespace Tests
 
         /// <summary>
         /// A card for the stats panel is not taken by an enemy: its drop zone is not lit, nothing
-        /// is played and the card stays in the hand.
+        /// is played and the card stays in the hand; once dropped, no drag is reported active.
         /// </summary>
         [Fact]
         public void ASelfCardDroppedOnAnEnemyIsNotPlayed()
@@ -285,6 +285,7 @@ namespace Tests
                 Assert.Equal(Stat(screen, "PlayerLife"), Stat(after, "PlayerLife"));
                 Assert.Equal(Stat(screen, "PlayerShield"), Stat(after, "PlayerShield"));
                 Assert.Equal("DefensivePosition", Card(after, side));
+                Assert.False(EventManager.Invoke<bool>(DungeonGameTopics.DragIsActive));
             }
         }
         /// <summary>
