@@ -33,8 +33,8 @@ public class ManagerDungeonGameFingerHoverOutline : ManagerBaseClass, IPointerEn
         EventManager.AddListener(possibleDropZoneType.ToString() + FingerHoverOutlineTopics.DropOutlineStateChanged, (bool _changeState) =>
         {
             // Zone types from 2 upward are enemy slots, mapped to monster indices 0, 1 and 2. A
-            // dead monster never gets a drop outline.
-            if((int)possibleDropZoneType - 2 >= 0)
+            // dead monster never gets a drop outline; turning the state off always goes through.
+            if(_changeState && (int)possibleDropZoneType - 2 >= 0)
             {
                 DungeonGameData dungeonGameData = EventManager.Invoke<DungeonGameData>(Topic.DungeonGameDataReferenceRequest);
                 if (dungeonGameData.LevelMonsters[((int)possibleDropZoneType) - 2].possibleEnemiesInstanceData.isDead)
