@@ -43,12 +43,12 @@ public class ManagerDungeonGameFloatingFeedback : ManagerBaseClass
             _floatingTextInstanceData.lastPositionAssigned = _where;
             _floatingTextInstanceData.busy = true;
             _floatingTextInstanceData.gameObject.transform.position = _where;
-            // The size is multiplied onto the current sizeDelta, not set, so a reused instance
-            // keeps the scaling of each earlier spawn.
-            _floatingTextInstanceData.gameObject.GetComponent<RectTransform>().sizeDelta *= _scaleMulti;
+            // The size is the prefab's scaled for this spawn, so a reused instance keeps nothing of
+            // an earlier spawn's scaling.
+            _floatingTextInstanceData.gameObject.GetComponent<RectTransform>().sizeDelta = repoDungeonGameFloatingFeedback.floatingPrefab.GetComponent<RectTransform>().sizeDelta * _scaleMulti;
 
             // Positive values are heals shown as "+5" in green, negative ones are damage shown as
-            // "-5" in red, and zero shows nothing.
+            // "-5" in red, and zero shows nothing and frees the instance again.
             if (_value > 0)
             {
                 _floatingTextInstanceData.value.text = "+" + _value.ToString();
@@ -66,7 +66,11 @@ public class ManagerDungeonGameFloatingFeedback : ManagerBaseClass
                     _floatingTextInstanceData.value.color = Color.white;
                 }
             }
-            else return;
+            else
+            {
+                _floatingTextInstanceData.busy = false;
+                return;
+            }
 
             StartCoroutine(FloatingCo(_floatingTextInstanceData, _time));
         });
