@@ -70,7 +70,7 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 	[Range(1f, 2f)] 
 	float basePow;
 	[Range(100f, 900f)] 
-	float baseMove;
+	[SerializeField] float baseMove;
 	#endregion
 
 
@@ -262,13 +262,14 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 	IEnumerator CreateLinks(){
 		FindEffectiveRows();
 
-		// Waits until the panel's layout is active so node positions are valid before they are
-		// read.
+		// Waits until the panel's layout is active, then for the end of that frame, after its
+		// layout pass, so node positions are valid before they are read.
 		yield return new WaitUntil(() =>{
 
 			return repoDungeonGameMap.mapPointsPanel.GetComponent<HorizontalLayoutGroup>().isActiveAndEnabled;
 
 		});
+		yield return new WaitForEndOfFrame();
 
 		// Layouts are frozen so the positions read for the links, and later moves of the points,
 		// are not overwritten by the layout.
