@@ -71,6 +71,11 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 	float basePow;
 	[Range(100f, 900f)] 
 	[SerializeField] float baseMove;
+
+	/// <summary>
+	/// The running UpdateCo of the current map, stopped when the map is destroyed.
+	/// </summary>
+	Coroutine updateCo;
 	#endregion
 
 
@@ -99,6 +104,10 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 
 		EventManager.AddListener(DungeonGameTopics.DestroyMap, () =>{
 			
+			if(updateCo != null){
+				StopCoroutine(updateCo);
+			}
+
             // Assumes a map was created; if the DestroyMap event fires first, mapStructure is null
             // and this throws.
             for(int i = 0; i < mapStructure.GetLength(0); i++){
@@ -352,7 +361,7 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 		repoDungeonGameMap.mapPointsPanel.GetComponent<RectTransform>().anchoredPosition = new Vector2(secondTerm * firstTerm, 0f);
 		repoDungeonGameMap.linksPanel.GetComponent<RectTransform>().anchoredPosition = new Vector2(secondTerm * firstTerm, 0f);
 
-		StartCoroutine(UpdateCo());
+		updateCo = StartCoroutine(UpdateCo());
 
 	}
 
@@ -465,7 +474,7 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 
 	/// <summary>
 	/// Runs every frame for as long as this object is active, so links follow the points if they
-	/// move; nothing shown here stops it.
+	/// move, until DestroyMap stops it.
 	/// </summary>
 	IEnumerator UpdateCo(){
 
@@ -566,9 +575,7 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 		UtilitiesUI.ObjectEnhancedScalingOut(gameObject, 1f, 0f, ConstantValues.SCALEOUTTIME, 0f);
 
 		float timer = 0f;
-		// Waits on the fade-in and scale-in durations, not the fade-out and scale-out ones used
-		// above.
-		while(timer < Mathf.Max(new float[] {ConstantValues.MOVEINTIME, ConstantValues.FADEINTIME, ConstantValues.SCALEINTIME})){
+		while(timer < Mathf.Max(new float[] {ConstantValues.MOVEINTIME, ConstantValues.FADEOUTTIME, ConstantValues.SCALEOUTTIME})){
 			timer += Time.deltaTime;
 			yield return null;
 		}
