@@ -427,17 +427,15 @@ namespace Tests
         [InlineData(false)]
         public void BeatingTheLastSecretDungeonsBossGoesOnToTheLoot(bool _byBurns)
         {
-            using (GameSession game = Fight(() =>
+            using (GameSession game = new GameSession())
             {
+                game.ReachInn();
                 Tough();
                 PlayerEconomy economy = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest);
                 Array.Find(economy.EquipmentBuffs, x => x.statName == BuffEquipmentCard.Physic).Value = 50;
                 economy.CurrentGold = 200;
                 EventManager.Invoke<SecretDungeonStatistic, int>(Topic.GetSecretDungeonStatisticRequest, 0).Unlocked = true;
-            }))
-            {
-                game.Run("click Canvas/GiveUp/button", "wait 3", "click Canvas/Gameover/backToInnHitbox", "wait 8",
-                    "click Canvas/ToDungeonChoose", "wait 3", "click Canvas/SecretDungeon", "click Canvas/Travel", "wait 9");
+                game.Run("click Canvas/ToDungeonChoose", "wait 3", "click Canvas/SecretDungeon", "click Canvas/Travel", "wait 9");
                 Weaken();
                 game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZonePlayerDeck", "wait 12", "click Canvas/LevelExit/goAheadHitbox", "wait 10");
                 if (_byBurns)
