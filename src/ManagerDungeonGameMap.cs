@@ -70,7 +70,12 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 	[Range(1f, 2f)] 
 	float basePow;
 	[Range(100f, 900f)] 
-	float baseMove;
+	[SerializeField] float baseMove;
+
+	/// <summary>
+	/// The running UpdateCo of the current map, stopped when the map is destroyed.
+	/// </summary>
+	Coroutine updateCo;
 	#endregion
 
 
@@ -99,6 +104,10 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 
 		EventManager.AddListener(DungeonGameTopics.DestroyMap, () =>{
 			
+			if(updateCo != null){
+				StopCoroutine(updateCo);
+			}
+
             // Assumes a map was created; if the DestroyMap event fires first, mapStructure is null
             // and this throws.
             for(int i = 0; i < mapStructure.GetLength(0); i++){
@@ -262,13 +271,14 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 	IEnumerator CreateLinks(){
 		FindEffectiveRows();
 
-		// Waits until the panel's layout is active so node positions are valid before they are
-		// read.
+		// Waits until the panel's layout is active, then for the end of that frame, after its
+		// layout pass, so node positions are valid before they are read.
 		yield return new WaitUntil(() =>{
 
 			return repoDungeonGameMap.mapPointsPanel.GetComponent<HorizontalLayoutGroup>().isActiveAndEnabled;
 
 		});
+		yield return new WaitForEndOfFrame();
 
 		// Layouts are frozen so the positions read for the links, and later moves of the points,
 		// are not overwritten by the layout.
@@ -351,7 +361,7 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 		repoDungeonGameMap.mapPointsPanel.GetComponent<RectTransform>().anchoredPosition = new Vector2(secondTerm * firstTerm, 0f);
 		repoDungeonGameMap.linksPanel.GetComponent<RectTransform>().anchoredPosition = new Vector2(secondTerm * firstTerm, 0f);
 
-		StartCoroutine(UpdateCo());
+		updateCo = StartCoroutine(UpdateCo());
 
 	}
 
@@ -464,7 +474,7 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 
 	/// <summary>
 	/// Runs every frame for as long as this object is active, so links follow the points if they
-	/// move; nothing shown here stops it.
+	/// move, until DestroyMap stops it.
 	/// </summary>
 	IEnumerator UpdateCo(){
 
@@ -565,9 +575,7 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 		UtilitiesUI.ObjectEnhancedScalingOut(gameObject, 1f, 0f, ConstantValues.SCALEOUTTIME, 0f);
 
 		float timer = 0f;
-		// Waits on the fade-in and scale-in durations, not the fade-out and scale-out ones used
-		// above.
-		while(timer < Mathf.Max(new float[] {ConstantValues.MOVEINTIME, ConstantValues.FADEINTIME, ConstantValues.SCALEINTIME})){
+		while(timer < Mathf.Max(new float[] {ConstantValues.MOVEINTIME, ConstantValues.FADEOUTTIME, ConstantValues.SCALEOUTTIME})){
 			timer += Time.deltaTime;
 			yield return null;
 		}

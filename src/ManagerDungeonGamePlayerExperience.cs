@@ -27,9 +27,8 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
     {
         base.PreInitialization();
 
-        // The lookup result is dereferenced before the null check, so that check only catches a
-        // stats object whose PlayerExperience is null.
-        this.playerExperience = EventManager.Invoke<PlayerStats>(Topic.PlayerStatsReferenceRequest).PlayerExperience;
+        // A missing stats object, or one without PlayerExperience, is caught by the null check.
+        this.playerExperience = EventManager.Invoke<PlayerStats>(Topic.PlayerStatsReferenceRequest)?.PlayerExperience;
 
         if (this.playerExperience == null)
         {
@@ -116,7 +115,7 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
             }
             else
             {
-                this.repoDungeonGamePlayerExperience.dungeonExp.fillAmount = Mathf.InverseLerp(0, this.playerExperience.ExpNeededToNextPermanentLevel,
+                this.repoDungeonGamePlayerExperience.dungeonExp.fillAmount = Mathf.InverseLerp(0, this.playerExperience.ExpNeededToNextDungeonLevel,
                     _newExpValue);
             }
 
@@ -132,10 +131,9 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
                 this.repoDungeonGamePlayerExperience.endingPos.position.x, Mathf.InverseLerp(0, this.playerExperience.ExpNeededToNextDungeonLevel, this.playerExperience.CurrentDungeonExp
                 )), ConstantValues.PRIMARYSTATVARIATIONTIME, false).SetEase(Ease.Linear);
 
-            // Strict comparison: exp exactly equal to the threshold does not level up and shows a
-            // full bar. Only one level is carried per call, so a gain spanning several levels
-            // leaves the remainder above the new threshold.
-            if (this.playerExperience.ExpNeededToNextDungeonLevel < this.playerExperience.CurrentDungeonExp)
+            // Exp reaching the threshold levels up. Only one level is carried per call, so a gain
+            // spanning several levels leaves the remainder above the new threshold.
+            if (this.playerExperience.ExpNeededToNextDungeonLevel <= this.playerExperience.CurrentDungeonExp)
             {
                 // Carry-over, e.g. threshold 100 and exp 130 give 30 into the next level.
                 int expInTheNextlevel = this.playerExperience.CurrentDungeonExp - this.playerExperience.ExpNeededToNextDungeonLevel;
@@ -156,7 +154,7 @@ public class ManagerDungeonGamePlayerExperience : ManagerBaseClass
                     this.playerExperience.CurrentDungeonExp), ConstantValues.PRIMARYSTATVARIATIONTIME);
             }
 
-            return UtilitiesUI.SmoothVariation(this.repoDungeonGamePlayerExperience.dungeonExp, Mathf.InverseLerp(0, this.playerExperience.ExpNeededToNextPermanentLevel,
+            return UtilitiesUI.SmoothVariation(this.repoDungeonGamePlayerExperience.dungeonExp, Mathf.InverseLerp(0, this.playerExperience.ExpNeededToNextDungeonLevel,
                 this.playerExperience.CurrentDungeonExp), ConstantValues.PRIMARYSTATVARIATIONTIME);
         });
 

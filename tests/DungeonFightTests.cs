@@ -238,8 +238,37 @@ namespace Tests
         }
 
         /// <summary>
+        /// Rats whose Bite also gives the player HiveInvulnerability 1, in a copy of the assets: each of
+        /// the two Rats alive adds 2 to the player's invulnerability marker, which shows 4 after the
+        /// enemies' turn.
+        /// </summary>
+        [Fact]
+        public void AnInvulnerabilityEffectOnThePlayerShowsOnItsMarker()
+        {
+            string assets = Path.Combine(Path.GetTempPath(), "card-dungeon-tests", Guid.NewGuid().ToString("N"), "Assets");
+            GameSession.CopyFolder(GameSession.AssetsFolder(), assets);
+            string database = Path.Combine(assets, "PrefabAssets.json");
+            const string bite = "\"logicEffectClass\": {\"botEffectsLogic\": [{\"effect\": \"Physic\", \"values\": [2]}";
+            File.WriteAllText(database, File.ReadAllText(database).Replace(bite, bite + ", {\"effect\": \"HiveInvulnerability\", \"values\": [1]}"));
+            string previous = Environment.GetEnvironmentVariable("GAME_ASSETS_DIR");
+            Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", assets);
+            try
+            {
+                using (GameSession game = Fight())
+                {
+                    string screen = game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZonePlayerDeck", "wait 12", "show");
+                    Assert.Equal(4, Stat(screen, "PlayerInvulnerabilityMarker"));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", previous);
+            }
+        }
+
+        /// <summary>
         /// A card for the stats panel is not taken by an enemy: its drop zone is not lit, nothing
-        /// is played and the card stays in the hand.
+        /// is played and the card stays in the hand; once dropped, no drag is reported active.
         /// </summary>
         [Fact]
         public void ASelfCardDroppedOnAnEnemyIsNotPlayed()
@@ -256,6 +285,7 @@ namespace Tests
                 Assert.Equal(Stat(screen, "PlayerLife"), Stat(after, "PlayerLife"));
                 Assert.Equal(Stat(screen, "PlayerShield"), Stat(after, "PlayerShield"));
                 Assert.Equal("DefensivePosition", Card(after, side));
+                Assert.False(EventManager.Invoke<bool>(DungeonGameTopics.DragIsActive));
             }
         }
         /// <summary>
@@ -284,9 +314,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// The exit is hidden while the room is fought; clearing it adds the chest that the room's
-        /// pool rolls (Common) and shows the exit, whose go-ahead enters the next room (the boss
-        /// room of three Rats) with the enemies dealt anew.
+        /// The exit is hidden while the room is fought; clearing it dissolves the dead enemies' cards (the
+        /// WebTrap's, which has no ability pattern, among them), adds the chest that the room's pool rolls
+        /// (Common) and shows the exit, whose go-ahead enters the next room (the boss room of three Rats)
+        /// with the enemies dealt anew.
         /// </summary>
         [Fact]
         public void ClearingTheRoomGivesAChestAndGoAheadEntersTheNextRoom()
@@ -295,6 +326,7 @@ namespace Tests
             {
                 Assert.Contains("Canvas/LevelExit/goAheadHitbox [button, not interactable]", game.Run("show"));
                 string cleared = ClearRoom(game);
+                Assert.DoesNotContain("Canvas/MidEnemy/Slot/WebTrap(Clone)", cleared);
                 Assert.Contains("Canvas/LevelExit/goAheadHitbox [button]", cleared);
                 Assert.Contains("Canvas/CommonChest/value text=\"1\"", cleared);
 
@@ -371,17 +403,66 @@ namespace Tests
         }
 
         /// <summary>
-        /// Experience won in the run levels up within the dungeon (95 banked + a Rat's 10 passes
-        /// the first threshold of 100, 5 carried over) and is banked on leaving: level 2 and one
-        /// free ability point.
+        /// The room's enemies brought down to 1 life and no shield, burning for 1: the burns at the end
+        /// of the enemies' turn clear the room.
         /// </summary>
-        [Fact]
-        public void ExperienceFromKillsLevelsUpAndIsBankedOnLeaving()
+        static void Weaken()
+        {
+            foreach (MonsterDungeonData monster in EventManager.Invoke<DungeonGameData>(Topic.DungeonGameDataReferenceRequest).LevelMonsters)
+            {
+                monster.possibleEnemiesInstanceData.currentHealth = 1;
+                monster.possibleEnemiesInstanceData.currentDefense = 0;
+                monster.possibleEnemiesInstanceData.currentFireMarker = 1;
+            }
+        }
+
+        /// <summary>
+        /// The last secret dungeon (SecretDungeon, the only one) beaten on a first visit, its boss room
+        /// cleared by the burns at the end of the enemies' turn or by the player's own cards (with a
+        /// Physic buff of 50 against the Golems' shields): the victory goes on to the boss slides and
+        /// the loot.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void BeatingTheLastSecretDungeonsBossGoesOnToTheLoot(bool _byBurns)
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.ReachInn();
+                Tough();
+                PlayerEconomy economy = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest);
+                Array.Find(economy.EquipmentBuffs, x => x.statName == BuffEquipmentCard.Physic).Value = 50;
+                economy.CurrentGold = 200;
+                EventManager.Invoke<SecretDungeonStatistic, int>(Topic.GetSecretDungeonStatisticRequest, 0).Unlocked = true;
+                game.Run("click Canvas/ToDungeonChoose", "wait 3", "click Canvas/SecretDungeon", "click Canvas/Travel", "wait 9");
+                Weaken();
+                game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZonePlayerDeck", "wait 12", "click Canvas/LevelExit/goAheadHitbox", "wait 10");
+                if (_byBurns)
+                {
+                    Weaken();
+                }
+                string boss = _byBurns ? game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZonePlayerDeck", "wait 12", "show") : ClearRoom(game);
+                Assert.Contains("Canvas/LegendaryChest/value text=\"1\"", boss);
+                Assert.Contains("\"completionPercent\":100", game.SaveFile("SecretDungeonSettings"));
+                Assert.Contains("Canvas/LootShower alpha=1", game.Run("click", "wait 2", "click", "wait 2", "click", "wait 2", "click", "wait 8", "show"));
+            }
+        }
+
+        /// <summary>
+        /// Experience won in the run levels up within the dungeon (95 banked + a Rat's 10 passes
+        /// the first threshold of 100, 5 carried over; 75 banked + the room's 25 reaches it exactly)
+        /// and is banked on leaving: level 2 and one free ability point.
+        /// </summary>
+        [Theory]
+        [InlineData(95, 20)]
+        [InlineData(75, 0)]
+        public void ExperienceFromKillsLevelsUpAndIsBankedOnLeaving(int _banked, int _left)
         {
             using (GameSession game = Fight(() =>
             {
                 Tough();
-                EventManager.Invoke<PlayerStats>(Topic.PlayerStatsReferenceRequest).PlayerExperience.CurrentPermanentExp = 95;
+                EventManager.Invoke<PlayerStats>(Topic.PlayerStatsReferenceRequest).PlayerExperience.CurrentPermanentExp = _banked;
             }))
             {
                 string cleared = ClearRoom(game);
@@ -389,7 +470,7 @@ namespace Tests
                 string left = game.Run("click Canvas/LevelExit/exitButton", "wait 10", "show");
                 Assert.Contains("Canvas/PlayerExperience/repoDungeonGamePlayerExperience/text text=\"Lvl 2\"", left);
                 Assert.Contains("\"currentPermanentLevel\":2", game.SaveFile("PlayerStats"));
-                Assert.Contains("\"currentPermanentExp\":20", game.SaveFile("PlayerStats"));
+                Assert.Contains("\"currentPermanentExp\":" + _left + ",", game.SaveFile("PlayerStats"));
                 Assert.Contains("\"totalAbilityPoints\":1,\"spentAbilityPoints\":0,\"freeAbilityPoints\":1", game.SaveFile("PlayerAbilities"));
             }
         }
