@@ -32,15 +32,23 @@ public class ManagerDungeonGameLevelExit : ManagerBaseClass
         {
             EventManager.Invoke(Topic.DisableUiInteractions);
             DungeonGameData _dungeonGameData = Package.EventManager.EventManager.Invoke<DungeonGameData>(Topic.DungeonGameDataReferenceRequest);
-            DungeonStatistic _dungeonStatistic = EventManager.Invoke<DungeonStatistic, int>(Topic.GetDungeonStatisticRequest, (int)_dungeonGameData.DungeonInstanceData.currentDungeon);
+            // A secret dungeon's statistic is indexed past the common dungeons, as in ManagerDungeonChoose_Travel.
+            int numberOfCommonDungeons = EventManager.Invoke<DungeonStatistic[]>(Topic.GetAllDungeonsStatisticRequest).Length;
+            int dungeonIndex = (int)_dungeonGameData.DungeonInstanceData.currentDungeon;
+            SecretDungeonStatistic _secretDungeonStatistic = dungeonIndex < numberOfCommonDungeons ? null : EventManager.Invoke<SecretDungeonStatistic, int>(Topic.GetSecretDungeonStatisticRequest, dungeonIndex - numberOfCommonDungeons);
+            DungeonStatistic _dungeonStatistic = _secretDungeonStatistic != null ? null : EventManager.Invoke<DungeonStatistic, int>(Topic.GetDungeonStatisticRequest, dungeonIndex);
             // The column is zero-based, so column 4 of 10 nodes gives (4 + 1) / 10 * 100 = 50
             // percent; the cast truncates toward zero.
             int playerNodeProgression = (int)((((float)_dungeonGameData.DungeonInstanceData.playerColumnPosition + 1) / (float)_dungeonGameData.DungeonInstanceData.nodes.Count) * 100.0f);
             
             // If we went past what we already reached, update the dungeon data
-            if (_dungeonStatistic.CompletionPercent < playerNodeProgression)
+            if (_dungeonStatistic != null && _dungeonStatistic.CompletionPercent < playerNodeProgression)
             {
                 _dungeonStatistic.CompletionPercent = playerNodeProgression;
+            }
+            else if (_secretDungeonStatistic != null && _secretDungeonStatistic.CompletionPercent < playerNodeProgression)
+            {
+                _secretDungeonStatistic.CompletionPercent = playerNodeProgression;
             }
 
             StartCoroutine(OpeningLootPanel());

@@ -417,6 +417,39 @@ namespace Tests
         }
 
         /// <summary>
+        /// A player at the Inn (tough, with a Physic buff of 50 and 200 gold) who travels to the unlocked
+        /// SecretDungeon and clears its first room by the burns.
+        /// </summary>
+        static GameSession SecretDungeonFirstRoomCleared()
+        {
+            GameSession game = new GameSession();
+            game.ReachInn();
+            Tough();
+            PlayerEconomy economy = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest);
+            Array.Find(economy.EquipmentBuffs, x => x.statName == BuffEquipmentCard.Physic).Value = 50;
+            economy.CurrentGold = 200;
+            EventManager.Invoke<SecretDungeonStatistic, int>(Topic.GetSecretDungeonStatisticRequest, 0).Unlocked = true;
+            game.Run("click Canvas/ToDungeonChoose", "wait 3", "click Canvas/SecretDungeon", "click Canvas/Travel", "wait 9");
+            Weaken();
+            game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZonePlayerDeck", "wait 12");
+            return game;
+        }
+
+        /// <summary>
+        /// Leaving the secret dungeon after its first room keeps the rooms reached as the secret
+        /// dungeon's own completion and opens the loot.
+        /// </summary>
+        [Fact]
+        public void LeavingTheSecretDungeonEarlyKeepsItsCompletionAndOpensTheLoot()
+        {
+            using (GameSession game = SecretDungeonFirstRoomCleared())
+            {
+                Assert.Contains("Canvas/LootShower alpha=1", game.Run("click Canvas/LevelExit/exitButton", "wait 10", "show"));
+                Assert.Matches("\"completionPercent\":[1-9]", game.SaveFile("SecretDungeonSettings"));
+            }
+        }
+
+        /// <summary>
         /// The last secret dungeon (SecretDungeon, the only one) beaten on a first visit, its boss room
         /// cleared by the burns at the end of the enemies' turn or by the player's own cards (with a
         /// Physic buff of 50 against the Golems' shields): the victory goes on to the boss slides and
@@ -427,17 +460,9 @@ namespace Tests
         [InlineData(false)]
         public void BeatingTheLastSecretDungeonsBossGoesOnToTheLoot(bool _byBurns)
         {
-            using (GameSession game = new GameSession())
+            using (GameSession game = SecretDungeonFirstRoomCleared())
             {
-                game.ReachInn();
-                Tough();
-                PlayerEconomy economy = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest);
-                Array.Find(economy.EquipmentBuffs, x => x.statName == BuffEquipmentCard.Physic).Value = 50;
-                economy.CurrentGold = 200;
-                EventManager.Invoke<SecretDungeonStatistic, int>(Topic.GetSecretDungeonStatisticRequest, 0).Unlocked = true;
-                game.Run("click Canvas/ToDungeonChoose", "wait 3", "click Canvas/SecretDungeon", "click Canvas/Travel", "wait 9");
-                Weaken();
-                game.Run("drag Canvas/Hand/LeftPlayer Canvas/DropZonePlayerDeck", "wait 12", "click Canvas/LevelExit/goAheadHitbox", "wait 10");
+                game.Run("click Canvas/LevelExit/goAheadHitbox", "wait 10");
                 if (_byBurns)
                 {
                     Weaken();
