@@ -109,47 +109,29 @@ namespace Tests
         {
             // SpidersCave's data made longer (four rooms and the boss) with one branch that ends one
             // column before the last, in a copy of the assets.
-            string assets = Path.Combine(Path.GetTempPath(), "card-dungeon-tests", Guid.NewGuid().ToString("N"), "Assets");
-            GameSession.CopyFolder(GameSession.AssetsFolder(), assets);
-            string generator = Path.Combine(assets, "Resources", "Scene Data", "DungeonGenerator.json");
-            string data = File.ReadAllText(generator);
-            const string plain = "\"levelsGeneration\": [{\"chosenNumber\": 2, \"probability\": 100, \"levelPoolLink\": [{\"level\": 1, \"poolLevel\": 1}]}],\n                \"crossesGeneration\": [],";
-            Assert.Contains(plain, data);
-            File.WriteAllText(generator, data.Replace(plain, "\"levelsGeneration\": [{\"chosenNumber\": 5, \"probability\": 100, \"levelPoolLink\": [{\"level\": 1, \"poolLevel\": 1}, {\"level\": 2, \"poolLevel\": 1}, "
+            EnterWithGeneration("\"levelsGeneration\": [{\"chosenNumber\": 5, \"probability\": 100, \"levelPoolLink\": [{\"level\": 1, \"poolLevel\": 1}, {\"level\": 2, \"poolLevel\": 1}, "
                 + "{\"level\": 3, \"poolLevel\": 1}, {\"level\": 4, \"poolLevel\": 1}]}], \"crossesGeneration\": [{\"chosenNumber\": 1, \"probability\": 100, "
-                + "\"endCrossPointGeneration\": [{\"byEndNodeLevel\": -1, \"probability\": 100}]}],"));
-            string previous = Environment.GetEnvironmentVariable("GAME_ASSETS_DIR");
-            Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", assets);
-            try
+                + "\"endCrossPointGeneration\": [{\"byEndNodeLevel\": -1, \"probability\": 100}]}],", (game, entered) =>
             {
-                using (GameSession game = new GameSession())
+                string screen = game.Run("show");
+                Assert.DoesNotContain("Exception", entered);
+                Assert.DoesNotContain("Didn't find a Map Node", entered);
+                JsonElement nodes = JsonDocument.Parse(game.SaveFile("DungeonGameData")).RootElement
+                    .GetProperty("dungeonInstanceData").GetProperty("nodes");
+                int loot = 0;
+                foreach (JsonElement node in nodes.EnumerateArray())
                 {
-                    game.PassInnTutorial();
-                    string entered = game.EnterFirstDungeon();
-                    string screen = game.Run("show");
-                    Assert.DoesNotContain("Exception", entered);
-                    Assert.DoesNotContain("Didn't find a Map Node", entered);
-                    JsonElement nodes = JsonDocument.Parse(game.SaveFile("DungeonGameData")).RootElement
-                        .GetProperty("dungeonInstanceData").GetProperty("nodes");
-                    int loot = 0;
-                    foreach (JsonElement node in nodes.EnumerateArray())
+                    loot += node.GetProperty("nodeType").GetInt32() == (int)NodeType.LootRoom ? 1 : 0;
+                    foreach (JsonElement next in node.GetProperty("nextLevelNodeCoordinates").EnumerateArray())
                     {
-                        loot += node.GetProperty("nodeType").GetInt32() == (int)NodeType.LootRoom ? 1 : 0;
-                        foreach (JsonElement next in node.GetProperty("nextLevelNodeCoordinates").EnumerateArray())
-                        {
-                            // Every link of the generated graph is drawn on the map.
-                            Assert.Contains("Link between Logic Node " + Coordinates(node.GetProperty("nodeCoordinates")) + " and Logic Node " + Coordinates(next) + " alpha=1", screen);
-                        }
+                        // Every link of the generated graph is drawn on the map.
+                        Assert.Contains("Link between Logic Node " + Coordinates(node.GetProperty("nodeCoordinates")) + " and Logic Node " + Coordinates(next) + " alpha=1", screen);
                     }
-                    Assert.Equal(1, loot);
-                    Assert.True(nodes.GetArrayLength() > 5);
-                    Assert.Contains("Canvas/Room/dungeonLength text=\"" + nodes.GetArrayLength() + "\"", screen);
                 }
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", previous);
-            }
+                Assert.Equal(1, loot);
+                Assert.True(nodes.GetArrayLength() > 5);
+                Assert.Contains("Canvas/Room/dungeonLength text=\"" + nodes.GetArrayLength() + "\"", screen);
+            });
         }
 
         /// <summary>
