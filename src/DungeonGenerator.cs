@@ -417,8 +417,7 @@ public class DungeonGenerator : ManagerBaseClass
 		// RollDice excludes its upper bound, so the index stays within the list.
 		var chosenIndex = finalListOfPossibleIndexValues.Count > 1 ? RollDice(0, finalListOfPossibleIndexValues.Count) : 0;
 
-		var chosenSourceNodeCreation = dungeonInstanceData.nodes[finalListOfPossibleIndexValues[chosenIndex]];
-		return chosenSourceNodeCreation;
+		return dungeonInstanceData.nodes[finalListOfPossibleIndexValues[chosenIndex]];
 	}
 	
 	/// <summary>
