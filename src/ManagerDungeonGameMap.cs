@@ -418,7 +418,7 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
         for(int i = 0; i < mapStructure.GetLength(0); i++){
 			for(int j = 0; j < mapStructure.GetLength(1); j++){
 
-				MapNode node = (mapStructure[i, j]);
+				MapNode node = mapStructure[i, j];
 
 				if(node.levelNode != null){
 					Debug.Log("Logic Node L = " + node.levelNode.nodeCoordinates.nodeRowPosition + " " + node.levelNode.nodeCoordinates.nodeColumnPosition + " G = " +  i + " " + j);
@@ -444,7 +444,7 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 		for(int i = 0; i < mapStructure.GetLength(0); i++){
 			for(int j = 0; j < mapStructure.GetLength(1); j++){
 
-				MapNode node = (mapStructure[i, j]);
+				MapNode node = mapStructure[i, j];
 
 				if (node != null && node.levelNode != null && node.levelNode.nodeCoordinates.nodeRowPosition == _rowCoord && node.levelNode.nodeCoordinates.nodeColumnPosition == _columnCoord)
 				{
@@ -544,7 +544,6 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 
 		EventManager.Invoke(Topic.DisableUiInteractions);
 
-		Vector3 originalScale = gameObject.transform.localScale;
 		gameObject.transform.position = repoDungeonGameMap.whereToStart.position;
 
 		UtilitiesUI.ObjectMoving(gameObject, repoDungeonGameMap.whereToGo.gameObject, ConstantValues.MOVEINTIME, repoDungeonGameMap.whereToStart.gameObject);
@@ -567,7 +566,6 @@ public class ManagerDungeonGameMap : ManagerBaseClass{
 
 		EventManager.Invoke(Topic.DisableUiInteractions);
 
-		Vector3 originalScale = gameObject.transform.localScale;
 		gameObject.transform.position = repoDungeonGameMap.whereToGo.position;
 
 		UtilitiesUI.ObjectMoving(gameObject, repoDungeonGameMap.whereToStart.gameObject, ConstantValues.MOVEINTIME, repoDungeonGameMap.whereToGo.gameObject);
