@@ -31,7 +31,7 @@ public class ManagerDungeonGameLevelExit : ManagerBaseClass
         repoDungeonGameLevelExit.exitButton.onClick.AddListener(() =>
         {
             EventManager.Invoke(Topic.DisableUiInteractions);
-            DungeonGameData _dungeonGameData = Package.EventManager.EventManager.Invoke<DungeonGameData>(Topic.DungeonGameDataReferenceRequest);
+            DungeonGameData _dungeonGameData = EventManager.Invoke<DungeonGameData>(Topic.DungeonGameDataReferenceRequest);
             // A secret dungeon's statistic is indexed past the common dungeons, as in ManagerDungeonChoose_Travel.
             int numberOfCommonDungeons = EventManager.Invoke<DungeonStatistic[]>(Topic.GetAllDungeonsStatisticRequest).Length;
             int dungeonIndex = (int)_dungeonGameData.DungeonInstanceData.currentDungeon;
@@ -39,7 +39,7 @@ public class ManagerDungeonGameLevelExit : ManagerBaseClass
             DungeonStatistic _dungeonStatistic = _secretDungeonStatistic != null ? null : EventManager.Invoke<DungeonStatistic, int>(Topic.GetDungeonStatisticRequest, dungeonIndex);
             // The column is zero-based, so column 4 of 10 nodes gives (4 + 1) / 10 * 100 = 50
             // percent; the cast truncates toward zero.
-            int playerNodeProgression = (int)((((float)_dungeonGameData.DungeonInstanceData.playerColumnPosition + 1) / (float)_dungeonGameData.DungeonInstanceData.nodes.Count) * 100.0f);
+            int playerNodeProgression = (int)((((float)_dungeonGameData.DungeonInstanceData.playerColumnPosition + 1) / _dungeonGameData.DungeonInstanceData.nodes.Count) * 100.0f);
             
             // If we went past what we already reached, update the dungeon data
             if (_dungeonStatistic != null && _dungeonStatistic.CompletionPercent < playerNodeProgression)

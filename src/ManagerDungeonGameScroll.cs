@@ -41,7 +41,7 @@ public class ManagerDungeonGameScroll : ManagerBaseClass
         repoDungeonGameScroll.hitbox.onClick.AddListener(() =>
         {
             // Any state other than Closed counts as open, so the tap sends Close.
-            if ((int) parchmentState == (int) ParchmentState.Closed)
+            if (parchmentState == ParchmentState.Closed)
             {
                 EventManager.Invoke(parchmentType.ToString() + ScrollTopics.Open);
                 return;

@@ -7,10 +7,10 @@ public class ManagerDungeonGame_Audio : MonoBehaviour
    {
       // Sound is muted by muting the shared music and effect sources before the intro starts, so
       // the intro and loop still play but can't be heard.
-      if(!EventManager.Invoke<PlayerData>(Topic.PlayerDataReferenceRequest.ToString().ToString()).playerStats.SoundEnabled)
+      if(!EventManager.Invoke<PlayerData>(Topic.PlayerDataReferenceRequest.ToString()).playerStats.SoundEnabled)
       {
-         EventManager.Invoke<AudioSource>(SoundManagerTopics.GetMusicSourceRequest.ToString().ToString()).mute=true;
-         EventManager.Invoke<AudioSource>(SoundManagerTopics.GetEffectSourceRequest.ToString().ToString()).mute=true;
+         EventManager.Invoke<AudioSource>(SoundManagerTopics.GetMusicSourceRequest.ToString()).mute=true;
+         EventManager.Invoke<AudioSource>(SoundManagerTopics.GetEffectSourceRequest.ToString()).mute=true;
 
       }
       EventManager.Invoke<Coroutine, AudioClipName, AudioClipName>(SoundManagerTopics.PlayIntroAndLoopRequest.ToString(), AudioClipName.DungeonGame_Intro, AudioClipName.DungeonGame_Loop);
