@@ -96,7 +96,7 @@ public class ManagerDungeonGameFingerHoverOutline : ManagerBaseClass, IPointerEn
 
         // An area ability aimed at any enemy lights up every living enemy slot. Zone 0 and the
         // player deck keep single-target feedback.
-        if (EventManager.Invoke<bool>(FeedbackAOE_Topics.GetIsAoeRequest) && (int)possibleDropZoneType != 0 && possibleDropZoneType != PossibleDropZone.PlayerDeck)
+        if (EventManager.Invoke<bool>(FeedbackAOE_Topics.GetIsAoeRequest) && possibleDropZoneType != PossibleDropZone.PlayerStatsPanel && possibleDropZoneType != PossibleDropZone.PlayerDeck)
         {
             // Create Outline in all possible enemy slots
             for (int i = 0; i < 3; i++)
@@ -125,7 +125,7 @@ public class ManagerDungeonGameFingerHoverOutline : ManagerBaseClass, IPointerEn
 
         hoverZoneActive = false;
 
-        if (EventManager.Invoke<bool>(FeedbackAOE_Topics.GetIsAoeRequest) && (int)possibleDropZoneType != 0 && possibleDropZoneType != PossibleDropZone.PlayerDeck)
+        if (EventManager.Invoke<bool>(FeedbackAOE_Topics.GetIsAoeRequest) && possibleDropZoneType != PossibleDropZone.PlayerStatsPanel && possibleDropZoneType != PossibleDropZone.PlayerDeck)
         {
             for (int i = 0; i < 3; i++)
             {
