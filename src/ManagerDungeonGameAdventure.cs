@@ -962,32 +962,32 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
     /// Plays one enemy's marker tick. _effectType must end in "Marker", because the last 6
     /// characters are cut off to get the audio clip name, for example "FireMarker" gives "Fire".
     /// </summary>
-    IEnumerator EnemyPostEffectCo(int i, string _effectType) {
-        SlotEnum slotInvolved = UtilitiesGen.EnumConverterVariant<SlotEnum>((CharacterEnum)(i + 1));
+    IEnumerator EnemyPostEffectCo(int _enemyIndex, string _effectType) {
+        SlotEnum slotInvolved = UtilitiesGen.EnumConverterVariant<SlotEnum>((CharacterEnum)(_enemyIndex + 1));
         EventManager.Invoke<string>(slotInvolved.ToString() + SlotTopics.PostEffectTrigger, _effectType);
         string effectName = _effectType.Remove(_effectType.Length - 6, 6);
         EventManager.Invoke<AudioClipName>(SoundManagerTopics.PlayEffect, UtilitiesGen.EnumConverterVariant<AudioClipName>(effectName));
         yield return new WaitForSeconds(ConstantValues.MARKEREFFECTTIME);
 
         // Health is shown after the effect's hit delay. The marker value refreshes 0.5 s later.
-        EventManager.Invoke<Coroutine, int>(((CharacterEnum)(i + 1)).ToString() + PrimaryStat.Life + PrimaryStatTopics.PrimaryStatNewValue, dungeonGameData.LevelMonsters[i].possibleEnemiesInstanceData.currentHealth);
+        EventManager.Invoke<Coroutine, int>(((CharacterEnum)(_enemyIndex + 1)).ToString() + PrimaryStat.Life + PrimaryStatTopics.PrimaryStatNewValue, dungeonGameData.LevelMonsters[_enemyIndex].possibleEnemiesInstanceData.currentHealth);
 
         yield return new WaitForSeconds(0.5f);
         if (_effectType == "FireMarker") {
-            EventManager.Invoke<Coroutine, int>(((CharacterEnum)(i + 1)) + _effectType + PrimaryStatTopics.PrimaryStatNewValue, dungeonGameData.LevelMonsters[i].possibleEnemiesInstanceData.currentFireMarker);
+            EventManager.Invoke<Coroutine, int>(((CharacterEnum)(_enemyIndex + 1)) + _effectType + PrimaryStatTopics.PrimaryStatNewValue, dungeonGameData.LevelMonsters[_enemyIndex].possibleEnemiesInstanceData.currentFireMarker);
 
 
             Vector3 tempPosition = EventManager.Invoke<Vector3, HotSpots>(EffectTopics.HotspotPositionRequest, UtilitiesGen.EnumConverterVariant<HotSpots>(slotInvolved + "Life"));
 
             // Fire floats the already decremented marker value, for example 3 damage shows -2.
-            EventManager.Invoke(FloatingFeedbackTopics.SpawnFloatingFeedback, tempPosition, -dungeonGameData.LevelMonsters[i].possibleEnemiesInstanceData.currentFireMarker, 1.0f, (ConstantValues.DISSOLVECARDTIME * ConstantValues.FLOATINGTIME));
+            EventManager.Invoke(FloatingFeedbackTopics.SpawnFloatingFeedback, tempPosition, -dungeonGameData.LevelMonsters[_enemyIndex].possibleEnemiesInstanceData.currentFireMarker, 1.0f, (ConstantValues.DISSOLVECARDTIME * ConstantValues.FLOATINGTIME));
         }
         else if (_effectType == "PoisonMarker") {
-            EventManager.Invoke<Coroutine, int>(((CharacterEnum)(i + 1)) + _effectType + PrimaryStatTopics.PrimaryStatNewValue, dungeonGameData.LevelMonsters[i].possibleEnemiesInstanceData.currentPoisonMarker);
+            EventManager.Invoke<Coroutine, int>(((CharacterEnum)(_enemyIndex + 1)) + _effectType + PrimaryStatTopics.PrimaryStatNewValue, dungeonGameData.LevelMonsters[_enemyIndex].possibleEnemiesInstanceData.currentPoisonMarker);
 
             Vector3 tempPosition = EventManager.Invoke<Vector3, HotSpots>(EffectTopics.HotspotPositionRequest, UtilitiesGen.EnumConverterVariant<HotSpots>(slotInvolved + "Life"));
 
-            EventManager.Invoke(FloatingFeedbackTopics.SpawnFloatingFeedback, tempPosition, -dungeonGameData.LevelMonsters[i].possibleEnemiesInstanceData.currentPoisonMarker, 1.0f, (ConstantValues.DISSOLVECARDTIME * ConstantValues.FLOATINGTIME));
+            EventManager.Invoke(FloatingFeedbackTopics.SpawnFloatingFeedback, tempPosition, -dungeonGameData.LevelMonsters[_enemyIndex].possibleEnemiesInstanceData.currentPoisonMarker, 1.0f, (ConstantValues.DISSOLVECARDTIME * ConstantValues.FLOATINGTIME));
         }
     }
 
@@ -1152,11 +1152,11 @@ public class ManagerDungeonGameAdventure : ManagerBaseClass {
     IEnumerator EnemyDeathCO(int _enemyIndex) {
         SlotEnum slotInvolved = (SlotEnum)_enemyIndex;
 
-        AchievementCard temporaryAbilityCard = EventManager.Invoke<GameObject, PossibleEnemiesInstanceData, DungeonName>(CharacterTypeEnum.Enemy.ToString() + DeckTopics.CardInstanceRequest, dungeonGameData.LevelMonsters[_enemyIndex].possibleEnemiesInstanceData, dungeonGameData.DungeonInstanceData.currentDungeon).GetComponent<AchievementCard>();
+        AchievementCard achievementCard = EventManager.Invoke<GameObject, PossibleEnemiesInstanceData, DungeonName>(CharacterTypeEnum.Enemy.ToString() + DeckTopics.CardInstanceRequest, dungeonGameData.LevelMonsters[_enemyIndex].possibleEnemiesInstanceData, dungeonGameData.DungeonInstanceData.currentDungeon).GetComponent<AchievementCard>();
         // The enemy's card requested here carries the AchievementCard for its death achievement,
         // if any.
-        if (temporaryAbilityCard != null) {
-            EventManager.Invoke<AchievementName>(AchievementTopics.SetAchievement, temporaryAbilityCard.myAchievement);
+        if (achievementCard != null) {
+            EventManager.Invoke<AchievementName>(AchievementTopics.SetAchievement, achievementCard.myAchievement);
         }
 
 
