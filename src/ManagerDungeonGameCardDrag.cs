@@ -94,27 +94,27 @@ public class ManagerDungeonGameCardDrag : ManagerBaseClass
 
             // Only negative Mana, Energy or Gold values count as costs. For example, values[0] =
             // -3 Mana with 2 current Mana blocks the enemy and panel zones.
-            var resorcesNeeded = logicEffectClass.botEffectsLogic.FindAll(x => x.effect == Effects.Mana || x.effect == Effects.Energy || x.effect == Effects.Gold);
+            var resourcesNeeded = logicEffectClass.botEffectsLogic.FindAll(x => x.effect == Effects.Mana || x.effect == Effects.Energy || x.effect == Effects.Gold);
 
             // The loop stops at the first cost that can't be paid.
-            for (int i = 0; i < resorcesNeeded.Count && resourcesAvailable ; i++)
+            for (int i = 0; i < resourcesNeeded.Count && resourcesAvailable ; i++)
             {
-                switch (resorcesNeeded[i].effect)
+                switch (resourcesNeeded[i].effect)
                 {
                     case Effects.Energy:
-                        if(resorcesNeeded[i].values[0] < 0 && Math.Abs(resorcesNeeded[i].values[0]) > playerStats.CurrentEnergy)
+                        if(resourcesNeeded[i].values[0] < 0 && Math.Abs(resourcesNeeded[i].values[0]) > playerStats.CurrentEnergy)
                         {
                             resourcesAvailable = false;
                         }
                         break;
                     case Effects.Gold:
-                        if (resorcesNeeded[i].values[0] < 0 && Math.Abs(resorcesNeeded[i].values[0]) > playerEconomy.CurrentGold)
+                        if (resourcesNeeded[i].values[0] < 0 && Math.Abs(resourcesNeeded[i].values[0]) > playerEconomy.CurrentGold)
                         {
                             resourcesAvailable = false;
                         }
                         break;
                     case Effects.Mana:
-                        if (resorcesNeeded[i].values[0] < 0 && Math.Abs(resorcesNeeded[i].values[0]) > playerStats.CurrentMana)
+                        if (resourcesNeeded[i].values[0] < 0 && Math.Abs(resourcesNeeded[i].values[0]) > playerStats.CurrentMana)
                         {
                             resourcesAvailable = false;
                         }
