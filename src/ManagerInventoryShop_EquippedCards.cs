@@ -8,8 +8,8 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
-    private System.Collections.Generic.List<EquipmentCardInstanceData> localList = new System.Collections.Generic.List<EquipmentCardInstanceData>();
-    public System.Collections.Generic.Dictionary<EquipmentType, RepoInventoryShop_EquippedCards.EquippedCardSlot> dictionaryTypeImage;
+    private List<EquipmentCardInstanceData> localList = new List<EquipmentCardInstanceData>();
+    public Dictionary<EquipmentType, RepoInventoryShop_EquippedCards.EquippedCardSlot> dictionaryTypeImage;
     private int currentHealth;
     private int currentEnergy;
     private int currentMana;
@@ -17,16 +17,16 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     protected override void PreInitialization() {
         base.PreInitialization();
 
-        this.repo = base.GetComponent<RepoInventoryShop_EquippedCards>();
+        repo = GetComponent<RepoInventoryShop_EquippedCards>();
 
         // The None entry maps to null so a lookup for an unset type finds a key instead of
         // throwing.
-        this.dictionaryTypeImage = new System.Collections.Generic.Dictionary<EquipmentType, RepoInventoryShop_EquippedCards.EquippedCardSlot>() {
+        dictionaryTypeImage = new Dictionary<EquipmentType, RepoInventoryShop_EquippedCards.EquippedCardSlot>() {
             {EquipmentType.None, null},
-            {EquipmentType.Weapon, this.repo.weapon},
-            {EquipmentType.Armor, this.repo.armor},
-            {EquipmentType.Amulet, this.repo.amulet},
-            {EquipmentType.Ring, this.repo.ring},
+            {EquipmentType.Weapon, repo.weapon},
+            {EquipmentType.Armor, repo.armor},
+            {EquipmentType.Amulet, repo.amulet},
+            {EquipmentType.Ring, repo.ring},
         };
     }
     protected override void AddEvents() {
@@ -42,70 +42,70 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
         base.AddListeners();
 
         EventManager.AddListener<EquipmentCard>(EquippedCards_Topics.EquipCard, (EquipmentCard _equipmentCard) => {
-            base.StartCoroutine(this.ShowEquippedCardCO(_equipmentCard));
+            StartCoroutine(ShowEquippedCardCO(_equipmentCard));
         });
 
         EventManager.AddListener(EquippedCards_Topics.HideAllCrossImages,  () => {
-            this.ShowCrossFirstParameterAndHideOthers(null, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {this.repo.weapon, this.repo.armor, this.repo.amulet, this.repo.ring});
+            ShowCrossFirstParameterAndHideOthers(null, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {repo.weapon, repo.armor, repo.amulet, repo.ring});
         });
 
-        EventManager.AddListener<EquipmentCardClass.LogicBuffClass[], EquipmentType>(EquippedCards_Topics.StartComparison, this.CompareCard);
-        EventManager.AddListener<EquipmentType>(EquippedCards_Topics.RemoveEquippedCards, this.RemoveEquippedCardAndSave);
+        EventManager.AddListener<EquipmentCardClass.LogicBuffClass[], EquipmentType>(EquippedCards_Topics.StartComparison, CompareCard);
+        EventManager.AddListener<EquipmentType>(EquippedCards_Topics.RemoveEquippedCards, RemoveEquippedCardAndSave);
         // Turning raycastTarget off on the slot images stops clicks on them without changing how
         // the buttons look.
         EventManager.AddListener<bool>(EquippedCards_Topics.SetEquippedCardsInteractable, (bool _isInteractable) => {
-            this.repo.amulet.button.GetComponent<Image>().raycastTarget = _isInteractable;
-            this.repo.armor.button.GetComponent<Image>().raycastTarget = _isInteractable;
-            this.repo.ring.button.GetComponent<Image>().raycastTarget = _isInteractable;
-            this.repo.weapon.button.GetComponent<Image>().raycastTarget = _isInteractable;
+            repo.amulet.button.GetComponent<Image>().raycastTarget = _isInteractable;
+            repo.armor.button.GetComponent<Image>().raycastTarget = _isInteractable;
+            repo.ring.button.GetComponent<Image>().raycastTarget = _isInteractable;
+            repo.weapon.button.GetComponent<Image>().raycastTarget = _isInteractable;
         });
-        EventManager.AddListener(EquippedCards_Topics.RefreshEquippedImage, this.SetVisibleEquippedCardSprite);
+        EventManager.AddListener(EquippedCards_Topics.RefreshEquippedImage, SetVisibleEquippedCardSprite);
     }
     protected override void Initialization() {
         base.Initialization();
 
-        this.ReadSaveDataAndInitializeEquippedCard(this.repo.weapon, EquipmentType.Weapon);
-        this.ReadSaveDataAndInitializeEquippedCard(this.repo.armor, EquipmentType.Armor);
-        this.ReadSaveDataAndInitializeEquippedCard(this.repo.amulet, EquipmentType.Amulet);
-        this.ReadSaveDataAndInitializeEquippedCard(this.repo.ring, EquipmentType.Ring);
+        ReadSaveDataAndInitializeEquippedCard(repo.weapon, EquipmentType.Weapon);
+        ReadSaveDataAndInitializeEquippedCard(repo.armor, EquipmentType.Armor);
+        ReadSaveDataAndInitializeEquippedCard(repo.amulet, EquipmentType.Amulet);
+        ReadSaveDataAndInitializeEquippedCard(repo.ring, EquipmentType.Ring);
 
         // A click only does something when a card of that type is equipped. It then picks a random
         // cross sprite, shows the cross, and previews the stats without that card.
-        this.repo.weapon.button.onClick.AddListener(() => {
-            if (this.EquippedCardExists(EquipmentType.Weapon)) {
-                this.repo.weapon.crossGameObject.button.gameObject.GetComponent<Image>().sprite = this.GetRandomCrossSprite();
-                this.ShowCrossFirstParameterAndHideOthers(this.repo.weapon, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {this.repo.armor, this.repo.amulet, this.repo.ring});
-                this.ShowRemoveStatsVariation(EquipmentType.Weapon);
+        repo.weapon.button.onClick.AddListener(() => {
+            if (EquippedCardExists(EquipmentType.Weapon)) {
+                repo.weapon.crossGameObject.button.gameObject.GetComponent<Image>().sprite = GetRandomCrossSprite();
+                ShowCrossFirstParameterAndHideOthers(repo.weapon, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {repo.armor, repo.amulet, repo.ring});
+                ShowRemoveStatsVariation(EquipmentType.Weapon);
 
                 EventManager.Invoke(SoundManagerTopics.PlayEffect, AudioClipName.CardSelection);
             }
         });
 
-        this.repo.armor.button.onClick.AddListener(() => {
-            if (this.EquippedCardExists(EquipmentType.Armor)) {
-                this.repo.armor.crossGameObject.button.gameObject.GetComponent<Image>().sprite = this.GetRandomCrossSprite();
-                this.ShowCrossFirstParameterAndHideOthers(this.repo.armor, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {this.repo.weapon, this.repo.amulet, this.repo.ring});
-                this.ShowRemoveStatsVariation(EquipmentType.Armor);
+        repo.armor.button.onClick.AddListener(() => {
+            if (EquippedCardExists(EquipmentType.Armor)) {
+                repo.armor.crossGameObject.button.gameObject.GetComponent<Image>().sprite = GetRandomCrossSprite();
+                ShowCrossFirstParameterAndHideOthers(repo.armor, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {repo.weapon, repo.amulet, repo.ring});
+                ShowRemoveStatsVariation(EquipmentType.Armor);
 
                 EventManager.Invoke(SoundManagerTopics.PlayEffect, AudioClipName.CardSelection);
             }
         });
 
-        this.repo.amulet.button.onClick.AddListener(() => {
-            if (this.EquippedCardExists(EquipmentType.Amulet)) {
-                this.repo.amulet.crossGameObject.button.gameObject.GetComponent<Image>().sprite = this.GetRandomCrossSprite();
-                this.ShowCrossFirstParameterAndHideOthers(this.repo.amulet, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {this.repo.armor, this.repo.weapon, this.repo.ring});
-                this.ShowRemoveStatsVariation(EquipmentType.Amulet);
+        repo.amulet.button.onClick.AddListener(() => {
+            if (EquippedCardExists(EquipmentType.Amulet)) {
+                repo.amulet.crossGameObject.button.gameObject.GetComponent<Image>().sprite = GetRandomCrossSprite();
+                ShowCrossFirstParameterAndHideOthers(repo.amulet, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {repo.armor, repo.weapon, repo.ring});
+                ShowRemoveStatsVariation(EquipmentType.Amulet);
 
                 EventManager.Invoke(SoundManagerTopics.PlayEffect, AudioClipName.CardSelection);
             }
         });
 
-        this.repo.ring.button.onClick.AddListener(() => {
-            if (this.EquippedCardExists(EquipmentType.Ring)) {
-                this.repo.ring.crossGameObject.button.gameObject.GetComponent<Image>().sprite = this.GetRandomCrossSprite();
-                this.ShowCrossFirstParameterAndHideOthers(this.repo.ring, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {this.repo.armor, this.repo.amulet, this.repo.weapon});
-                this.ShowRemoveStatsVariation(EquipmentType.Ring);
+        repo.ring.button.onClick.AddListener(() => {
+            if (EquippedCardExists(EquipmentType.Ring)) {
+                repo.ring.crossGameObject.button.gameObject.GetComponent<Image>().sprite = GetRandomCrossSprite();
+                ShowCrossFirstParameterAndHideOthers(repo.ring, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {repo.armor, repo.amulet, repo.weapon});
+                ShowRemoveStatsVariation(EquipmentType.Ring);
 
                 EventManager.Invoke(SoundManagerTopics.PlayEffect, AudioClipName.CardSelection);
             }
@@ -113,30 +113,30 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
 
         // The cross button removes the card and hides every cross. Then it clears the selected
         // slot and resets the stat text colours.
-        this.repo.weapon.crossGameObject.button.onClick.AddListener(() => {
-            this.RemoveEquippedCardAndSave(EquipmentType.Weapon);
-            this.ShowCrossFirstParameterAndHideOthers(null, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {this.repo.weapon, this.repo.armor, this.repo.amulet, this.repo.ring});
+        repo.weapon.crossGameObject.button.onClick.AddListener(() => {
+            RemoveEquippedCardAndSave(EquipmentType.Weapon);
+            ShowCrossFirstParameterAndHideOthers(null, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {repo.weapon, repo.armor, repo.amulet, repo.ring});
             EventManager.Invoke(SelectedCard_Topics.RemoveSelectedSlot, 0.1f);
             EventManager.Invoke(InventoryShop_Stats_Topics.ResetColorText);
         });
 
-        this.repo.armor.crossGameObject.button.onClick.AddListener(() => {
-            this.RemoveEquippedCardAndSave(EquipmentType.Armor);
-            this.ShowCrossFirstParameterAndHideOthers(null, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {this.repo.weapon, this.repo.armor, this.repo.amulet, this.repo.ring});
+        repo.armor.crossGameObject.button.onClick.AddListener(() => {
+            RemoveEquippedCardAndSave(EquipmentType.Armor);
+            ShowCrossFirstParameterAndHideOthers(null, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {repo.weapon, repo.armor, repo.amulet, repo.ring});
             EventManager.Invoke(SelectedCard_Topics.RemoveSelectedSlot, 0.1f);
             EventManager.Invoke(InventoryShop_Stats_Topics.ResetColorText);
         });
 
-        this.repo.amulet.crossGameObject.button.onClick.AddListener(() => {
-            this.RemoveEquippedCardAndSave(EquipmentType.Amulet);
-            this.ShowCrossFirstParameterAndHideOthers(null, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {this.repo.weapon, this.repo.armor, this.repo.amulet, this.repo.ring});
+        repo.amulet.crossGameObject.button.onClick.AddListener(() => {
+            RemoveEquippedCardAndSave(EquipmentType.Amulet);
+            ShowCrossFirstParameterAndHideOthers(null, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {repo.weapon, repo.armor, repo.amulet, repo.ring});
             EventManager.Invoke(SelectedCard_Topics.RemoveSelectedSlot, 0.1f);
             EventManager.Invoke(InventoryShop_Stats_Topics.ResetColorText);
         });
 
-        this.repo.ring.crossGameObject.button.onClick.AddListener(() => {
-            this.RemoveEquippedCardAndSave(EquipmentType.Ring);
-            this.ShowCrossFirstParameterAndHideOthers(null, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {this.repo.weapon, this.repo.armor, this.repo.amulet, this.repo.ring});
+        repo.ring.crossGameObject.button.onClick.AddListener(() => {
+            RemoveEquippedCardAndSave(EquipmentType.Ring);
+            ShowCrossFirstParameterAndHideOthers(null, new RepoInventoryShop_EquippedCards.EquippedCardSlot[] {repo.weapon, repo.armor, repo.amulet, repo.ring});
             EventManager.Invoke(SelectedCard_Topics.RemoveSelectedSlot, 0.1f);
             EventManager.Invoke(InventoryShop_Stats_Topics.ResetColorText);
         });
@@ -145,7 +145,7 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     Sprite GetRandomCrossSprite() {
         // Random.Range with ints excludes the maximum, so every index of possibleCrossImages can
         // be picked.
-        return this.repo.possibleCrossImages[UnityEngine.Random.Range(0, this.repo.possibleCrossImages.Length)];
+        return repo.possibleCrossImages[Random.Range(0, repo.possibleCrossImages.Length)];
     }
 
     /// <summary>
@@ -153,9 +153,9 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     /// compares that with the saved totals, so stats that would drop show in red.
     /// </summary>
     void ShowRemoveStatsVariation(EquipmentType _type) {
-        System.Collections.Generic.List<GameObject> temp_cardBuffsList = EventManager.Invoke<System.Collections.Generic.List<GameObject>>(Topic.GetAllOwnedEquipmentCards);
-        System.Collections.Generic.List<EquipmentCardInstanceData> equippedCards = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquippedCards;
-        System.Collections.Generic.List<EquipmentCardClass.BuffElementsClass> temp_equippedCardList = new System.Collections.Generic.List<EquipmentCardClass.BuffElementsClass>();
+        List<GameObject> temp_cardBuffsList = EventManager.Invoke<List<GameObject>>(Topic.GetAllOwnedEquipmentCards);
+        List<EquipmentCardInstanceData> equippedCards = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquippedCards;
+        List<EquipmentCardClass.BuffElementsClass> temp_equippedCardList = new List<EquipmentCardClass.BuffElementsClass>();
 
         for (int i = 0; i < equippedCards.Count; i++) {
             if (equippedCards[i].Type.Equals(_type))
@@ -165,25 +165,25 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
             temp_equippedCardList.Add(temp_cardBuffsList.Find(x => x.GetComponent<EquipmentCard>().instanceData.Name.Equals(equippedCards[index].Name)).GetComponent<EquipmentCard>().buffsData);
         }
 
-        System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass[]> gatherLogicBuffClass = new System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass[]>();
+        List<EquipmentCardClass.LogicBuffClass[]> gatherLogicBuffClass = new List<EquipmentCardClass.LogicBuffClass[]>();
         for (int i = 0; i < temp_equippedCardList.Count; i++) {
-            System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass> gLogicBuffClass = new System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass>();
+            List<EquipmentCardClass.LogicBuffClass> gLogicBuffClass = new List<EquipmentCardClass.LogicBuffClass>();
             for (int j = 0; j < temp_equippedCardList[i].elements.Count; j++) {
                 gLogicBuffClass.Add(temp_equippedCardList[i].elements[j].logic);
             }
             gatherLogicBuffClass.Add(gLogicBuffClass.ToArray());
         }
 
-        System.Collections.Generic.List<SecondaryStat[]> allStats = new System.Collections.Generic.List<SecondaryStat[]>();
+        List<SecondaryStat[]> allStats = new List<SecondaryStat[]>();
         for (int i = 0; i < gatherLogicBuffClass.Count; i++) {
-            System.Collections.Generic.List<SecondaryStat> gStats = new System.Collections.Generic.List<SecondaryStat>();
+            List<SecondaryStat> gStats = new List<SecondaryStat>();
             for (int j = 0; j < gatherLogicBuffClass[i].Length; j++) {
                 gStats.Add(new SecondaryStat {statName = gatherLogicBuffClass[i][j].effect.EnumConverterVariant<BuffEquipmentCard>(), Value = gatherLogicBuffClass[i][j].value});
             }
             allStats.Add(gStats.ToArray());
         }
 
-        this.CompareEquipmentStats(GetMergedArray(allStats.ToArray()), EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentBuffs);
+        CompareEquipmentStats(GetMergedArray(allStats.ToArray()), EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentBuffs);
     }
 
     /// <summary>
@@ -191,7 +191,7 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     /// example, {Health 5, Mana 2} and {Health 3} give {Health 8, Mana 2}.
     /// </summary>
     SecondaryStat[] GetMergedArray(params SecondaryStat[][] _stats) {
-        System.Collections.Generic.List<SecondaryStat> mergedStats = new System.Collections.Generic.List<SecondaryStat>();
+        List<SecondaryStat> mergedStats = new List<SecondaryStat>();
         // Each group is deep-cloned first because the first SecondaryStat of each name is stored
         // and then has later values added to it. Without the clone, merging would change the
         // callers' arrays.
@@ -228,13 +228,13 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
                 // example, a buff of 5 on a BaseLife of 100 shows 105. The colour still compares
                 // only the buff parts.
                 case BuffEquipmentCard.Health: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(length, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseLife);
-                    this.currentHealth = length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseLife;
+                    currentHealth = length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseLife;
                     break;
                 case BuffEquipmentCard.Energy: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(length, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseEnergy);
-                    this.currentEnergy = length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseEnergy;
+                    currentEnergy = length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseEnergy;
                     break;
                 case BuffEquipmentCard.Mana: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(length, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseMana);
-                    this.currentMana = length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseMana;
+                    currentMana = length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseMana;
                     break;
                 default: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(length, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), length);
                     break;
@@ -312,20 +312,20 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     /// </summary>
     void SetVisibleEquippedCardSprite() {
         for (int i = 0; i < 6; i++) {
-            var _data = this.GetDataCard(i);
+            var _data = GetDataCard(i);
             var _card = EventManager.Invoke<RectTransform>(((InventoryShop_Slot_Instance)i).ToString() + InventoryShop_Slot_Topics.GetRectTransformRequest).GetChild(0).GetComponent<EquipmentCard>();
 
             if (_card != null) {
                 if (_data.Equipped) {
                     if (_card.graphicInstanceData.outlineEquippedCard == null) {
-                        UnityEngine.Debug.Log("Card " + i + " is equipped\n");
+                        Debug.Log("Card " + i + " is equipped\n");
                     }
                     else {
                         _card.graphicInstanceData.outlineEquippedCard.color = Color.white;
                     }
                 } else {
                     if (_card.graphicInstanceData.outlineEquippedCard == null) {
-                        UnityEngine.Debug.Log("Card " + i + " is NOT equipped\n");
+                        Debug.Log("Card " + i + " is NOT equipped\n");
                     }
                     else {
                         _card.graphicInstanceData.outlineEquippedCard.color = new Color(1f, 1f, 1f, 0f);
@@ -340,7 +340,7 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     /// stays Equipped. UI input is blocked for the whole fade-out, wait and fade-in.
     /// </summary>
     IEnumerator ShowEquippedCardCO(EquipmentCard _card) {
-        System.Collections.Generic.List<EquipmentCardInstanceData> equippedCards = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentCardOwned;
+        List<EquipmentCardInstanceData> equippedCards = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentCardOwned;
         for (int i = 0; i < equippedCards.Count; i++) {
             if (!_card.instanceData.Type.Equals(equippedCards[i].Type))
                 continue;
@@ -348,20 +348,20 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
             equippedCards[i].Equipped = false;
         }
 
-        this.GetDataCard((int)EventManager.Invoke<InventoryShop_Slot_Instance>(SelectedCard_Topics.GetSelectedCard)).Equipped = true;
+        GetDataCard((int)EventManager.Invoke<InventoryShop_Slot_Instance>(SelectedCard_Topics.GetSelectedCard)).Equipped = true;
 
         EventManager.Invoke(Topic.DisableUiInteractions);
 
-        this.AddEquippedCardAndSave(_card);
+        AddEquippedCardAndSave(_card);
 
-        yield return this.dictionaryTypeImage[_card.instanceData.Type].canvasGroup.ObjectDeactivation(0f, 0.2f);
+        yield return dictionaryTypeImage[_card.instanceData.Type].canvasGroup.ObjectDeactivation(0f, 0.2f);
         // Uses real time, so the 0.3 second pause is not affected by Time.timeScale.
         yield return new WaitForSecondsRealtime(0.3f);
 
         // The sprite is swapped only after the slot has fully faded out, so the change is hidden.
-        this.dictionaryTypeImage[_card.instanceData.Type].image.sprite = _card.commonData.background.sprite;
+        dictionaryTypeImage[_card.instanceData.Type].image.sprite = _card.commonData.background.sprite;
 
-        yield return this.dictionaryTypeImage[_card.instanceData.Type].canvasGroup.ObjectActivation(0.5f);
+        yield return dictionaryTypeImage[_card.instanceData.Type].canvasGroup.ObjectActivation(0.5f);
 
         EventManager.Invoke(Topic.EnableUiInteractions);
     }
@@ -387,13 +387,13 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
         });
 
         #region Save equipment card stats
-        System.Collections.Generic.List<SecondaryStat> default_cardBuffs = new System.Collections.Generic.List<SecondaryStat>();
+        List<SecondaryStat> default_cardBuffs = new List<SecondaryStat>();
         for (int i = 0; i < _newCard.buffsData.elements.Count; i++) {
             default_cardBuffs.Add(new SecondaryStat {statName = _newCard.buffsData.elements[i].logic.effect.EnumConverterVariant<BuffEquipmentCard>(), Value = _newCard.buffsData.elements[i].logic.value});
         }
 
-        System.Collections.Generic.List<GameObject> temp_cardBuffsList = EventManager.Invoke<System.Collections.Generic.List<GameObject>>(Topic.GetAllOwnedEquipmentCards);
-        System.Collections.Generic.List<EquipmentCardClass.BuffElementsClass> temp_equippedCardList = new System.Collections.Generic.List<EquipmentCardClass.BuffElementsClass>();
+        List<GameObject> temp_cardBuffsList = EventManager.Invoke<List<GameObject>>(Topic.GetAllOwnedEquipmentCards);
+        List<EquipmentCardClass.BuffElementsClass> temp_equippedCardList = new List<EquipmentCardClass.BuffElementsClass>();
         for (int i = 0; i < temp_list.Count; i++) {
             // Cards of the selected category are skipped here, because the new card's buffs are
             // added separately through default_cardBuffs.
@@ -404,18 +404,18 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
             temp_equippedCardList.Add(temp_cardBuffsList.Find(x => x.GetComponent<EquipmentCard>().instanceData.Name.Equals(temp_list[index].Name)).GetComponent<EquipmentCard>().buffsData);
         }
 
-        System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass[]> gatherLogicBuffClass = new System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass[]>();
+        List<EquipmentCardClass.LogicBuffClass[]> gatherLogicBuffClass = new List<EquipmentCardClass.LogicBuffClass[]>();
         for (int i = 0; i < temp_equippedCardList.Count; i++) {
-            System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass> gLogicBuffClass = new System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass>();
+            List<EquipmentCardClass.LogicBuffClass> gLogicBuffClass = new List<EquipmentCardClass.LogicBuffClass>();
             for (int j = 0; j < temp_equippedCardList[i].elements.Count; j++) {
                 gLogicBuffClass.Add(temp_equippedCardList[i].elements[j].logic);
             }
             gatherLogicBuffClass.Add(gLogicBuffClass.ToArray());
         }
 
-        System.Collections.Generic.List<SecondaryStat[]> allStats = new System.Collections.Generic.List<SecondaryStat[]>();
+        List<SecondaryStat[]> allStats = new List<SecondaryStat[]>();
         for (int i = 0; i < gatherLogicBuffClass.Count; i++) {
-            System.Collections.Generic.List<SecondaryStat> gStats = new System.Collections.Generic.List<SecondaryStat>();
+            List<SecondaryStat> gStats = new List<SecondaryStat>();
             for (int j = 0; j < gatherLogicBuffClass[i].Length; j++) {
                 gStats.Add(new SecondaryStat {statName = gatherLogicBuffClass[i][j].effect.EnumConverterVariant<BuffEquipmentCard>(), Value = gatherLogicBuffClass[i][j].value});
             }
@@ -424,8 +424,8 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
 
         // The other cards are merged first, then the new card's buffs are merged in.
         // GetStatsToBeSaved fills every stat so the saved array has a fixed shape.
-        EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentBuffs = this.GetStatsToBeSaved(this.GetMergedArray(this.GetMergedArray(allStats.ToArray()), default_cardBuffs.ToArray()));
-        this.SetMaxLifeEnergyAndMana();
+        EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentBuffs = GetStatsToBeSaved(GetMergedArray(GetMergedArray(allStats.ToArray()), default_cardBuffs.ToArray()));
+        SetMaxLifeEnergyAndMana();
         #endregion
     }
 
@@ -453,15 +453,15 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
 
         EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquippedCards = temp_list;
 
-        this.dictionaryTypeImage[_type].canvasGroup.ObjectDeactivation(0f, 0.5f);
+        dictionaryTypeImage[_type].canvasGroup.ObjectDeactivation(0f, 0.5f);
         // Input is re-enabled after 0.5 seconds, the same duration as the slot's fade-out.
         UtilitiesGen.CallMethod(0.5f, () => {
             EventManager.Invoke(Topic.EnableUiInteractions);
         });
 
         #region Save equipment card stats
-        System.Collections.Generic.List<GameObject> temp_cardBuffsList = EventManager.Invoke<System.Collections.Generic.List<GameObject>>(Topic.GetAllOwnedEquipmentCards);
-        System.Collections.Generic.List<EquipmentCardClass.BuffElementsClass> temp_equippedCardList = new System.Collections.Generic.List<EquipmentCardClass.BuffElementsClass>();
+        List<GameObject> temp_cardBuffsList = EventManager.Invoke<List<GameObject>>(Topic.GetAllOwnedEquipmentCards);
+        List<EquipmentCardClass.BuffElementsClass> temp_equippedCardList = new List<EquipmentCardClass.BuffElementsClass>();
         for (int i = 0; i < temp_list.Count; i++) {
             // temp_list no longer holds the removed card, so this skip only matters if more than
             // one card of _type were equipped.
@@ -472,27 +472,27 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
             temp_equippedCardList.Add(temp_cardBuffsList.Find(x => x.GetComponent<EquipmentCard>().instanceData.Name.Equals(temp_list[index_2].Name)).GetComponent<EquipmentCard>().buffsData);
         }
 
-        System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass[]> gatherLogicBuffClass = new System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass[]>();
+        List<EquipmentCardClass.LogicBuffClass[]> gatherLogicBuffClass = new List<EquipmentCardClass.LogicBuffClass[]>();
         for (int i = 0; i < temp_equippedCardList.Count; i++) {
-            System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass> gLogicBuffClass = new System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass>();
+            List<EquipmentCardClass.LogicBuffClass> gLogicBuffClass = new List<EquipmentCardClass.LogicBuffClass>();
             for (int j = 0; j < temp_equippedCardList[i].elements.Count; j++) {
                 gLogicBuffClass.Add(temp_equippedCardList[i].elements[j].logic);
             }
             gatherLogicBuffClass.Add(gLogicBuffClass.ToArray());
         }
 
-        System.Collections.Generic.List<SecondaryStat[]> allStats = new System.Collections.Generic.List<SecondaryStat[]>();
+        List<SecondaryStat[]> allStats = new List<SecondaryStat[]>();
         for (int i = 0; i < gatherLogicBuffClass.Count; i++) {
-            System.Collections.Generic.List<SecondaryStat> gStats = new System.Collections.Generic.List<SecondaryStat>();
+            List<SecondaryStat> gStats = new List<SecondaryStat>();
             for (int j = 0; j < gatherLogicBuffClass[i].Length; j++) {
                 gStats.Add(new SecondaryStat {statName = gatherLogicBuffClass[i][j].effect.EnumConverterVariant<BuffEquipmentCard>(), Value = gatherLogicBuffClass[i][j].value});
             }
             allStats.Add(gStats.ToArray());
         }
 
-        EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentBuffs = this.GetStatsToBeSaved(this.GetMergedArray(allStats.ToArray()));
-        this.SetMaxLifeEnergyAndMana();
-        this.SetVisibleEquippedCardSprite();
+        EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentBuffs = GetStatsToBeSaved(GetMergedArray(allStats.ToArray()));
+        SetMaxLifeEnergyAndMana();
+        SetVisibleEquippedCardSprite();
         #endregion
     }
 
@@ -501,9 +501,9 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     /// </summary>
     private void SetMaxLifeEnergyAndMana() {
         PlayerEconomy player = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest);
-        player.MaxLife = this.currentHealth;
-        player.MaxEnergy = this.currentEnergy;
-        player.MaxMana = this.currentMana;
+        player.MaxLife = currentHealth;
+        player.MaxEnergy = currentEnergy;
+        player.MaxMana = currentMana;
     }
 
     /// <summary>
@@ -511,11 +511,11 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     /// equipped entry, and the slot is shown instantly with zero durations.
     /// </summary>
     private void ReadSaveDataAndInitializeEquippedCard(RepoInventoryShop_EquippedCards.EquippedCardSlot _equippedCardSlot, EquipmentType _type) {
-        if (!this.EquippedCardExists(_type))
+        if (!EquippedCardExists(_type))
             return;
 
         var equippedCards = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquippedCards.Find(x => x.Type.Equals(_type));
-        System.Collections.Generic.List<GameObject> ownedCards = EventManager.Invoke<System.Collections.Generic.List<GameObject>, EquipmentType>(Topic.GetEquipmentCardsOwnedRequest, _type);
+        List<GameObject> ownedCards = EventManager.Invoke<List<GameObject>, EquipmentType>(Topic.GetEquipmentCardsOwnedRequest, _type);
 
         for (int i = 0; i < ownedCards.Count; i++) {
             if (ownedCards[i].GetComponent<EquipmentCard>().instanceData.Name.Equals(equippedCards.Name)) {
@@ -539,7 +539,7 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     /// </summary>
     SecondaryStat[] GetStatsToBeSaved(SecondaryStat[] _semiDefinitiveStats) {
         BuffEquipmentCard[] buffs = UtilitiesGen.GetEnumValues<BuffEquipmentCard>();
-        System.Collections.Generic.List<SecondaryStat> stats = new System.Collections.Generic.List<SecondaryStat>();
+        List<SecondaryStat> stats = new List<SecondaryStat>();
         for (int i = 0; i < buffs.Length; i++) {
             if (buffs[i].Equals(BuffEquipmentCard.None))
                 continue;
@@ -562,9 +562,9 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     /// is compared with the saved EquipmentBuffs.
     /// </summary>
     private void CompareCard(EquipmentCardClass.LogicBuffClass[] _logicBuffClass, EquipmentType _type) {
-        System.Collections.Generic.List<GameObject> temp_cardBuffsList = EventManager.Invoke<System.Collections.Generic.List<GameObject>>(Topic.GetAllOwnedEquipmentCards);
-        System.Collections.Generic.List<EquipmentCardInstanceData> equippedCards = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquippedCards;
-        System.Collections.Generic.List<EquipmentCardClass.BuffElementsClass> temp_equippedCardList = new System.Collections.Generic.List<EquipmentCardClass.BuffElementsClass>();
+        List<GameObject> temp_cardBuffsList = EventManager.Invoke<List<GameObject>>(Topic.GetAllOwnedEquipmentCards);
+        List<EquipmentCardInstanceData> equippedCards = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquippedCards;
+        List<EquipmentCardClass.BuffElementsClass> temp_equippedCardList = new List<EquipmentCardClass.BuffElementsClass>();
 
         for (int i = 0; i < equippedCards.Count; i++) {
             if (equippedCards[i].Type.Equals(_type))
@@ -574,9 +574,9 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
             temp_equippedCardList.Add(temp_cardBuffsList.Find(x => x.GetComponent<EquipmentCard>().instanceData.Name.Equals(equippedCards[index].Name)).GetComponent<EquipmentCard>().buffsData);
         }
 
-        System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass[]> gatherLogicBuffClass = new System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass[]>();
+        List<EquipmentCardClass.LogicBuffClass[]> gatherLogicBuffClass = new List<EquipmentCardClass.LogicBuffClass[]>();
         for (int i = 0; i < temp_equippedCardList.Count; i++) {
-            System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass> gLogicBuffClass = new System.Collections.Generic.List<EquipmentCardClass.LogicBuffClass>();
+            List<EquipmentCardClass.LogicBuffClass> gLogicBuffClass = new List<EquipmentCardClass.LogicBuffClass>();
             for (int j = 0; j < temp_equippedCardList[i].elements.Count; j++) {
                 gLogicBuffClass.Add(temp_equippedCardList[i].elements[j].logic);
             }
@@ -587,15 +587,15 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
         // into the same per-stat sums.
         gatherLogicBuffClass.Add(_logicBuffClass);
 
-        System.Collections.Generic.List<SecondaryStat[]> allStats = new System.Collections.Generic.List<SecondaryStat[]>();
+        List<SecondaryStat[]> allStats = new List<SecondaryStat[]>();
         for (int i = 0; i < gatherLogicBuffClass.Count; i++) {
-            System.Collections.Generic.List<SecondaryStat> gStats = new System.Collections.Generic.List<SecondaryStat>();
+            List<SecondaryStat> gStats = new List<SecondaryStat>();
             for (int j = 0; j < gatherLogicBuffClass[i].Length; j++) {
                 gStats.Add(new SecondaryStat {statName = gatherLogicBuffClass[i][j].effect.EnumConverterVariant<BuffEquipmentCard>(), Value = gatherLogicBuffClass[i][j].value});
             }
             allStats.Add(gStats.ToArray());
         }
 
-        this.CompareEquipmentStats(GetMergedArray(allStats.ToArray()), EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentBuffs);
+        CompareEquipmentStats(GetMergedArray(allStats.ToArray()), EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentBuffs);
     }
 }
