@@ -222,21 +222,21 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     void CompareEquipmentStats(SecondaryStat[] _temporaryStats, SecondaryStat[] _savedStats) {
         BuffEquipmentCard[] buffs = UtilitiesGen.GetEnumValues<BuffEquipmentCard>();
         for (int i = 0; i < buffs.Length; i++) {
-            int length = GetBuffValue(System.Array.Find(_temporaryStats, stat => stat.statName.Equals(buffs[i])));
+            int temporaryValue = GetBuffValue(System.Array.Find(_temporaryStats, stat => stat.statName.Equals(buffs[i])));
             switch (buffs[i]) {
                 // Health, Energy and Mana are shown with the player's base value added. For
                 // example, a buff of 5 on a BaseLife of 100 shows 105. The colour still compares
                 // only the buff parts.
-                case BuffEquipmentCard.Health: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(length, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseLife);
-                    currentHealth = length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseLife;
+                case BuffEquipmentCard.Health: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(temporaryValue, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), temporaryValue + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseLife);
+                    currentHealth = temporaryValue + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseLife;
                     break;
-                case BuffEquipmentCard.Energy: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(length, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseEnergy);
-                    currentEnergy = length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseEnergy;
+                case BuffEquipmentCard.Energy: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(temporaryValue, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), temporaryValue + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseEnergy);
+                    currentEnergy = temporaryValue + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseEnergy;
                     break;
-                case BuffEquipmentCard.Mana: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(length, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseMana);
-                    currentMana = length + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseMana;
+                case BuffEquipmentCard.Mana: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(temporaryValue, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), temporaryValue + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseMana);
+                    currentMana = temporaryValue + EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).BaseMana;
                     break;
-                default: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(length, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), length);
+                default: EventManager.Invoke(InventoryShop_Stats_Topics.SetVariationValueText + buffs[i].ToString(), GetColorBuffText(temporaryValue, GetBuffValue(System.Array.Find(_savedStats, stat => stat.statName.Equals(buffs[i])))), temporaryValue);
                     break;
             }
         }
@@ -285,10 +285,10 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
 
         int count = 0;
         // The +1 matches count, which is incremented before it is compared.
-        int card = _index + 1;
+        int position = _index + 1;
 
         if (!EventManager.Invoke<int>(CurrentPage_Topics.GetCurrentPage).Equals(0))
-            card += EventManager.Invoke<int>(CurrentPage_Topics.GetCurrentPage) * 6;
+            position += EventManager.Invoke<int>(CurrentPage_Topics.GetCurrentPage) * 6;
 
         EquipmentType category = EventManager.Invoke<InventoryShopData>(Topic.InventoryShopDataReferenceRequest).SelectedCategory;
         for (int i = 0; i < localList.Count; i++) {
@@ -296,7 +296,7 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
                 continue;
             count++;
 
-            if (card != count)
+            if (position != count)
                 continue;
 
             return localList[i];
@@ -340,12 +340,12 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     /// stays Equipped. UI input is blocked for the whole fade-out, wait and fade-in.
     /// </summary>
     IEnumerator ShowEquippedCardCO(EquipmentCard _card) {
-        List<EquipmentCardInstanceData> equippedCards = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentCardOwned;
-        for (int i = 0; i < equippedCards.Count; i++) {
-            if (!_card.instanceData.Type.Equals(equippedCards[i].Type))
+        List<EquipmentCardInstanceData> ownedCards = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquipmentCardOwned;
+        for (int i = 0; i < ownedCards.Count; i++) {
+            if (!_card.instanceData.Type.Equals(ownedCards[i].Type))
                 continue;
             
-            equippedCards[i].Equipped = false;
+            ownedCards[i].Equipped = false;
         }
 
         GetDataCard((int)EventManager.Invoke<InventoryShop_Slot_Instance>(SelectedCard_Topics.GetSelectedCard)).Equipped = true;
@@ -436,8 +436,7 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
     private void RemoveEquippedCardAndSave(EquipmentType _type) {
         EventManager.Invoke(SoundManagerTopics.PlayEffect, AudioClipName.EquipSound);
 
-        int index = -1;
-        index = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquippedCards.FindIndex(card => card.Type.Equals(_type));
+        int index = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquippedCards.FindIndex(card => card.Type.Equals(_type));
         if (index.Equals(-1))
             return;
 
@@ -514,11 +513,11 @@ public class ManagerInventoryShop_EquippedCards : ManagerBaseClass {
         if (!EquippedCardExists(_type))
             return;
 
-        var equippedCards = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquippedCards.Find(x => x.Type.Equals(_type));
+        var equippedCard = EventManager.Invoke<PlayerEconomy>(Topic.PlayerEconomyReferenceRequest).EquippedCards.Find(x => x.Type.Equals(_type));
         List<GameObject> ownedCards = EventManager.Invoke<List<GameObject>, EquipmentType>(Topic.GetEquipmentCardsOwnedRequest, _type);
 
         for (int i = 0; i < ownedCards.Count; i++) {
-            if (ownedCards[i].GetComponent<EquipmentCard>().instanceData.Name.Equals(equippedCards.Name)) {
+            if (ownedCards[i].GetComponent<EquipmentCard>().instanceData.Name.Equals(equippedCard.Name)) {
                 _equippedCardSlot.image.sprite = ownedCards[i].GetComponent<EquipmentCard>().commonData.background.sprite;
                 _equippedCardSlot.canvasGroup.ObjectActivation(0f, 0f, 0f);
                 return;
