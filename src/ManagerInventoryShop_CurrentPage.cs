@@ -79,29 +79,29 @@ public class ManagerInventoryShop_CurrentPage : ManagerBaseClass
             return CurrentPage;
         });
 
-        // _newPage is a step, assumed to be +1 or -1, and is cast to RotationDirection below.
+        // _step is assumed to be +1 or -1, and is cast to RotationDirection below.
         // Stepping past either end wraps around: back from 0 goes to the last page, and forward
         // from the last page goes to 0.
-        EventManager.AddListener<int>(CurrentPage_Topics.IncreaseOrDecreaseCurrentPage, delegate (int _newPage)
+        EventManager.AddListener<int>(CurrentPage_Topics.IncreaseOrDecreaseCurrentPage, delegate (int _step)
         {
-            if ((CurrentPage + _newPage).Equals(-1))
+            if ((CurrentPage + _step).Equals(-1))
             {
                 // Requesting the page count also recomputes it from the owned cards.
                 CurrentPage = EventManager.Invoke<int>(InventoryShop_Category_Topics.GetPagesNumberForCategoryRequest + EventManager.Invoke<InventoryShopData>(Topic.InventoryShopDataReferenceRequest).SelectedCategory.ToString()) - 1;
             }
             else
             {
-                if ((CurrentPage + _newPage).Equals(EventManager.Invoke<int>(InventoryShop_Category_Topics.GetPagesNumberForCategoryRequest + EventManager.Invoke<InventoryShopData>(Topic.InventoryShopDataReferenceRequest).SelectedCategory.ToString())))
+                if ((CurrentPage + _step).Equals(EventManager.Invoke<int>(InventoryShop_Category_Topics.GetPagesNumberForCategoryRequest + EventManager.Invoke<InventoryShopData>(Topic.InventoryShopDataReferenceRequest).SelectedCategory.ToString())))
                 {
                     CurrentPage = 0;
                 }
                 else
                 {
-                    CurrentPage += _newPage;
+                    CurrentPage += _step;
                 }
             }
 
-            EventManager.Invoke<RotationDirection>(Inventory_Topics.ShowCards, (RotationDirection)_newPage);
+            EventManager.Invoke<RotationDirection>(Inventory_Topics.ShowCards, (RotationDirection)_step);
         });
 
         EventManager.AddListener(CurrentPage_Topics.ReadAndWriteCurrentLastPage, delegate

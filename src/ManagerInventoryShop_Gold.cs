@@ -29,9 +29,9 @@ public class ManagerInventoryShop_Gold : ManagerBaseClass
     {
         base.AddListeners();
 
-        EventManager.AddListener<int, bool>(InventoryShop_Gold.StartGoldVariationFeedback, delegate (int gold, bool value)
+        EventManager.AddListener<int, bool>(InventoryShop_Gold.StartGoldVariationFeedback, delegate (int gold, bool manageUiInteraction)
         {
-            StartCoroutine(LerpValueCO(gold, value));
+            StartCoroutine(LerpValueCO(gold, manageUiInteraction));
         });
     }
 

@@ -359,24 +359,24 @@ public class ManagerInventoryShop_Shop : ManagerBaseClass
     /// Fades the background to the target colour and the price to red over about 0.5 s, then snaps
     /// to the exact colours; skips when the background already matches.
     /// </summary>
-    IEnumerator LerpColorCO(EquipmentCard _card, Color _targeColor)
+    IEnumerator LerpColorCO(EquipmentCard _card, Color _targetColor)
     {
         float step = 0f;
 
-        if (_card.commonData.background.color == _targeColor)
+        if (_card.commonData.background.color == _targetColor)
             yield break;
 
         while (step < 1f)
         {
             step += Time.deltaTime / 0.5f;
             _card.economyData.priceText.color = Color.Lerp(Color.white, Color.red, step);
-            _card.commonData.background.color = Color.Lerp(Color.white, _targeColor, step);
+            _card.commonData.background.color = Color.Lerp(Color.white, _targetColor, step);
 
             yield return null;
         }
 
         _card.economyData.priceText.color = Color.red;
-        _card.commonData.background.color = _targeColor;
+        _card.commonData.background.color = _targetColor;
     }
 
     /// <summary>
