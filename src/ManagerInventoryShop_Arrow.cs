@@ -16,7 +16,7 @@ public class ManagerInventoryShop_Arrow : ManagerBaseClass
         Right = 1
     }
 
-    public ManagerInventoryShop_Arrow.InventoryShop_Arrow arrow;
+    public InventoryShop_Arrow arrow;
     #endregion
 
     #region Class members
