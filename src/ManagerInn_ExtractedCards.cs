@@ -141,14 +141,14 @@ public class ManagerInn_ExtractedCards : ManagerBaseClass
     /// </summary>
     private void RandomizeFirstCardsForClass(ClassWarriorRogueMage _class, ref GameObject[] _classCards)
     {
-        List<GameObject> _cards = EventManager.Invoke<List<GameObject>, ClassWarriorRogueMage>(Topic.PlayerAbilityCardsListRequest, _class);
+        List<GameObject> cards = EventManager.Invoke<List<GameObject>, ClassWarriorRogueMage>(Topic.PlayerAbilityCardsListRequest, _class);
 
         _classCards = new GameObject[3];
         for (int i = 0; i < _classCards.Length; i++)
         {
-            int rand = Random.Range(0, _cards.Count);
-            _classCards[i] = _cards[rand];
-            _cards.RemoveAt(rand);
+            int rand = Random.Range(0, cards.Count);
+            _classCards[i] = cards[rand];
+            cards.RemoveAt(rand);
         }
     }
 

@@ -140,8 +140,8 @@ public class ManagerInn_InnkeeperButton : ManagerBaseClass
                                      Package.EventManager.EventManager.Invoke<InnData>(Topic.InnDataReferenceRequest).NumberOfUnlockedDungeons);
 
             // Picks one phrase set at random; an empty array makes this index throw.
-            var rightIndex = phrasesXdungeon[Random.Range(0, phrasesXdungeon.Length)];
-            var rightTexts = rightIndex.pages;
+            var chosenPhrases = phrasesXdungeon[Random.Range(0, phrasesXdungeon.Length)];
+            var rightTexts = chosenPhrases.pages;
 
                 yield return new WaitForSecondsRealtime(.5f);
 
