@@ -22,7 +22,7 @@ public class ManagerAspectRatio : ManagerBaseClass
         if (Application.platform == RuntimePlatform.Android ||  Application.platform == RuntimePlatform.IPhonePlayer) Application.targetFrameRate = 60;
         else Application.targetFrameRate = 144;
         Input.multiTouchEnabled = false;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         useGUILayout = false;
 
         // Cursor

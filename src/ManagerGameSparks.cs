@@ -227,8 +227,6 @@ public class ManagerGameSparks : ManagerBaseClass
     /// <returns></returns>
     private IEnumerator AutoLogin(string _username = "empty", string _password = "empty", LoginType _type = LoginType.Auto)
     {
-        bool temp_bool = true;
-
         bool credentialsFileAlreadyExists = _username.Equals("empty") && _password.Equals("empty");
 
         isThereAnInputError = false;
@@ -287,7 +285,7 @@ public class ManagerGameSparks : ManagerBaseClass
         yield return PullSaveData();
 
         // If successfully logged:
-        if (isLogged == temp_bool && Application.internetReachability != NetworkReachability.NotReachable)
+        if (isLogged == true && Application.internetReachability != NetworkReachability.NotReachable)
         {
             File.WriteAllText(Application.persistentDataPath + "/Email.txt", credentials.username);
 
@@ -377,8 +375,6 @@ public class ManagerGameSparks : ManagerBaseClass
     /// <returns></returns>
     private IEnumerator CheckOnlineStatusCO()
     {
-        bool temp_bool = true;
-
         otherDeviceIsConnected = false;
 
         string playerId = GS.Instance.GSPlatform.UserId;
@@ -434,7 +430,7 @@ public class ManagerGameSparks : ManagerBaseClass
 
         Debug.Log("Online status: " + temp_isOnline.ToString().ToLower() + "\n");
 
-        if (temp_isOnline == temp_bool)
+        if (temp_isOnline == true)
         {
             otherDeviceIsConnected = true;
         }
