@@ -353,16 +353,14 @@ public class ManagerAssetsKeeperRunMode : ManagerBaseClass
         EventManager.AddListener<int, int>(Topic.ExpNeededForNextLevelRequest,
         (_currentLevel) =>
         {
-            // The variable names are swapped relative to their terms: this one holds the squared
-            // term.
-            int firstGradeFormula = prefabAssets.experienceEquation.secondGradeCoefficient *
+            int secondGradeFormula = prefabAssets.experienceEquation.secondGradeCoefficient *
                                     ((_currentLevel - 1) * (_currentLevel - 1));
             
-            int secondGradeFormula = prefabAssets.experienceEquation.firstGradeCoefficient *
+            int firstGradeFormula = prefabAssets.experienceEquation.firstGradeCoefficient *
                                     (_currentLevel - 1);
             
             int knownTermOfTheEquation = prefabAssets.experienceEquation.knownTerm;
-            return firstGradeFormula + secondGradeFormula + knownTermOfTheEquation;
+            return secondGradeFormula + firstGradeFormula + knownTermOfTheEquation;
         });
         
         EventManager.AddListener<VariableInfluenceZoneEnum, AbilityCardEnum>(Topic.PlayerAbilityCardInfluenceZoneRequest,
