@@ -392,10 +392,10 @@ public class ManagerPlayerData : ManagerBaseClass
 
                     break;
                 case PlayerDataFileName.SecretDungeonSettings:
-                    var secretDungeonSettignsRead = UtilitiesGen.ReadingByFile<SecretDungeonStatistic[]>(PlayerDataFileName.SecretDungeonSettings);
-                    if (secretDungeonSettignsRead != null)
+                    var secretDungeonSettingsRead = UtilitiesGen.ReadingByFile<SecretDungeonStatistic[]>(PlayerDataFileName.SecretDungeonSettings);
+                    if (secretDungeonSettingsRead != null)
                     {
-                        playerData.secretDungeonStatistic = secretDungeonSettignsRead;
+                        playerData.secretDungeonStatistic = secretDungeonSettingsRead;
                     }
 
                     break;

@@ -15,18 +15,18 @@ public class ManagerResetData : ManagerBaseClass
         {
             // Deletes every file and folder in persistentDataPath, this game's own data folder, and
             // nothing beside it.
-            var persistenDataInfo = new DirectoryInfo(Application.persistentDataPath);
+            var persistentDataInfo = new DirectoryInfo(Application.persistentDataPath);
 
-            var debugText = $"Path: {persistenDataInfo}\n";
+            var debugText = $"Path: {persistentDataInfo}\n";
 
-            if (persistenDataInfo.Parent == null)
+            if (persistentDataInfo.Parent == null)
             {
                 Debug.Log($"{debugText}Parent Directory do not exist");
 
                 return;
             }
-            var allDataPaths = persistenDataInfo.GetFiles();
-            var allDataPathsDirectories = persistenDataInfo.GetDirectories();
+            var allDataPaths = persistentDataInfo.GetFiles();
+            var allDataPathsDirectories = persistentDataInfo.GetDirectories();
             // An empty data folder holds no save.
             if (allDataPaths.Length + allDataPathsDirectories.Length < 1)
             {
