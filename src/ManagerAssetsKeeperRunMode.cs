@@ -360,7 +360,7 @@ public class ManagerAssetsKeeperRunMode : ManagerBaseClass
                                     (_currentLevel - 1);
             
             int knownTermOfTheEquation = prefabAssets.experienceEquation.knownTerm;
-            return secondGradeFormula + firstGradeFormula + knownTermOfTheEquation;
+            return firstGradeFormula + secondGradeFormula + knownTermOfTheEquation;
         });
         
         EventManager.AddListener<VariableInfluenceZoneEnum, AbilityCardEnum>(Topic.PlayerAbilityCardInfluenceZoneRequest,
