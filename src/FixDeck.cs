@@ -15,7 +15,7 @@ public class FixDeck : ManagerBaseClass
         // contents.
         List<AbilityCardInstanceData> totalCard = EventManager.Invoke<PlayerAbilities>(Topic.PlayerAbilitiesReferenceRequest).AbilityCardOwned;
 
-        List<AbilityCardInstanceData> cardToBeRemove = new List<AbilityCardInstanceData>();
+        List<AbilityCardInstanceData> cardToBeKept = new List<AbilityCardInstanceData>();
         for (int i = 0; i < totalCard.Count; i++)
         {
             // Cards in the potion block (Antidote to SmallMp) and the elite block (SpiderInfection to
@@ -23,7 +23,7 @@ public class FixDeck : ManagerBaseClass
             if ((totalCard[i].AbilityCardEnum >= AbilityCardEnum.Antidote && totalCard[i].AbilityCardEnum <= AbilityCardEnum.SmallMp) || (totalCard[i].AbilityCardEnum >= AbilityCardEnum.SpiderInfection && totalCard[i].AbilityCardEnum <= AbilityCardEnum.StoneSkin))
             {
                 Debug.Log("Non cancello: " + totalCard[i].AbilityCardEnum);
-                cardToBeRemove.Add(totalCard[i]);
+                cardToBeKept.Add(totalCard[i]);
             }
         }
 
@@ -32,7 +32,7 @@ public class FixDeck : ManagerBaseClass
         totalCard.Clear();
         totalCard.TrimExcess();    
 
-        totalCard.AddRange(cardToBeRemove);
+        totalCard.AddRange(cardToBeKept);
 
 
         SlotIdentifier slot = null;
