@@ -7,9 +7,9 @@ public class FollowMouse : MonoBehaviour
 
     void Update()
     {
-        Vector3 vector3 = Input.mousePosition;
-        vector3.z = distanceFromCamera;
-        Vector3 targetPosition = Camera.main.ScreenToWorldPoint(vector3);
+        Vector3 mousePosition = Input.mousePosition;
+        mousePosition.z = distanceFromCamera;
+        Vector3 targetPosition = Camera.main.ScreenToWorldPoint(mousePosition);
 
         // 1 - exp(-speed*dt) keeps smoothing frame-rate independent; at speed 8 and 60 fps about
         // 12.5% of the gap closes per frame.

@@ -19,9 +19,9 @@ public class HandlerAssetsKeeperEditMode : EditModeBaseClass
     /// </summary>
     protected override void EditUpdate()
     {
-        TextFondHandler(GameTags.StandardFont);
-        TextFondHandler(GameTags.LongTextFont);
-        TextFondHandler(GameTags.TitleTextFont);
+        TextFontHandler(GameTags.StandardFont);
+        TextFontHandler(GameTags.LongTextFont);
+        TextFontHandler(GameTags.TitleTextFont);
 
         ApplyingDefaultData();
         UpdatingDeckBuilderAssets();
@@ -33,7 +33,7 @@ public class HandlerAssetsKeeperEditMode : EditModeBaseClass
     /// <summary>
     /// Objects that carry the tag but have no Text component are skipped.
     /// </summary>
-    private void TextFondHandler(GameTags _fontCategory)
+    private void TextFontHandler(GameTags _fontCategory)
     {
         GameObject[] list = GameObject.FindGameObjectsWithTag(_fontCategory.ToString());
         if (list == null)
