@@ -155,11 +155,9 @@ public class EffectsRepo : MonoBehaviour {
     /// grows by one clone of element 0. An empty list throws ArgumentOutOfRangeException.
     /// </summary>
     public GameObject GetPoolObject(List<GameObject> _poolList) {
-        GameObject returnVal;
         for (int i = 0; i < _poolList.Count; i++) {
             if (!_poolList[i].activeInHierarchy) {
-                returnVal = _poolList[i];
-                return returnVal;
+                return _poolList[i];
             }
         }
         Debug.LogWarning("Instantiated new object for list: " + _poolList + " because pool was too small");
@@ -280,45 +278,45 @@ public class EffectsRepo : MonoBehaviour {
         }
 
         for (int i = 0; i < 4; i++) {
-            GameObject btn = Instantiate(magicalParryPrefab, gameObject.transform);
-            btn.SetActive(false);
-            magicalParry.Add(btn);
+            GameObject tempObject = Instantiate(magicalParryPrefab, gameObject.transform);
+            tempObject.SetActive(false);
+            magicalParry.Add(tempObject);
         }
         for (int i = 0; i < 4; i++) {
-            GameObject btn = Instantiate(magicalDamagePrefab, gameObject.transform);
-            btn.SetActive(false);
-            magicalDamage.Add(btn);
+            GameObject tempObject = Instantiate(magicalDamagePrefab, gameObject.transform);
+            tempObject.SetActive(false);
+            magicalDamage.Add(tempObject);
         }
         for (int i = 0; i < 4; i++) {
-            GameObject btn = Instantiate(magicalCritPrefab, gameObject.transform);
-            btn.SetActive(false);
-            magicalCrit.Add(btn);
+            GameObject tempObject = Instantiate(magicalCritPrefab, gameObject.transform);
+            tempObject.SetActive(false);
+            magicalCrit.Add(tempObject);
         }
         for (int i = 0; i < 4; i++) {
-            GameObject btn = Instantiate(physicalParryPrefab, gameObject.transform);
-            btn.SetActive(false);
-            physicalParry.Add(btn);
+            GameObject tempObject = Instantiate(physicalParryPrefab, gameObject.transform);
+            tempObject.SetActive(false);
+            physicalParry.Add(tempObject);
         }
         for (int i = 0; i < 4; i++) {
-            GameObject btn = Instantiate(physicalDamagePrefab, gameObject.transform);
-            btn.SetActive(false);
-            physicalDamage.Add(btn);
+            GameObject tempObject = Instantiate(physicalDamagePrefab, gameObject.transform);
+            tempObject.SetActive(false);
+            physicalDamage.Add(tempObject);
         }
         for (int i = 0; i < 4; i++) {
-            GameObject btn = Instantiate(physicalCritPrefab, gameObject.transform);
-            btn.SetActive(false);
-            physicalCrit.Add(btn);
+            GameObject tempObject = Instantiate(physicalCritPrefab, gameObject.transform);
+            tempObject.SetActive(false);
+            physicalCrit.Add(tempObject);
         }
 
         for (int i = 0; i < 4; i++) {
-            GameObject btn = Instantiate(defenseBonusPrefab, gameObject.transform);
-            btn.SetActive(false);
-            defenseBonus.Add(btn);
+            GameObject tempObject = Instantiate(defenseBonusPrefab, gameObject.transform);
+            tempObject.SetActive(false);
+            defenseBonus.Add(tempObject);
         }
         for (int i = 0; i < 4; i++) {
-            GameObject btn = Instantiate(defenseMalusPrefab, gameObject.transform);
-            btn.SetActive(false);
-            defenseMalus.Add(btn);
+            GameObject tempObject = Instantiate(defenseMalusPrefab, gameObject.transform);
+            tempObject.SetActive(false);
+            defenseMalus.Add(tempObject);
         }
     }
 
