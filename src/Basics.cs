@@ -11,7 +11,7 @@ public class Basics : MonoBehaviour
    {
         
         // Recycling off, safe mode on, and only errors are logged.
-        DG.Tweening.DOTween.Init(false, true, LogBehaviour.ErrorsOnly);
+        DOTween.Init(false, true, LogBehaviour.ErrorsOnly);
 
         // A low-code way to execute a tween
         // Needless to say this piece of code gets executed & evaluated at the begining of the

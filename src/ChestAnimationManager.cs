@@ -250,7 +250,7 @@ public class ChestAnimationManager : ManagerBaseClass
             yield return null;
         }
 
-        _img.color = _img.color = new Color(_img.color.r, _img.color.g, _img.color.b, _targetAlpha);
+        _img.color = new Color(_img.color.r, _img.color.g, _img.color.b, _targetAlpha);
     }
 
 

@@ -247,11 +247,11 @@ public class GameSparksLogEventRequest : ManagerBaseClass
 
             EventManager.Invoke(LoadingCard_Topics.ShowCardFeedback);
             // The scene load is delayed by 2 s, and the music fade-out below uses the same delay.
-            Package.CustomLibrary.UtilitiesGen.LoadScene(SceneName.Authentication, UnityEngine.SceneManagement.LoadSceneMode.Single, 2f);
+            UtilitiesGen.LoadScene(SceneName.Authentication, UnityEngine.SceneManagement.LoadSceneMode.Single, 2f);
 
             EventManager.Invoke(Topic.ResetAllLocalSaveData);
 
-            Package.CustomLibrary.UtilitiesGen.CallMethod(2f, () => EventManager.Invoke<Coroutine>(SoundManagerTopics.FadeOutMusicRequest));
+            UtilitiesGen.CallMethod(2f, () => EventManager.Invoke<Coroutine>(SoundManagerTopics.FadeOutMusicRequest));
 
             Debug.Log("User logged out." + "\n");
         }
