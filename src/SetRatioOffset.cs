@@ -60,17 +60,17 @@ public class SetRatioOffset : ManagerBaseClass
 
     private void SetOffset(int _index)
     {
-        float newScreenRatio = settings[_index].newValue;
+        float newOffset = settings[_index].newValue;
 
         // Only the exact strings "Right" and "Left" act; any other value changes nothing. Right is
         // negated, so a newValue of 50 insets the right edge by 50 units.
         if (settings[_index].setting == "Right")
         {
-            myRect.offsetMax = new Vector2(-newScreenRatio, myRect.offsetMax.y);
+            myRect.offsetMax = new Vector2(-newOffset, myRect.offsetMax.y);
         }
         else if (settings[_index].setting == "Left")
         {
-            myRect.offsetMin = new Vector2(newScreenRatio, myRect.offsetMin.y);
+            myRect.offsetMin = new Vector2(newOffset, myRect.offsetMin.y);
         }
 
     }
