@@ -36,10 +36,10 @@ public class SwapMonsters_Database : ManagerBaseClass
             {
                 // The first entry whose baseForm matches wins, and later duplicates are never
                 // read.
-                SwapClass _swapClass = Array.Find(forms, x=>x.baseForm == _possibleEnemy);
+                SwapClass swapClass = Array.Find(forms, x=>x.baseForm == _possibleEnemy);
 
                 // Only the first swap form is ever returned.
-                return _swapClass.swapForms[0];
+                return swapClass.swapForms[0];
             }
         );
     }
