@@ -10,7 +10,7 @@ public class RectMaskManager : MonoBehaviour
 
     private void Awake ()
     {
-        float aspectRatio = (float)Screen.width / (float)Screen.height;
+        float aspectRatio = (float)Screen.width / Screen.height;
 
         // The 1.30–1.40 range holds 4:3 = 1.333, and both ends are inclusive.
         if (!aspectRatio.isBetween (1.30f, 1.40f)) //4:3 -> 1.33
