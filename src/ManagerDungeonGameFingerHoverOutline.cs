@@ -94,7 +94,7 @@ public class ManagerDungeonGameFingerHoverOutline : ManagerBaseClass, IPointerEn
 
         hoverZoneActive = true;
 
-        // An area ability aimed at any enemy lights up every living enemy slot. Zone 0 and the
+        // An area ability aimed at any enemy lights up every living enemy slot. The stats panel and the
         // player deck keep single-target feedback.
         if (EventManager.Invoke<bool>(FeedbackAOE_Topics.GetIsAoeRequest) && possibleDropZoneType != PossibleDropZone.PlayerStatsPanel && possibleDropZoneType != PossibleDropZone.PlayerDeck)
         {
